@@ -617,11 +617,13 @@ namespace InterMsg
                 // the same number is a different key and would never match.
                 if (this.mMap.mMiniGhosts.ContainsKey((uint) num))
                 {
-                    this.mMap.mMiniGhosts[(uint) num].mInfoMounts = mounts;
-                    if ((this.mMap.mMiniGhosts[(uint) num].mInfoMounts.mTypeId / 0x989680) != (mounts.mTypeId / 0x989680))
+                    // The old mount is compared before the new one is stored; a ghost with no
+                    // mount yet raises nothing.
+                    if (this.mMap.mMiniGhosts[(uint) num].mInfoMounts != null && (this.mMap.mMiniGhosts[(uint) num].mInfoMounts.mTypeId / 0x989680) != (mounts.mTypeId / 0x989680))
                     {
                         InterClientEvent.Call_PLAYER_CHANGE((uint) num);
                     }
+                    this.mMap.mMiniGhosts[(uint) num].mInfoMounts = mounts;
                 }
                 else
                 {

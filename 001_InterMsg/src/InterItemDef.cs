@@ -391,7 +391,7 @@ namespace InterMsg
 
 
 
-    public class InterItemPlusDef
+    public class InterItemPlusDef : System.IComparable
     {
         /// <summary>
         /// These are plain backing fields with trivial properties; only the crit rate is touched in
@@ -652,6 +652,12 @@ namespace InterMsg
         public InterItemPlusDef()
         {
             mCriteRate = 0;
+        }
+
+        // mPlusA.Sort() orders the plus definitions by their rank
+        public int CompareTo(object obj)
+        {
+            return mItemPlusDef.CompareTo(((InterItemPlusDef)obj).mItemPlusDef);
         }
     }
 

@@ -40,6 +40,38 @@ namespace InterMsg
         public int mOptionAutoAlive = 0;  //地图是否自动复活；利用此属性，实现了地下迷宫等地图自动恢复
         public int mNotmount = 0;		//是否可以骑上坐骑
 
+        // 装备位置
+        public enum PositionType
+        {
+            HELMET = -4,
+            RING_LEFT = -6,
+            NISHANG = -8,
+            ARMRING_LEFT = -10,
+            ARMRING_RIGHT = -11,
+            RING_RIGHT = -12,
+            SHOUHUAN = -13,
+            NECKLACE = -14,
+            SHOESE = -16,
+            BELT = -18,
+            LEFTHAND = -20,
+            RIGHTHAND = -22
+        }
+
+        // 品质
+        public enum Quality
+        {
+            COMMON = 1,
+            RARE = 2,
+            EXCELLENT = 3,
+            EPIC = 4,
+            LEGENDARY = 5
+        }
+
+        public enum ItemFlags
+        {
+            IDENTIFIED = InterItemDef.ITEM_FLAG_JIANDING
+        }
+
         public InterMap() 
         {
             // -1 marks a map that has no mini-map ID yet.

@@ -1,0 +1,10 @@
+namespace InterMsg
+{
+    //ByteArray 读取的整数类型
+    enum ValueType
+    {
+        BYTE,
+        SHORT,
+        INT
+    }
+}

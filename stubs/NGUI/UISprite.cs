@@ -1,0 +1,27 @@
+// Replacement for the NGUI plug-in's sprites (outside code that can't be had): they draw nothing,
+// they only report their type.
+using UnityEngine;
+
+public class UISprite : MonoBehaviour
+{
+	public enum Type
+	{
+		Simple,
+		Sliced,
+		Tiled,
+		Filled
+	}
+
+	public virtual Type type
+	{
+		get { return Type.Simple; }
+	}
+}
+
+public class UISlicedSprite : UISprite
+{
+	public override Type type
+	{
+		get { return Type.Sliced; }
+	}
+}
