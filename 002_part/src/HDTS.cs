@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// 活动提示
+public class HDTS : MonoBehaviour
+{
+}

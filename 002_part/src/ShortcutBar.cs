@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// 快捷栏
+public class ShortcutBar : MonoBehaviour
+{
+	public NewFunctionTip NewFunctionTip;	//新功能提示
+}
