@@ -30,6 +30,21 @@ public partial class UIMsgReceive
 	public const int REGISTER = 22;
 	public const int LOADING = 23;
 	public const int NONETWORKTIPS = 24;
+	public const int RECHARGEACTIVITY = 25;
+
+	//uiToui 的消息号：前七个是第一版写定的
+	public const int UI_BG_STATE = 1;					//收尾的最后一步：显示 mBgState 所指的登录阶段界面
+	public const int UI_KEEP_ACCOUNT = 5138;			//回选角色、重连（不换账号）：显示登录背景
+	public const int UI_CLEAN_BEGIN = 5142;				//清理游戏数据开始：显示进度轮
+	public const int UI_OUT_GAME = 6657;				//离开游戏：收起游戏界面，关闭游戏中的窗口
+	public const int UI_NONETWORK_TIPS = 8192;			//打开断网提示
+	public const int UI_CONNECT_AGAIN = 8194;			//重连：关闭断网提示
+	public const int UI_CLOSE_NEWPLAYER_TIPS = 12545;	//关闭新手提示
+	//打开界面，param 交给界面的 load*（数值无依据，不与其他消息号重复即可）
+	public const int UI_OPEN_RECHARGEACTIVITY = 12801;
+	public const int UI_OPEN_OFFLINE = 12802;
+	public const int UI_OPEN_MOUNT = 12803;
+	public const int UI_OPEN_ZHUANSHENGSHIZHE = 12804;
 
 	//状态
 	public int UIPanelState;		//正在打开的界面
@@ -102,42 +117,114 @@ public partial class UIMsgReceive
 	public ShortcutBar mShortcutBar;
 	public HDTS _HDTS;
 	public Recieve m_Recieve;
+	public Activity mActivity;		//活动菜单
 	public GameObject Windows;
 	public Transform Windows_BG;
 	public GameObject LeftTaskPanel;
 	public GameObject mTaskTips;
 	public GameObject JiaZai;		//进度轮
 
-	// 界面之间的消息
+	void Awake()
+	{
+		Global.mUIReceive = gameObject;
+	}
+
+	// 界面之间的消息：当场处理完（调用者会复用同一个 Msgparam）
 	public void uiToui(Msgparam param)
 	{
 		switch(param.msgType)
 		{
+		case (int)MsgKind.MakeUpGiftPackMenu:
+		case (int)MsgKind.GoldenWeaponMenu:
+		case (int)MsgKind.UlitmateskillMenu:
+		case (int)MsgKind.PingoneTestMenu:
+		case (int)MsgKind.SupremeMembershipMenu:
+		case (int)MsgKind.SupremeTreasureMenu:
+		case (int)MsgKind.DailyActivityMenu:
+			mActivity.QuitPanel();
+			break;
+		case UI_OUT_GAME:
+			_LoginController.GameCon.SetActive(false);
+			_LoginController.LittleMap.SetActive(false);
+			mActivity.QuitPanel();
+			ClosePanel(RECHARGEACTIVITY, true);
+			ClosePanel(OFFLINE, true);
+			ClosePanel(MOUNT, true);
+			ClosePanel(ZHUANSHENGSHIZHE, true);
+			break;
+		case UI_KEEP_ACCOUNT:
+			_LoginController.mBg.SetActive(true);
+			break;
+		case UI_CLEAN_BEGIN:
+			JiaZai.SetActive(true);
+			break;
+		case UI_CONNECT_AGAIN:
+			ClosePanel(NONETWORKTIPS, true);
+			break;
+		case UI_CLOSE_NEWPLAYER_TIPS:
+			DestroyPanel(ref newPlayerTipsPanel);
+			break;
+		case UI_NONETWORK_TIPS:
+			OpenPanel(ref noNetworkTipsPanel, "NoNetworkTips");
+			break;
+		case UI_BG_STATE:
+			JiaZai.SetActive(false);
+			if(mBackState != BackStateFromGame.BACK_STATE_CONNECTAGAIN)		//重连直接回游戏，不回登录阶段
+			{
+				switch(mBgState)
+				{
+				case BgState.STATE_LOGIN: OpenPanel(ref loginPanel, "LoginPanel"); break;
+				case BgState.STATE_SELECTCHAR: OpenPanel(ref selectCharacterPanel, "SelectCharacter"); break;
+				case BgState.STATE_NONETWORKTIPS: OpenPanel(ref noNetworkTipsPanel, "NoNetworkTips"); break;
+				}
+			}
+			break;
+		case UI_OPEN_RECHARGEACTIVITY:
+			UIPanelState = RECHARGEACTIVITY;
+			rechargeActivityFlag = true;
+			loadRECHARGEACTIVITY(Resources.Load("Prefabs/RechargeActivity", typeof(GameObject)), param.param);
+			break;
+		case UI_OPEN_OFFLINE:
+			UIPanelState = OFFLINE;
+			offLineFlag = true;
+			loadOFFLINE(Resources.Load("Prefabs/Offline", typeof(GameObject)), param.param);
+			break;
+		case UI_OPEN_MOUNT:
+			UIPanelState = MOUNT;
+			MountFlag = true;
+			loadMount(Resources.Load("Prefabs/Mount", typeof(GameObject)), param.param);
+			break;
+		case UI_OPEN_ZHUANSHENGSHIZHE:
+			UIPanelState = ZHUANSHENGSHIZHE;
+			ZhuanShengShiZheFlag = true;
+			loadZhuanShengShiZhe(Resources.Load("Prefabs/Zhuanshengshizhe", typeof(GameObject)), param.param);
+			break;
 		default:
 			Debug.Log("uiToui " + param.msgType);
 			break;
 		}
 	}
 
-	// 关闭该编号的界面（isClean：清理场景时为 true）；不改动 TipsNum
+	// 关闭该编号的界面并清掉它的打开标志（isClean：清理场景时为 true）；不改动 TipsNum
 	public void ClosePanel(int id, bool isClean)
 	{
 		switch(id)
 		{
-		case OFFLINE: DestroyPanel(ref offLinePanel); break;
-		case MOUNT: DestroyPanel(ref MountPanel); break;
-		case ZHUANSHENGSHIZHE: DestroyPanel(ref ZhuanshengPanel); break;
+		case RECHARGEACTIVITY: DestroyPanel(ref rechargeActivityPanel); rechargeActivityFlag = false; break;
+		case OFFLINE: DestroyPanel(ref offLinePanel); offLineFlag = false; break;
+		case MOUNT: DestroyPanel(ref MountPanel); MountFlag = false; break;
+		case ZHUANSHENGSHIZHE: DestroyPanel(ref ZhuanshengPanel); ZhuanShengShiZheFlag = false; break;
 		case SMELTERTIPS: DestroyPanel(ref smelterTipsPanel); break;
 		case CONNECTAGAINTIPS: DestroyPanel(ref connectAgainTipsPanel); break;
 		case SELECTCHAR: DestroyPanel(ref selectCharacterPanel); break;
 		case CREATECHAR: DestroyPanel(ref createCharacterPanel); break;
-		case FULI: DestroyPanel(ref fuliPanel); break;
+		case FULI: DestroyPanel(ref fuliPanel); fuliFlag = false; break;
 		case FBCOUNT: DestroyPanel(ref fbcounttimePanel); break;
-		case PKCOUNT: DestroyPanel(ref pkcounttimePanel); break;
+		case PKCOUNT: DestroyPanel(ref pkcounttimePanel); pkcountopenFlag = false; break;
 		case ZYZPANEL: DestroyPanel(ref zyzPanel); break;
-		case TEAMINVITE: DestroyPanel(ref teaminvitePanel); break;
-		case TEAMREQ: DestroyPanel(ref teamreqPanel); break;
-		case RCHDTIPS: DestroyPanel(ref RCHDtips); break;
+		case TEAMINVITE: DestroyPanel(ref teaminvitePanel); TeamInviteopenFlag = false; break;
+		case TEAMREQ: DestroyPanel(ref teamreqPanel); TeamReqopenFlag = false; break;
+		case RCHDTIPS: DestroyPanel(ref RCHDtips); RCHDtipsFlag = false; break;
 		case GETSPIRITTIPS: DestroyPanel(ref getSpiritTipsPanel); break;
 		case SPIRITTIPS: DestroyPanel(ref spiritTipsPanel); break;
 		case BGPANEL: DestroyPanel(ref bgPanel); break;
@@ -154,6 +241,18 @@ public partial class UIMsgReceive
 	{
 		Destroy(panel);
 		panel = null;
+	}
+
+	// 打开 Prefabs/ 下的界面，已打开时不再建
+	void OpenPanel(ref GameObject panel, string prefab)
+	{
+		if(panel == null)
+		{
+			panel = (GameObject)Instantiate(Resources.Load("Prefabs/" + prefab, typeof(GameObject)));
+			panel.transform.parent = _BGController.transform;
+			panel.transform.localScale = Vector3.one;
+			panel.transform.localPosition = new Vector3(0f, 0f, -50f);
+		}
 	}
 
 	// 关闭界面 panel，并清掉该编号的界面

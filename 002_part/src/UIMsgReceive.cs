@@ -302,7 +302,7 @@ public partial class UIMsgReceive : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Only flips state and stops sounds. The heavier teardown lives in CleanSelectCharData.
+	/// Flips state and stops sounds, then hands the heavier teardown to CleanSelectCharData.
 	/// </summary>
 	void BackToSelectChar()
 	{
@@ -342,6 +342,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		{
 			mShortcutBar.NewFunctionTip.OutTip();
 		}
+		CleanSelectCharData();
 	}
 
 	/// <summary>
