@@ -2,11 +2,14 @@
 // objects named as the scripts and the Android side address them, their components and the
 // references the inspector sets), runs Awake/Start and the frames, and delivers each line of
 // standard input "<GameObject> <method> [argument]" with SendMessage, as Android's
-// UnitySendMessage and NGUI's button messages do; "wait <seconds>" runs frames for that long.
+// UnitySendMessage and NGUI's button messages do; "wait <seconds>" runs frames for that long;
+// "key Escape" presses the key (Android's back button) for the next frame.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
+using LitJson;
 using UnityEngine;
 
 public static class Host
@@ -28,6 +31,11 @@ public static class Host
 	// The scene, then its first frame (Awake, Start)
 	public static void BuildScene()
 	{
+		// What the Android side answers (settings.json)
+		JsonData settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
+		AndroidJavaObject.mAnswers["A_GetVersion"] = (string)settings["version"];
+		AndroidJavaObject.mAnswers["A_GetBatteryPercent"] = double.Parse(settings["batteryPercent"].ToJson(), CultureInfo.InvariantCulture);
+
 		GameObject cam = new GameObject("Main Camera");
 		cam.AddComponent<Camera>();
 		mUIRoot = new GameObject("UI Root");
@@ -90,7 +98,7 @@ public static class Host
 		mShown = Shown();
 	}
 
-	// One line: "wait <seconds>", or "<GameObject> <method> [argument]" then a frame
+	// One line: "wait <seconds>", "key <KeyCode>", or "<GameObject> <method> [argument]" then a frame
 	public static void Deliver(string line)
 	{
 		string[] parts = line.Trim().Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -101,6 +109,11 @@ public static class Host
 		if(parts[0] == "wait")
 		{
 			EngineLoop.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+		}
+		else if(parts[0] == "key")
+		{
+			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
+			EngineLoop.RunFrame();
 		}
 		else
 		{
@@ -113,7 +126,7 @@ public static class Host
 			{
 				target.SendMessage(parts[1]);
 			}
-			else
+			else if(!CallWithArguments(target, parts[1], parts[2].Trim()))
 			{
 				target.SendMessage(parts[1], Argument(target, parts[1], parts[2].Trim()));
 			}
@@ -136,6 +149,29 @@ public static class Host
 			}
 		}
 		return arg;
+	}
+
+	// A public method of several parameters (called by other scripts, as addNotify is): the
+	// argument splits into them, each as its parameter's type
+	private static bool CallWithArguments(GameObject target, string method, string arg)
+	{
+		foreach(MonoBehaviour mb in target.GetComponentsInChildren<MonoBehaviour>())
+		{
+			MethodInfo m = mb.GetType().GetMethod(method);
+			if(mb.gameObject == target && m != null && m.GetParameters().Length > 1)
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				string[] values = arg.Split(new char[] { ' ' }, ps.Length);
+				object[] args = new object[ps.Length];
+				for(int i = 0; i < ps.Length; i++)
+				{
+					args[i] = Convert.ChangeType(values[i], ps[i].ParameterType, CultureInfo.InvariantCulture);
+				}
+				m.Invoke(mb, args);
+				return true;
+			}
+		}
+		return false;
 	}
 
 	// What the screen shows: the UI's objects that came or went since the last line

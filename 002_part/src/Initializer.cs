@@ -27,6 +27,12 @@ public class Initializer
 		return ips;
 	}
 
+	// 游戏服务器地址
+	public IpAddr GetGameServer()
+	{
+		return new IpAddr((string)ReadSettings()["gameServer"]);
+	}
+
 	private JsonData ReadSettings()
 	{
 		return JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));

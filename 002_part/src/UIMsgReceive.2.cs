@@ -199,8 +199,75 @@ public partial class UIMsgReceive
 			ZhuanShengShiZheFlag = true;
 			loadZhuanShengShiZhe(Resources.Load("Prefabs/Zhuanshengshizhe", typeof(GameObject)), param.param);
 			break;
+		case InterMsg.UI.UI_RECIEVE_LOGIN:
+			_LoginController.mUid = ((Dictionary<string, string>)param.param)["uid"];
+			_LoginController.EnterGame();
+			break;
+		case InterMsg.UI.UI_GUANBI_DENGLU:
+			BackToLogin();
+			break;
 		default:
 			Debug.Log("uiToui " + param.msgType);
+			break;
+		}
+	}
+
+	// 服务器事件（GameMsgReceive 在主线程交来）：登录、进入游戏、断线、会话结束
+	public void gameToui(Msgparam param)
+	{
+		switch(param.msgType)
+		{
+		case GameMsgReceive.NOTIFY_CONNECT:
+			if((int)param.param == 0)
+			{
+				Global.mInterClient.Authenticate(0, _LoginController.mUid, 0, 0);
+			}
+			else
+			{
+				ShowNoNetworkTips();
+			}
+			break;
+		case GameMsgReceive.NOTIFY_DISCONNECT:
+			if(DisplayMap.mTarget != null)
+			{
+				ShowConnectAgainTips();
+			}
+			else
+			{
+				ShowNoNetworkTips();
+			}
+			break;
+		case GameMsgReceive.AUTHENTICATED:
+			if((int)param.param == 100)
+			{
+				Global.mInterClient.ListCharacter(0);
+			}
+			break;
+		case GameMsgReceive.LIST_CHARACTER:
+			_LoginController.mIsListed = true;
+			_LoginController.EnterGame();
+			break;
+		case GameMsgReceive.CREATE_CHARACTER:
+			Global.mInterClient.ListCharacter(0);
+			break;
+		case GameMsgReceive.ENTER_GAME:
+			if((int)param.param == 100)
+			{
+				CloseAllLoginPanel();
+				_LoginController.mBg.SetActive(false);
+				_LoginController.GameCon.SetActive(true);
+				_LoginController.LittleMap.SetActive(true);
+				_GamePanelController.gameObject.SetActive(true);
+				ResetOtherPlayPanelPos();
+			}
+			break;
+		case GameMsgReceive.CHARACTER_LOAD:
+			DisplayMap.mTarget = new GameObject(Global.mInterClient.mMainCharacter.mName).AddComponent<MainPlayer>();
+			DisplayMap.mServerId = Initializer.GetInstance().GetGameServer().Ip;
+			GetMountData();
+			break;
+		case GameMsgReceive.SESSION_CLOSED:
+			StartCoroutine(SessionClosed(param.param));
 			break;
 		}
 	}

@@ -514,8 +514,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// queue is locked because other threads may feed it. _gameMsgReceive.queue is cleared without
-	/// a lock.
+	/// Both queues are locked because other threads feed them.
 	/// </summary>
 	void CleanQueue()
 	{
@@ -523,7 +522,10 @@ public partial class UIMsgReceive : MonoBehaviour {
 		{
 			queue.Clear();
 		}
-		_gameMsgReceive.queue.Clear();
+		lock(_gameMsgReceive.queue)
+		{
+			_gameMsgReceive.queue.Clear();
+		}
 	}
 
 	/// <summary>

@@ -86,11 +86,12 @@ namespace RechargeServer
 
         void Answer(HttpListenerContext ctx)
         {
-            NameValueCollection form;
+            string body;
             using (StreamReader reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
-                form = HttpUtility.ParseQueryString(reader.ReadToEnd());
+                body = reader.ReadToEnd();
+            NameValueCollection form = HttpUtility.ParseQueryString(body);
             string op = form["operation"];
-            Console.WriteLine("recharge " + mPort + ": " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + op);
+            Console.WriteLine("recharge " + mPort + ": " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + HttpUtility.UrlDecode(body));
 
             object answer = null;
             if (ctx.Request.HttpMethod == "POST" && ctx.Request.Url.AbsolutePath == PATH)
@@ -103,9 +104,9 @@ namespace RechargeServer
             }
 
             ctx.Response.StatusCode = answer == null ? 404 : 200;
-            byte[] body = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
+            byte[] reply = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
             ctx.Response.ContentType = "application/json; charset=utf-8";
-            ctx.Response.OutputStream.Write(body, 0, body.Length);
+            ctx.Response.OutputStream.Write(reply, 0, reply.Length);
             ctx.Response.Close();
         }
     }
