@@ -85,7 +85,6 @@ public static class Host
 		activity.huangjinwuqiPref = Prefab("Activity/huangjinwuqi");
 		activity.zhongjijinengPref = Prefab("Activity/zhongjijineng");
 		activity.qianwanfuweng1Pref = Prefab("Activity/qianwanfuweng1");
-		activity.qianwanfuweng2Pref = Prefab("Activity/qianwanfuweng2");
 		activity.zhuguangbaoqiPref = Prefab("Activity/zhuguangbaoqi");
 		activity.zhizunhuiyuanPref = Prefab("Activity/zhizunhuiyuan");
 		activity.richanghuodongPref = Prefab("Activity/richanghuodong");

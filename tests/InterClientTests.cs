@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Reflection;
 using GameServer;
 using InterMsg;
 using Xunit;
@@ -127,5 +128,43 @@ public class InterClientTests : IDisposable
         Dictionary<object, object> info = (Dictionary<object, object>)Next("MAP_CHAT");
         Assert.Equal("你好 map", info["msg"]);
         Assert.Equal(name, info["name"]);
+    }
+}
+
+public class MountChangeTests
+{
+    // 16377: another player's mount changes; a new tier raises PLAYER_CHANGE with the player's id
+    [Fact]
+    public void ANewMountTierRaisesPlayerChange()
+    {
+        InterClient client = new InterClient();
+        List<object> changed = new List<object>();
+        Action<object> onChange = p => changed.Add(p);
+        InterClientEvent.INTER_PLAYER_CHANGE += onChange;
+        try
+        {
+            Notify(client, 7, 10000001);
+            Notify(client, 7, 10000002);
+            Assert.Empty(changed);
+            Notify(client, 7, 20000001);
+            Assert.Equal(new object[] { 7u }, changed.ToArray());
+            Assert.Equal(20000001, client.mMap.mMiniGhosts[7u].mInfoMounts.mTypeId);
+        }
+        finally
+        {
+            InterClientEvent.INTER_PLAYER_CHANGE -= onChange;
+        }
+    }
+
+    static void Notify(InterClient client, int id, int typeId)
+    {
+        ByteArray msg = new ByteArray();
+        msg.writeInt(id);
+        msg.writeInt(1);
+        msg.writeInt(typeId);
+        for (int i = 0; i < 22; i++)
+            msg.writeInt(0);
+        msg.position = 0;
+        typeof(InterClient).GetMethod("netNotifyInfoMountChange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(client, new object[] { msg });
     }
 }

@@ -39,18 +39,10 @@ public static class DisplayMap
 		}
 	}
 
-	// 销毁地图上的主角和预加载；回登录(isLogin)时不再自动登录
+	// 地图上的主角和预加载已由调用者销毁，这里放掉；回登录(isLogin)时不再自动登录
 	public static void DestroyTheEnd(bool isLogin)
 	{
-		if(mTarget != null)
-		{
-			mTarget.DestroyTheEnd(true);
-		}
 		mTarget = null;
-		if(mVDDPreLoader != null)
-		{
-			mVDDPreLoader.DestroyTheEnd();
-		}
 		mVDDPreLoader = null;
 		if(isLogin)
 		{

@@ -15,10 +15,7 @@ public static class Global
 	// 打开界面的音效
 	public static void UIOpenSound()
 	{
-		if(mUISound != null)
-		{
-			mUISound.clip = Resources.Load("Audio/UIOpen", typeof(AudioClip)) as AudioClip;
-			mUISound.Play();
-		}
+		mUISound.clip = Resources.Load("Audio/UIOpen", typeof(AudioClip)) as AudioClip;
+		mUISound.Play();
 	}
 }

@@ -10,13 +10,9 @@ public class MainPlayer : MonoBehaviour
 		mIsMove = false;
 	}
 
-	// 主角的收尾：停下，destroyObj 为 true 时销毁对象
-	public void DestroyTheEnd(bool destroyObj)
+	// 主角的收尾（之后调用者销毁对象）：停下
+	public void DestroyTheEnd(bool isClean)
 	{
 		StopMove();
-		if(destroyObj)
-		{
-			Destroy(gameObject);
-		}
 	}
 }

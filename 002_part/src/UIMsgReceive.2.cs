@@ -85,12 +85,7 @@ public partial class UIMsgReceive
 	public GameObject RCHDtips;
 	public GameObject getSpiritTipsPanel;
 	public GameObject spiritTipsPanel;
-	public GameObject bgPanel;
 	public GameObject loginPanel;
-	public GameObject noticePanel;
-	public GameObject selectServerPanel;
-	public GameObject registerPanel;
-	public GameObject loadingPanel;
 	public RechargeActivity rechargeActivity;
 	public Offline offline;
 	public Mount mount;
@@ -175,7 +170,6 @@ public partial class UIMsgReceive
 				{
 				case BgState.STATE_LOGIN: OpenPanel(ref loginPanel, "LoginPanel"); break;
 				case BgState.STATE_SELECTCHAR: OpenPanel(ref selectCharacterPanel, "SelectCharacter"); break;
-				case BgState.STATE_NONETWORKTIPS: OpenPanel(ref noNetworkTipsPanel, "NoNetworkTips"); break;
 				}
 			}
 			break;
@@ -294,12 +288,7 @@ public partial class UIMsgReceive
 		case RCHDTIPS: DestroyPanel(ref RCHDtips); RCHDtipsFlag = false; break;
 		case GETSPIRITTIPS: DestroyPanel(ref getSpiritTipsPanel); break;
 		case SPIRITTIPS: DestroyPanel(ref spiritTipsPanel); break;
-		case BGPANEL: DestroyPanel(ref bgPanel); break;
 		case LOGINPANEL: DestroyPanel(ref loginPanel); break;
-		case NOTICE: DestroyPanel(ref noticePanel); break;
-		case SELECTSERV: DestroyPanel(ref selectServerPanel); break;
-		case REGISTER: DestroyPanel(ref registerPanel); break;
-		case LOADING: DestroyPanel(ref loadingPanel); break;
 		case NONETWORKTIPS: DestroyPanel(ref noNetworkTipsPanel); break;
 		}
 	}

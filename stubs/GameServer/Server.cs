@@ -61,7 +61,9 @@ namespace GameServer
             lock (mClients)
             {
                 foreach (Client c in mClients)
+                {
                     c.mTcp.Close();
+                }
                 mClients.Clear();
             }
         }
@@ -75,7 +77,9 @@ namespace GameServer
                     Client c = new Client();
                     c.mTcp = mListener.AcceptTcpClient();
                     lock (mClients)
+                    {
                         mClients.Add(c);
+                    }
                     new Thread(() => Serve(c)) { IsBackground = true }.Start();
                 }
             }
@@ -91,9 +95,13 @@ namespace GameServer
             byte[] dst = new byte[src.Length];
             int m = src.Length / 4;
             for (int j = 0; j < m; j++)
+            {
                 BitConverter.TryWriteBytes(new Span<byte>(dst, j * 4, 4), BitConverter.ToUInt32(src, (m - 1 - j) * 4) ^ K[j % 4]);
+            }
             for (int i = src.Length % 4; i > 0; i--)
+            {
                 dst[src.Length - i] = (byte)(src[src.Length - i] ^ T[i]);
+            }
             return dst;
         }
 
@@ -110,7 +118,9 @@ namespace GameServer
                     uint v = ((h >> 8) | (h << 24)) ^ 3321411199;
                     int len = (int)(v & 0xFFFF);
                     if ((v >> 16) != (~len & 0xFFFF) || len < 6)
+                    {
                         break;
+                    }
                     byte[] body = new byte[len - 4];
                     s.ReadExactly(body);
                     Handle(c, new BinaryReader(new MemoryStream(Code(body))));
@@ -120,7 +130,9 @@ namespace GameServer
             {
             }
             lock (mClients)
+            {
                 mClients.Remove(c);
+            }
             c.mTcp.Close();
         }
 
@@ -128,7 +140,9 @@ namespace GameServer
         {
             List<byte> b = new List<byte>();
             for (byte x = r.ReadByte(); x != 0; x = r.ReadByte())
+            {
                 b.Add(x);
+            }
             return Encoding.UTF8.GetString(b.ToArray());
         }
 
@@ -147,11 +161,17 @@ namespace GameServer
             foreach (object f in fields)
             {
                 if (f is string)
+                {
                     WriteStr(w, (string)f);
+                }
                 else if (f is uint)
+                {
                     w.Write((uint)f);
+                }
                 else
+                {
                     w.Write((int)f);
+                }
             }
             byte[] body = Code(ms.ToArray());
             int len = body.Length + 4;
@@ -163,7 +183,9 @@ namespace GameServer
             try
             {
                 lock (c)
+                {
                     c.mTcp.GetStream().Write(frame);
+                }
             }
             catch (Exception)
             {
@@ -179,7 +201,9 @@ namespace GameServer
             lock (mHeroes)
             {
                 if (!mHeroes.TryGetValue(c.mSession, out heroes))
+                {
                     mHeroes[c.mSession] = heroes = new List<Hero>();
+                }
             }
             switch (id)
             {
@@ -193,7 +217,9 @@ namespace GameServer
                     lock (heroes)
                     {
                         foreach (Hero hero in heroes)
+                        {
                             list.AddRange(new object[] { 1, hero.mJob, hero.mGender, 0, hero.mName });
+                        }
                     }
                     Send(c, 12305, list.ToArray());
                     break;
@@ -203,20 +229,26 @@ namespace GameServer
                     created.mJob = r.ReadInt32();
                     created.mGender = r.ReadInt32();
                     lock (heroes)
+                    {
                         heroes.Add(created);
+                    }
                     Send(c, 12321, OK);
                     break;
                 case 12336:
                     string deleted = ReadStr(r);
                     lock (heroes)
+                    {
                         heroes.RemoveAll(x => x.mName == deleted);
+                    }
                     Send(c, 12337, OK);
                     break;
                 case 12352:
                     string name = ReadStr(r);
                     Hero hero2;
                     lock (heroes)
+                    {
                         hero2 = heroes.Find(x => x.mName == name);
+                    }
                     if (hero2 == null)
                     {
                         Send(c, 12353, 0);
@@ -240,7 +272,9 @@ namespace GameServer
                     lock (mClients)
                     {
                         foreach (Client to in mClients)
+                        {
                             Send(to, 12546, c.mID, c.mName, msg);
+                        }
                     }
                     break;
             }

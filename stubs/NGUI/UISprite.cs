@@ -20,8 +20,4 @@ public class UISprite : MonoBehaviour
 
 public class UISlicedSprite : UISprite
 {
-	public override Type type
-	{
-		get { return Type.Sliced; }
-	}
 }

@@ -20,14 +20,6 @@ public class UIButtonMessage : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-	// The UI's camera: set by the host, or by the first UICamera that awakes on a camera
+	// The UI's camera: set by the host
 	public static Camera mainCamera;
-
-	void Awake()
-	{
-		if (mainCamera == null)
-		{
-			mainCamera = camera;
-		}
-	}
 }

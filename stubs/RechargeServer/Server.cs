@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
@@ -17,9 +16,6 @@ namespace RechargeServer
 {
     public class Server
     {
-        // the path that Recieve.GetClientUrl builds
-        const string PATH = "/yingyongbao_jzsc2/client.php";
-
         // coins by paytouser, shared by every address (one recharge back end)
         static Dictionary<string, int> mCoins = new Dictionary<string, int>();
 
@@ -30,20 +26,14 @@ namespace RechargeServer
         public static void Main(string[] args)
         {
             foreach (string port in args)
+            {
                 Console.WriteLine("recharge server stand-in on 127.0.0.1:" + Start(int.Parse(port)).mPort);
+            }
             Thread.Sleep(Timeout.Infinite);
         }
 
-        // port 0 takes a free one: see mPort
         public static Server Start(int port)
         {
-            if (port == 0)
-            {
-                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                port = ((IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
-            }
             Server server = new Server();
             server.mPort = port;
             server.mListener = new HttpListener();
@@ -62,7 +52,9 @@ namespace RechargeServer
         public static void Credit(string user, int coins)
         {
             lock (mCoins)
+            {
                 mCoins[user] = Coins(user) + coins;
+            }
         }
 
         static int Coins(string user)
@@ -76,7 +68,9 @@ namespace RechargeServer
             try
             {
                 while (true)
+                {
                     Answer(mListener.GetContext());
+                }
             }
             catch (Exception)
             {
@@ -88,23 +82,26 @@ namespace RechargeServer
         {
             string body;
             using (StreamReader reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
-                body = reader.ReadToEnd();
-            NameValueCollection form = HttpUtility.ParseQueryString(body);
-            string op = form["operation"];
-            Console.WriteLine("recharge " + mPort + ": " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + HttpUtility.UrlDecode(body));
-
-            object answer = null;
-            if (ctx.Request.HttpMethod == "POST" && ctx.Request.Url.AbsolutePath == PATH)
             {
-                if (op == "GET_CPID")
-                    answer = new Dictionary<string, string> { { "cpid", form["zoneId"] + "_" + form["paytouser"] + "_" + form["chrname"] } };
-                else if (op == "CHECK_MONEY")
-                    lock (mCoins)
-                        answer = new Dictionary<string, object> { { "paytouser", form["paytouser"] }, { "coins", Coins(form["paytouser"]) } };
+                body = reader.ReadToEnd();
             }
+            NameValueCollection form = HttpUtility.ParseQueryString(body);
+            Console.WriteLine("recharge " + mPort + ": " + HttpUtility.UrlDecode(body));
 
-            ctx.Response.StatusCode = answer == null ? 404 : 200;
-            byte[] reply = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
+            // every request is Recieve's POST to client.php: GET_CPID, else CHECK_MONEY
+            object answer;
+            if (form["operation"] == "GET_CPID")
+            {
+                answer = new Dictionary<string, string> { { "cpid", form["zoneId"] + "_" + form["paytouser"] + "_" + form["chrname"] } };
+            }
+            else
+            {
+                lock (mCoins)
+                {
+                    answer = new Dictionary<string, object> { { "paytouser", form["paytouser"] }, { "coins", Coins(form["paytouser"]) } };
+                }
+            }
+            byte[] reply = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(answer));
             ctx.Response.ContentType = "application/json; charset=utf-8";
             ctx.Response.OutputStream.Write(reply, 0, reply.Length);
             ctx.Response.Close();

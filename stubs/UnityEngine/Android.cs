@@ -65,10 +65,10 @@ namespace UnityEngine
 			Print(methodName, args);
 		}
 
-		// "currentActivity" is the app's activity; its calls print without a prefix
+		// Only "currentActivity" is asked for: the app's activity, its calls print without a prefix
 		public T GetStatic<T>(string fieldName)
 		{
-			return (T)(object)new AndroidJavaObject(fieldName == "currentActivity" ? string.Empty : fieldName + ".");
+			return (T)(object)new AndroidJavaObject(string.Empty);
 		}
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the screen (its size set by the host) and an
-// orthographic camera.
+// Stand-in for the Unity engine (not rebuilt): the screen (800x600) and an orthographic camera.
 namespace UnityEngine
 {
 	public static class Screen
@@ -10,21 +9,15 @@ namespace UnityEngine
 
 	public sealed class Camera : Component
 	{
-		private static Camera mMain;
-
 		// Normalized viewport on the screen
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public float orthographicSize = 5f;
 
-		// The one the host set, else the first live camera of the scene
+		// The first live camera of the scene
 		public static Camera main
 		{
 			get
 			{
-				if (mMain != null)
-				{
-					return mMain;
-				}
 				foreach (GameObject go in GameObject.mScene)
 				{
 					Camera cam = go.GetComponent<Camera>();
@@ -35,7 +28,6 @@ namespace UnityEngine
 				}
 				return null;
 			}
-			set { mMain = value; }
 		}
 
 		// The camera at its position sees [-size*aspect, size*aspect] x [-size, size] across its rect:

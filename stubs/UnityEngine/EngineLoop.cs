@@ -75,7 +75,7 @@ namespace UnityEngine
 			while (watch.Elapsed.TotalSeconds < seconds);
 		}
 
-		// Destroys every live object and drops the coroutines (a new scene for the host)
+		// Destroys every live object and drops the coroutines (a fresh scene for each test)
 		public static void Clear()
 		{
 			foreach (GameObject go in GameObject.mScene.ToArray())
@@ -136,16 +136,12 @@ namespace UnityEngine
 			}
 		}
 
-		// As in Unity, an exception is logged and the frame goes on; an IEnumerator runs as a coroutine
+		// As in Unity, an exception is logged and the frame goes on
 		internal static void Invoke(MonoBehaviour mb, MethodInfo m, object[] args)
 		{
 			try
 			{
-				IEnumerator routine = m.Invoke(mb, args) as IEnumerator;
-				if (routine != null)
-				{
-					mb.StartCoroutine(routine);
-				}
+				m.Invoke(mb, args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -163,11 +159,11 @@ namespace UnityEngine
 		}
 	}
 
-	// A running coroutine: nested IEnumerators run to their end first
+	// A running coroutine
 	public sealed class Coroutine
 	{
 		private MonoBehaviour mOwner;
-		private Stack<IEnumerator> mStack = new Stack<IEnumerator>();
+		private IEnumerator mRoutine;
 		private object mWait;
 		private double mResumeAt;
 		private int mFrame = -1;
@@ -175,7 +171,7 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			mOwner = owner;
-			mStack.Push(routine);
+			mRoutine = routine;
 		}
 
 		internal void Step()
@@ -192,40 +188,25 @@ namespace UnityEngine
 				return;
 			}
 			mFrame = EngineLoop.mFrame;
-			mWait = null;
-			while (mStack.Count > 0)
+			bool more = false;
+			try
 			{
-				IEnumerator top = mStack.Peek();
-				bool more;
-				try
-				{
-					more = top.MoveNext();
-				}
-				catch (Exception e)
-				{
-					EngineLoop.Fail(e);
-					mStack.Clear();
-					break;
-				}
-				if (!more)
-				{
-					mStack.Pop();
-					continue;
-				}
-				object current = top.Current;
-				if (current is IEnumerator)
-				{
-					mStack.Push((IEnumerator)current);
-					continue;
-				}
-				mWait = current;
-				if (current is WaitForSeconds)
-				{
-					mResumeAt = EngineLoop.mClock.Elapsed.TotalSeconds + ((WaitForSeconds)current).mSeconds;
-				}
+				more = mRoutine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				EngineLoop.Fail(e);
+			}
+			if (!more)
+			{
+				EngineLoop.mCoroutines.Remove(this);
 				return;
 			}
-			EngineLoop.mCoroutines.Remove(this);
+			mWait = mRoutine.Current;
+			if (mWait is WaitForSeconds)
+			{
+				mResumeAt = EngineLoop.mClock.Elapsed.TotalSeconds + ((WaitForSeconds)mWait).mSeconds;
+			}
 		}
 	}
 

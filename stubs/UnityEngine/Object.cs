@@ -33,10 +33,6 @@ namespace UnityEngine
 				c.gameObject.mComponents.Remove(c);
 				c.mDestroyed = true;
 			}
-			else if (!(obj is Transform))
-			{
-				obj.mDestroyed = true;
-			}
 		}
 
 		// A live copy of a GameObject: new components of the same types, same public field values
@@ -46,7 +42,6 @@ namespace UnityEngine
 			GameObject src = (GameObject)original;
 			GameObject copy = Clone(src, null);
 			copy.name = src.name + "(Clone)";
-			copy.transform.localPosition = src.transform.position;
 			foreach (MonoBehaviour mb in copy.GetComponentsInChildren<MonoBehaviour>())
 			{
 				if (mb.gameObject.activeInHierarchy)

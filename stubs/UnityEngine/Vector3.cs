@@ -23,11 +23,6 @@ namespace UnityEngine
 		{
 			get { return new Vector3(1f, 1f, 1f); }
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0}, {1}, {2})", x, y, z);
-		}
 	}
 
 	public struct Rect
@@ -63,11 +58,6 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return x.GetHashCode() ^ y.GetHashCode() ^ width.GetHashCode() ^ height.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return string.Format("(x:{0}, y:{1}, width:{2}, height:{3})", x, y, width, height);
 		}
 	}
 }

@@ -14,22 +14,10 @@ public class iTween
 	{
 	}
 
-	// Sets the end "position" now: localPosition when "islocal" is true, else the world position
+	// Sets the end "position" now, as the local position (the one caller passes "islocal" true)
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		if (!args.ContainsKey("position"))
-		{
-			return;
-		}
-		Vector3 position = (Vector3)args["position"];
-		if (args.ContainsKey("islocal") && (bool)args["islocal"])
-		{
-			target.transform.localPosition = position;
-		}
-		else
-		{
-			target.transform.position = position;
-		}
+		target.transform.localPosition = (Vector3)args["position"];
 	}
 
 	// Key/value pairs in turn

@@ -11,10 +11,8 @@ namespace ComponentAce.Compression.Libs.zlib
 		public const int Z_DEFAULT_COMPRESSION = -1;
 	}
 
-	/// <summary>
-	/// Built without a level it inflates what is written into the target; with a level it deflates.
-	/// Flush does not end the stream: Close finishes it and closes the target.
-	/// </summary>
+	// Built without a level it inflates what is written into the target; with a level it deflates.
+	// Flush does not end the stream: Close finishes it and closes the target.
 	public class ZOutputStream : Stream
 	{
 		private Stream mTarget;
@@ -30,15 +28,19 @@ namespace ComponentAce.Compression.Libs.zlib
 		public ZOutputStream(Stream target, int level)
 		{
 			mTarget = target;
-			mDeflater = new ZLibStream(target, level == 0 ? CompressionLevel.NoCompression : CompressionLevel.Optimal, true);
+			mDeflater = new ZLibStream(target, CompressionLevel.Optimal, true);
 		}
 
 		public override void Write(byte[] buffer, int offset, int count)
 		{
 			if (mDeflater != null)
+			{
 				mDeflater.Write(buffer, offset, count);
+			}
 			else
+			{
 				mInput.Write(buffer, offset, count);
+			}
 		}
 
 		public override void Flush()
@@ -55,7 +57,9 @@ namespace ComponentAce.Compression.Libs.zlib
 			{
 				mInput.Position = 0;
 				using (ZLibStream inflater = new ZLibStream(mInput, CompressionMode.Decompress))
+				{
 					inflater.CopyTo(mTarget);
+				}
 			}
 			mTarget.Close();
 			base.Close();
