@@ -1,38 +1,26 @@
 using System;
-using System.IO;
 using GameServer;
 using InterMsg;
 using UnityEngine;
 using Xunit;
 
 // The platform login carried into the game through the host's scene, against the game-server
-// stand-in on the port of the settings' "gameServer"; stderr (script exceptions) must stay empty.
-[Collection("Scene")]
-public class GameLoginTests : IDisposable
+// stand-in on the port of the settings' "gameServer"
+public class GameLoginTests : SceneTest
 {
-	private TextWriter mOldErr = Console.Error;
-	private StringWriter mErr = new StringWriter();
 	private int mPort = int.Parse(Initializer.GetInstance().GetGameServer().Ip.Split(':')[1]);
 	private Server mServer;
-	private UIMsgReceive mUI;
 
 	public GameLoginTests()
 	{
-		EngineLoop.Clear();
-		DisplayMap.mTarget = null;
-		DisplayMap.mIsAutoLogin = false;
 		mServer = Server.Start(mPort);
-		Console.SetError(mErr);
-		Host.BuildScene();
-		mUI = Global.mUIReceive.GetComponent<UIMsgReceive>();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		Global.mInterClient.DestroyTheEnd();
 		mServer.Stop();
-		Console.SetError(mOldErr);
-		Assert.Equal("", mErr.ToString());
+		base.Dispose();
 	}
 
 	private static string Login(string openId, string lastKey)

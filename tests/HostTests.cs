@@ -1,34 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using InterSource;
 using UnityEngine;
 using Xunit;
 
-// The scene that the host builds, driven by the host's own lines; stderr (where the engine logs a
-// script's exception) must stay empty.
-[Collection("Scene")]
-public class HostTests : IDisposable
+// The scene that the host builds, driven by the host's own lines
+public class HostTests : SceneTest
 {
-	private TextWriter mOldErr = Console.Error;
-	private StringWriter mErr = new StringWriter();
-	private UIMsgReceive mUI;
-
-	public HostTests()
-	{
-		EngineLoop.Clear();
-		DisplayMap.mTarget = null;
-		Console.SetError(mErr);
-		Host.BuildScene();
-		mUI = Global.mUIReceive.GetComponent<UIMsgReceive>();
-	}
-
-	public void Dispose()
-	{
-		Console.SetError(mOldErr);
-		Assert.Equal("", mErr.ToString());
-	}
-
 	// The game's screen as it is while playing
 	private void InGame()
 	{

@@ -1,33 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using InterMsg;
 using UnityEngine;
 using Xunit;
 
 // Platform login and recharge through Recieve, as the host delivers the Android side's lines; the
-// recharge-server stand-in runs at the addresses of the settings. stderr (a script's exception) stays empty.
-[Collection("Scene")]
-public class RechargeTests : IDisposable
+// recharge-server stand-in runs at the addresses of the settings.
+public class RechargeTests : SceneTest
 {
 	private const string LOGIN = "Recieve U3D_TryLogin {\"openId\":\"o1\",\"pf\":\"qq_m\",\"pfKey\":\"pk\",\"pay_token\":\"pt\",\"access_token\":\"at\",\"wxAccessToken\":\"\",\"wxRefreshToken\":\"\"}";
 
-	private TextWriter mOldOut = Console.Out;
-	private TextWriter mOldErr = Console.Error;
-	private StringWriter mOut = new StringWriter();
-	private StringWriter mErr = new StringWriter();
 	private List<RechargeServer.Server> mServers = new List<RechargeServer.Server>();
-	private UIMsgReceive mUI;
-
-	public RechargeTests()
-	{
-		EngineLoop.Clear();
-		DisplayMap.mTarget = null;
-		Console.SetOut(mOut);
-		Console.SetError(mErr);
-		Host.BuildScene();
-		mUI = Global.mUIReceive.GetComponent<UIMsgReceive>();
-	}
 
 	// In the game as the game server left it: its zone and the character
 	private void InGame()
@@ -37,15 +20,13 @@ public class RechargeTests : IDisposable
 		Global.mInterClient.mMainCharacter.mName = "hero";
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		foreach (RechargeServer.Server s in mServers)
 		{
 			s.Stop();
 		}
-		Console.SetOut(mOldOut);
-		Console.SetError(mOldErr);
-		Assert.Equal("", mErr.ToString());
+		base.Dispose();
 	}
 
 	// The recharge addresses of the settings: a stand-in listens on those marked live; the first is

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The scene that the host builds, fresh for each test; what the game prints is kept in mOut, and
+// stderr (where the engine logs a script's exception) must stay empty.
+[Collection("Scene")]
+public abstract class SceneTest : IDisposable
+{
+	private TextWriter mOldOut = Console.Out;
+	private TextWriter mOldErr = Console.Error;
+	protected StringWriter mOut = new StringWriter();
+	private StringWriter mErr = new StringWriter();
+	protected UIMsgReceive mUI;
+
+	protected SceneTest()
+	{
+		EngineLoop.Clear();
+		DisplayMap.mTarget = null;
+		DisplayMap.mIsAutoLogin = false;
+		Console.SetOut(mOut);
+		Console.SetError(mErr);
+		Host.BuildScene();
+		mUI = Global.mUIReceive.GetComponent<UIMsgReceive>();
+	}
+
+	public virtual void Dispose()
+	{
+		Console.SetOut(mOldOut);
+		Console.SetError(mOldErr);
+		Assert.Equal("", mErr.ToString());
+	}
+}
