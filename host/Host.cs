@@ -1,9 +1,10 @@
-// The engine's part (Unity is not here): builds in code the scene that Unity would load (the
+// The engine's part: builds in code the scene that Unity would load (the
 // objects named as the scripts and the Android side address them, their components and the
 // references the inspector sets), runs Awake/Start and the frames, and delivers each line of
 // standard input "<GameObject> <method> [argument]" with SendMessage, as Android's
 // UnitySendMessage and NGUI's button messages do; "wait <seconds>" runs frames for that long;
-// "key Escape" presses the key (Android's back button) for the next frame.
+// "key Escape" presses the key (Android's back button) for the next frame. A line that fails is
+// printed on stderr, as Unity logs a failed SendMessage, and the next line goes on.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -105,31 +106,38 @@ public static class Host
 		{
 			return;
 		}
-		if(parts[0] == "wait")
+		try
 		{
-			EngineLoop.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+			if(parts[0] == "wait")
+			{
+				EngineLoop.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+			}
+			else if(parts[0] == "key")
+			{
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
+				EngineLoop.RunFrame();
+			}
+			else
+			{
+				GameObject target = GameObject.Find(parts[0]);
+				if(target == null)
+				{
+					Console.Error.WriteLine("No GameObject " + parts[0]);
+				}
+				else if(parts.Length == 2)
+				{
+					target.SendMessage(parts[1]);
+				}
+				else if(!CallWithArguments(target, parts[1], parts[2].Trim()))
+				{
+					target.SendMessage(parts[1], Argument(target, parts[1], parts[2].Trim()));
+				}
+				EngineLoop.RunFrame();
+			}
 		}
-		else if(parts[0] == "key")
+		catch(Exception e)
 		{
-			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
-			EngineLoop.RunFrame();
-		}
-		else
-		{
-			GameObject target = GameObject.Find(parts[0]);
-			if(target == null)
-			{
-				Console.Error.WriteLine("No GameObject " + parts[0]);
-			}
-			else if(parts.Length == 2)
-			{
-				target.SendMessage(parts[1]);
-			}
-			else if(!CallWithArguments(target, parts[1], parts[2].Trim()))
-			{
-				target.SendMessage(parts[1], Argument(target, parts[1], parts[2].Trim()));
-			}
-			EngineLoop.RunFrame();
+			Console.Error.WriteLine(line + ": " + (e is TargetInvocationException ? e.InnerException : e).Message);
 		}
 		PrintShown();
 	}

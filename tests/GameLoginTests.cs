@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using GameServer;
 using InterMsg;
 using UnityEngine;
@@ -28,24 +30,57 @@ public class GameLoginTests : SceneTest
 		return "Recieve U3D_TryLogin {\"openId\":\"" + openId + "\",\"pf\":\"qq\",\"pfKey\":\"k\",\"pay_token\":\"t\",\"access_token\":\"a\",\"wxAccessToken\":\"w\"" + lastKey + "}";
 	}
 
-	// frames until it holds, within 10 s
-	private static void Until(Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(10);
-		while(!done())
-		{
-			Assert.True(DateTime.Now < end, "timed out");
-			EngineLoop.Run(0.1f);
-		}
-	}
-
+	// in the game, the server's talk window opens the offline panel
 	[Fact]
 	public void PlatformLoginEntersTheGameWithACharacterNamedFromTheUid()
 	{
 		Host.Deliver(Login("p1", ",\"wxRefreshToken\":\"r\""));
-		Until(() => DisplayMap.mTarget != null);
+		Until(() => mUI.offLinePanel != null);
 		Assert.Equal("p1", Global.mInterClient.mMainCharacter.mName);
 		Assert.True(mUI._LoginController.GameCon.activeSelf);
+		Assert.Equal("离线 0 分钟", mUI.offLinePanel.GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void BackToSelectCharStaysAtTheSelectScreenUntilTheEnterButton()
+	{
+		Host.Deliver(Login("p4", ",\"wxRefreshToken\":\"r\""));
+		Until(() => DisplayMap.mTarget != null);
+		Host.Deliver("UIMsgReceive BackToSelectChar");
+		Until(() => mUI._LoginController.mIsListed);
+		EngineLoop.Run(0.3f);
+		Assert.True(mUI.selectCharacterPanel != null);
+		Assert.False(mUI._LoginController.GameCon.activeSelf);
+		Assert.Null(DisplayMap.mTarget);
+
+		Host.Deliver("LoginController EnterGame");
+		Until(() => DisplayMap.mTarget != null);
+		Assert.True(mUI.selectCharacterPanel == null);
+		Assert.True(mUI._LoginController.GameCon.activeSelf);
+	}
+
+	// the server's flags count on the little map; ActivityNumHangder drops one
+	[Fact]
+	public void PendingActivitiesAreCountedAndDroppedOneByOne()
+	{
+		Host.Deliver(Login("p5", ",\"wxRefreshToken\":\"r\""));
+		Until(() => mUI.littleMap.mActivityNum == 2);
+		Host.Deliver("UIMsgReceive ActivityNumHangder " + UIMsgReceive.RECHARGEACTIVITY);
+		Assert.Equal(1, mUI.littleMap.mActivityNum);
+	}
+
+	// the network library's example logs in with the game's uid: the game's session is closed
+	[Fact]
+	public void ASecondLoginWithTheSameUidShowsTheFirstGameItsTips()
+	{
+		Host.Deliver(Login("p6", ",\"wxRefreshToken\":\"r\""));
+		Until(() => DisplayMap.mTarget != null);
+		using(Process example = Process.Start("dotnet", new string[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), "127.0.0.1", mPort.ToString(), mUI._LoginController.mUid }))
+		{
+			Until(() => mUI._LoginController.mAuthenTips.activeSelf);
+			example.WaitForExit();
+		}
+		Assert.Equal("账号已在别处登录", mUI._LoginController.tipsText.text);
 	}
 
 	[Fact]

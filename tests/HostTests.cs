@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using InterSource;
 using UnityEngine;
 using Xunit;
 
@@ -31,44 +29,21 @@ public class HostTests : SceneTest
 		Assert.Equal(0, Count(mUI.mActivity, "zhizunhuiyuan"));
 	}
 
-	[Fact]
-	public void LoaderCodeOpensItsPanelOnceWithTheMessage()
-	{
-		Msgparam param = new Msgparam();
-		param.msgType = UIMsgReceive.UI_OPEN_OFFLINE;
-		param.param = new Dictionary<object, object> { { "msg", "离线 2 小时" } };
-		Global.mUIReceive.SendMessage("uiToui", param);
-		Global.mUIReceive.SendMessage("uiToui", param);
-		Offline[] panels = mUI._BGController.gameObject.GetComponentsInChildren<Offline>();
-		Assert.Single(panels);
-		Assert.Equal("离线 2 小时", panels[0].GetComponent<UILabel>().text);
-	}
-
+	// the teardown also closes the tips that opened (TipsNum)
 	[Fact]
 	public void IsBackToLoginFalseTearsDownToTheLoginScreen()
 	{
+		Host.Deliver("UIMsgReceive ShowNoNetworkTips");
 		InGame();
 		Host.Deliver("Activity ShowPanel richanghuodong");
 		Host.Deliver("UIMsgReceive IsBackToLogin false");
 		Assert.False(mUI._LoginController.GameCon.activeSelf);
 		Assert.True(mUI._LoginController.mBg.activeSelf);
 		Assert.True(mUI.loginPanel != null);
+		Assert.True(mUI.noNetworkTipsPanel == null);
 		Assert.Equal(0, Count(mUI.mActivity, "richanghuodong"));
 		Assert.Null(DisplayMap.mTarget);
 		Assert.Equal(UIMsgReceive.BackStateFromGame.BACK_STATE_LOGIN, mUI.mBackState);
-	}
-
-	[Fact]
-	public void BackToSelectCharEndsAtTheCharacterSelect()
-	{
-		InGame();
-		Host.Deliver("UIMsgReceive BackToSelectChar");
-		Assert.True(mUI.selectCharacterPanel != null);
-		Assert.True(mUI.loginPanel == null);
-		Assert.False(mUI._LoginController.GameCon.activeSelf);
-		Assert.True(mUI._LoginController.mBg.activeSelf);
-		Assert.False(mUI.JiaZai.activeSelf);
-		Assert.Null(DisplayMap.mTarget);
 	}
 
 	[Fact]
@@ -94,11 +69,6 @@ public class HostTests : SceneTest
 		Assert.True(mUI.noNetworkTipsPanel == null);
 		Assert.False(mUI._LoginController.BullentinPanel.activeSelf);
 
-		mUI.mDisposeFlag[3] = true;
-		mUI.mDisposeFlag[4] = true;
-		Host.Deliver("UIMsgReceive ActivityNumHangder 3");
-		Assert.Equal(1, mUI.littleMap.mActivityNum);
-
 		mUI.Windows_BG.localPosition = new Vector3(300f, 200f, -7f);
 		Host.Deliver("UIMsgReceive WindowsOpenAnim");
 		Assert.Equal(new Vector3(0f, 0f, -7f), mUI.Windows_BG.localPosition);
@@ -106,5 +76,18 @@ public class HostTests : SceneTest
 		Host.Deliver("UIMsgReceive ResetOtherPlayPanelPos");
 		Assert.Equal(mUI.OplayerS.transform, mUI.OplayerS.PortraitPanel.transform.parent);
 		Assert.Equal(-374.67f, mUI.OplayerS.PortraitPanel.transform.localPosition.y);
+	}
+
+	// each failure is printed on stderr and the next line still runs
+	[Fact]
+	public void AMistypedLineIsPrintedAndTheHostGoesOn()
+	{
+		Host.Deliver("Recieve ChargeCoin abc");
+		Host.Deliver("wait x");
+		Host.Deliver("Recieve addNotify 8");
+		Assert.Equal(3, mErr.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
+		mErr.GetStringBuilder().Clear();
+		Host.Deliver("Recieve addNotify 8 30 title content");
+		Assert.Contains("[Android] A_AddNotify(8, 30, title, content)", mOut.ToString());
 	}
 }

@@ -12,6 +12,14 @@ public class RechargeTests : SceneTest
 
 	private List<RechargeServer.Server> mServers = new List<RechargeServer.Server>();
 
+	// The platform login; the game's connect to its server (none runs here) has failed and shown the
+	// no-network tips, so no event of it is left for the next test
+	private void Login()
+	{
+		Host.Deliver(LOGIN);
+		Until(() => mUI.noNetworkTipsPanel != null);
+	}
+
 	// In the game as the game server left it: its zone and the character
 	private void InGame()
 	{
@@ -57,7 +65,7 @@ public class RechargeTests : SceneTest
 	{
 		Listen(false, true);
 		Host.Deliver("Recieve QQ_Login");
-		Host.Deliver(LOGIN);
+		Login();
 		InGame();
 		mUI.JiaZai.SetActive(true);
 		Host.Deliver("Recieve ChargeCoin 60");
@@ -73,7 +81,7 @@ public class RechargeTests : SceneTest
 	public void ChargeCoinWithEveryAddressDeadAlertsAndHidesTheSpinner()
 	{
 		Listen(false, false);
-		Host.Deliver(LOGIN);
+		Login();
 		InGame();
 		mUI.JiaZai.SetActive(true);
 		Host.Deliver("Recieve ChargeCoin 60");
@@ -87,7 +95,7 @@ public class RechargeTests : SceneTest
 	[Fact]
 	public void TryLoginSendsTheUidToTheUiAndChecksForUpdates()
 	{
-		Host.Deliver(LOGIN);
+		Login();
 
 		// uiToui's UI_RECIEVE_LOGIN hands the uid to the login controller
 		Assert.Equal("yingyongbaojzsc_o1", mUI._LoginController.mUid);

@@ -11,7 +11,7 @@ public abstract class SceneTest : IDisposable
 	private TextWriter mOldOut = Console.Out;
 	private TextWriter mOldErr = Console.Error;
 	protected StringWriter mOut = new StringWriter();
-	private StringWriter mErr = new StringWriter();
+	protected StringWriter mErr = new StringWriter();
 	protected UIMsgReceive mUI;
 
 	protected SceneTest()
@@ -23,6 +23,17 @@ public abstract class SceneTest : IDisposable
 		Console.SetError(mErr);
 		Host.BuildScene();
 		mUI = Global.mUIReceive.GetComponent<UIMsgReceive>();
+	}
+
+	// frames until it holds, within 10 s
+	protected static void Until(Func<bool> done)
+	{
+		DateTime end = DateTime.Now.AddSeconds(10);
+		while(!done())
+		{
+			Assert.True(DateTime.Now < end, "timed out");
+			EngineLoop.Run(0.1f);
+		}
 	}
 
 	public virtual void Dispose()

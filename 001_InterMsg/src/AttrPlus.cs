@@ -1,7 +1,7 @@
 namespace InterMsg
 {
     /// <summary>
-    /// 附加属性的激活条件 (InterItemPlusDef.mNeedType); the server's values are not in the code.
+    /// 附加属性的激活条件 (InterItemPlusDef.mNeedType).
     /// </summary>
     public enum AttrPlus
     {

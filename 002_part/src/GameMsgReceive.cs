@@ -16,6 +16,8 @@ public class GameMsgReceive : MonoBehaviour
 	public const int ENTER_GAME = 6;
 	public const int CHARACTER_LOAD = 7;
 	public const int SESSION_CLOSED = 8;
+	public const int NPC_TALKWINDOW = 9;
+	public const int RES_DISPOSE_FLAG = 10;
 
 	public Queue<Msgparam> queue = new Queue<Msgparam>();			//其他线程送来的事件
 	public List<InterGhost> MeetList = new List<InterGhost>();		//遇到的玩家
@@ -31,6 +33,8 @@ public class GameMsgReceive : MonoBehaviour
 		Listen(ref InterClientEvent.INTER_ENTER_GAME, ENTER_GAME);
 		Listen(ref InterClientEvent.INTER_CHARACTER_LOAD, CHARACTER_LOAD);
 		Listen(ref InterClientEvent.INTER_SESSION_CLOSED, SESSION_CLOSED);
+		Listen(ref InterClientEvent.INTER_NPC_TALKWINDOW, NPC_TALKWINDOW);
+		Listen(ref InterClientEvent.INTER_RES_DISPOSE_FLAG, RES_DISPOSE_FLAG);
 	}
 
 	// InterClient 在自己的线程上发事件：排队；本对象销毁后不再收

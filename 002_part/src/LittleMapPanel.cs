@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // 小地图（LoginController.LittleMap 上的组件）
@@ -15,6 +16,6 @@ public class LittleMapPanel : MonoBehaviour
 	public void SetActivityParam()
 	{
 		UIMsgReceive ui = Global.mUIReceive.GetComponent<UIMsgReceive>();
-		mActivityNum = ui.mDisposeFlag == null ? 0 : ui.mDisposeFlag.Count;
+		mActivityNum = ui.mDisposeFlag == null ? 0 : ui.mDisposeFlag.Values.Count(pending => pending);
 	}
 }

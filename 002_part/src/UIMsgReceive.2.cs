@@ -32,7 +32,7 @@ public partial class UIMsgReceive
 	public const int NONETWORKTIPS = 24;
 	public const int RECHARGEACTIVITY = 25;
 
-	//uiToui 的消息号：前七个是第一版写定的
+	//uiToui 的消息号
 	public const int UI_BG_STATE = 1;					//收尾的最后一步：显示 mBgState 所指的登录阶段界面
 	public const int UI_KEEP_ACCOUNT = 5138;			//回选角色、重连（不换账号）：显示登录背景
 	public const int UI_CLEAN_BEGIN = 5142;				//清理游戏数据开始：显示进度轮
@@ -40,11 +40,6 @@ public partial class UIMsgReceive
 	public const int UI_NONETWORK_TIPS = 8192;			//打开断网提示
 	public const int UI_CONNECT_AGAIN = 8194;			//重连：关闭断网提示
 	public const int UI_CLOSE_NEWPLAYER_TIPS = 12545;	//关闭新手提示
-	//打开界面，param 交给界面的 load*（数值无依据，不与其他消息号重复即可）
-	public const int UI_OPEN_RECHARGEACTIVITY = 12801;
-	public const int UI_OPEN_OFFLINE = 12802;
-	public const int UI_OPEN_MOUNT = 12803;
-	public const int UI_OPEN_ZHUANSHENGSHIZHE = 12804;
 
 	//状态
 	public int UIPanelState;		//正在打开的界面
@@ -92,7 +87,7 @@ public partial class UIMsgReceive
 
 	public List<int> TipsNum = new List<int>();					//打开的提示框
 	public List<GameObject> mTSTIPSList = new List<GameObject>();
-	public Dictionary<int, bool> mDisposeFlag = new Dictionary<int, bool>();	//待处理的活动
+	public Dictionary<int, bool> mDisposeFlag;		//待处理的活动，收到第一个标志时建
 	public Queue<Msgparam> queue = new Queue<Msgparam>();		//其他线程送来的消息
 
 	//组件
@@ -161,6 +156,7 @@ public partial class UIMsgReceive
 			break;
 		case UI_NONETWORK_TIPS:
 			OpenPanel(ref noNetworkTipsPanel, "NoNetworkTips");
+			TipsNum.Add(NONETWORKTIPS);
 			break;
 		case UI_BG_STATE:
 			JiaZai.SetActive(false);
@@ -172,26 +168,6 @@ public partial class UIMsgReceive
 				case BgState.STATE_SELECTCHAR: OpenPanel(ref selectCharacterPanel, "SelectCharacter"); break;
 				}
 			}
-			break;
-		case UI_OPEN_RECHARGEACTIVITY:
-			UIPanelState = RECHARGEACTIVITY;
-			rechargeActivityFlag = true;
-			loadRECHARGEACTIVITY(Resources.Load("Prefabs/RechargeActivity", typeof(GameObject)), param.param);
-			break;
-		case UI_OPEN_OFFLINE:
-			UIPanelState = OFFLINE;
-			offLineFlag = true;
-			loadOFFLINE(Resources.Load("Prefabs/Offline", typeof(GameObject)), param.param);
-			break;
-		case UI_OPEN_MOUNT:
-			UIPanelState = MOUNT;
-			MountFlag = true;
-			loadMount(Resources.Load("Prefabs/Mount", typeof(GameObject)), param.param);
-			break;
-		case UI_OPEN_ZHUANSHENGSHIZHE:
-			UIPanelState = ZHUANSHENGSHIZHE;
-			ZhuanShengShiZheFlag = true;
-			loadZhuanShengShiZhe(Resources.Load("Prefabs/Zhuanshengshizhe", typeof(GameObject)), param.param);
 			break;
 		case InterMsg.UI.UI_RECIEVE_LOGIN:
 			_LoginController.mUid = ((Dictionary<string, string>)param.param)["uid"];
@@ -206,7 +182,7 @@ public partial class UIMsgReceive
 		}
 	}
 
-	// 服务器事件（GameMsgReceive 在主线程交来）：登录、进入游戏、断线、会话结束
+	// 服务器事件（GameMsgReceive 在主线程交来）：登录、进入游戏、断线、会话结束、对话窗口、待处理的活动
 	public void gameToui(Msgparam param)
 	{
 		switch(param.msgType)
@@ -239,7 +215,10 @@ public partial class UIMsgReceive
 			break;
 		case GameMsgReceive.LIST_CHARACTER:
 			_LoginController.mIsListed = true;
-			_LoginController.EnterGame();
+			if(mBackState != BackStateFromGame.BACK_STATE_SELECTCHAR)		//回选角色时停在选角色界面，等进入按钮
+			{
+				_LoginController.EnterGame();
+			}
 			break;
 		case GameMsgReceive.CREATE_CHARACTER:
 			Global.mInterClient.ListCharacter(0);
@@ -262,6 +241,41 @@ public partial class UIMsgReceive
 			break;
 		case GameMsgReceive.SESSION_CLOSED:
 			StartCoroutine(SessionClosed(param.param));
+			break;
+		case GameMsgReceive.NPC_TALKWINDOW:		//windowid 是要打开的界面编号
+			Dictionary<object, object> info = (Dictionary<object, object>)param.param;
+			switch((int)info["windowid"])
+			{
+			case RECHARGEACTIVITY:
+				UIPanelState = RECHARGEACTIVITY;
+				rechargeActivityFlag = true;
+				loadRECHARGEACTIVITY(Resources.Load("Prefabs/RechargeActivity", typeof(GameObject)), info);
+				break;
+			case OFFLINE:
+				UIPanelState = OFFLINE;
+				offLineFlag = true;
+				loadOFFLINE(Resources.Load("Prefabs/Offline", typeof(GameObject)), info);
+				break;
+			case MOUNT:
+				UIPanelState = MOUNT;
+				MountFlag = true;
+				loadMount(Resources.Load("Prefabs/Mount", typeof(GameObject)), info["msg"]);
+				break;
+			case ZHUANSHENGSHIZHE:
+				UIPanelState = ZHUANSHENGSHIZHE;
+				ZhuanShengShiZheFlag = true;
+				loadZhuanShengShiZhe(Resources.Load("Prefabs/Zhuanshengshizhe", typeof(GameObject)), _xmlDataParse);
+				break;
+			}
+			break;
+		case GameMsgReceive.RES_DISPOSE_FLAG:
+			Dictionary<string, int> dispose = (Dictionary<string, int>)param.param;
+			if(mDisposeFlag == null)
+			{
+				mDisposeFlag = new Dictionary<int, bool>();
+			}
+			mDisposeFlag[dispose["windowid"]] = dispose["flag"] != 0;
+			littleMap.SetActivityParam();
 			break;
 		}
 	}

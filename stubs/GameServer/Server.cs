@@ -1,6 +1,8 @@
-// A plain stand-in for the game's server, which is not rebuilt. It speaks the client's wire
-// protocol (InterClient SendMsg/processRecv) and answers only the login flow, the ping and map
-// chat; it holds no canned character: it lists what the client created while it runs.
+// A plain stand-in for the game's server. It speaks the client's wire protocol (InterClient
+// SendMsg/processRecv) and answers only the login flow, the ping and map chat; it lists the
+// characters that the client created while it runs. A character that enters the game gets the
+// offline window (the minutes since it last left) and two pending activities; a session that logs
+// in again closes the connection that held it first with 16209.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,11 +19,14 @@ namespace GameServer
         static readonly byte[] T = { 0, 62, 115, 168 };
         // the client only shows that 12353 takes 100 as "in"; the other results use it too
         const int OK = 100;
+        // the client's window numbers (UIMsgReceive): the offline panel; two activities, 充值活动 and 福利
+        const int OFFLINE = 1, RECHARGEACTIVITY = 25, FULI = 9;
 
         class Hero
         {
             public string mName;
             public int mJob, mGender;
+            public DateTime mLeft;      // when it last left the game
         }
 
         class Client
@@ -29,6 +34,7 @@ namespace GameServer
             public TcpClient mTcp;
             public string mSession = "", mName = "";
             public uint mID;
+            public Hero mHero;          // in the game with it
         }
 
         TcpListener mListener;
@@ -133,6 +139,10 @@ namespace GameServer
             {
                 mClients.Remove(c);
             }
+            if (c.mHero != null)
+            {
+                c.mHero.mLeft = DateTime.Now;
+            }
             c.mTcp.Close();
         }
 
@@ -210,6 +220,13 @@ namespace GameServer
                 case 12288:
                     r.ReadInt32();
                     c.mSession = ReadStr(r);
+                    lock (mClients)
+                    {
+                        foreach (Client held in mClients.FindAll(x => x != c && x.mSession == c.mSession))
+                        {
+                            Send(held, 16209, "账号已在别处登录");
+                        }
+                    }
                     Send(c, 12289, OK);
                     break;
                 case 12304:
@@ -255,6 +272,7 @@ namespace GameServer
                         break;
                     }
                     c.mName = name;
+                    c.mHero = hero2;
                     c.mID = (uint)Interlocked.Increment(ref mNextID);
                     Send(c, 12353, OK);
                     // CHARACTER_LOAD: name, id, x, y, dir, cloth, weapon, hair, wing, exp, level, hp,
@@ -263,6 +281,12 @@ namespace GameServer
                         hero2.mJob, hero2.mGender, 0, 0, 0, 0, 0, 0, 0, 0, 0);
                     // MAP_ENTER: map id, x, y, dir, minimap id, map file, map name, flags, mask, weather
                     Send(c, 16128, "1", 10, 10, 4, 1, "1", "1", 0, 0, 0);
+                    // NPC_TALKWINDOW: srcid, windowid, talkid, msg
+                    int minutes = hero2.mLeft == default(DateTime) ? 0 : (int)(DateTime.Now - hero2.mLeft).TotalMinutes;
+                    Send(c, 13314, 0u, OFFLINE, 0, "离线 " + minutes + " 分钟");
+                    // DISPOSE_FLAG: windowid, flag
+                    Send(c, 16303, RECHARGEACTIVITY, 1);
+                    Send(c, 16303, FULI, 1);
                     break;
                 case 15120:
                     Send(c, 15121, 0);

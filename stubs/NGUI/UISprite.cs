@@ -1,4 +1,4 @@
-// Replacement for the NGUI plug-in's sprites (outside code that can't be had): they draw nothing,
+// Replacement for the NGUI plug-in's sprites: they draw nothing,
 // they only report their type.
 using UnityEngine;
 

@@ -1,5 +1,5 @@
-// Replacement for the NGUI plug-in's panel, label, button message and UI camera (outside code
-// that can't be had): they hold the state the scripts set; nothing is drawn.
+// Replacement for the NGUI plug-in's panel, label, button message and UI camera: they hold the
+// state the scripts set; nothing is drawn.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour

@@ -1,7 +1,6 @@
-// A plain stand-in for the recharge server, which is not rebuilt: loopback HTTP answering the POSTs
-// that Recieve sends to client.php. GET_CPID gives a cpid made from zoneId, paytouser and chrname;
-// CHECK_MONEY gives the coins held for paytouser. Billing answers unpaid: no request credits coins,
-// only a test's own call to Credit.
+// A plain stand-in for the recharge server: loopback HTTP answering the POSTs that Recieve sends to
+// client.php. GET_CPID gives a cpid made from zoneId, paytouser and chrname; CHECK_MONEY gives the
+// coins held for paytouser, always none: billing answers unpaid.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -16,9 +15,6 @@ namespace RechargeServer
 {
     public class Server
     {
-        // coins by paytouser, shared by every address (one recharge back end)
-        static Dictionary<string, int> mCoins = new Dictionary<string, int>();
-
         HttpListener mListener;
         public int mPort;
 
@@ -48,33 +44,30 @@ namespace RechargeServer
             mListener.Close();
         }
 
-        // the only way to credit coins
-        public static void Credit(string user, int coins)
-        {
-            lock (mCoins)
-            {
-                mCoins[user] = Coins(user) + coins;
-            }
-        }
-
-        static int Coins(string user)
-        {
-            int coins;
-            return mCoins.TryGetValue(user, out coins) ? coins : 0;
-        }
-
         void Serve()
         {
-            try
+            while (mListener.IsListening)
             {
-                while (true)
+                HttpListenerContext ctx;
+                try
                 {
-                    Answer(mListener.GetContext());
+                    ctx = mListener.GetContext();
                 }
-            }
-            catch (Exception)
-            {
-                // stopped
+                catch (Exception)
+                {
+                    // stopped
+                    return;
+                }
+                try
+                {
+                    Answer(ctx);
+                }
+                catch (Exception e)
+                {
+                    // a request it can't answer, or a client gone: the next one is answered
+                    Console.WriteLine("recharge " + mPort + ": " + e.Message);
+                    ctx.Response.Abort();
+                }
             }
         }
 
@@ -96,10 +89,7 @@ namespace RechargeServer
             }
             else
             {
-                lock (mCoins)
-                {
-                    answer = new Dictionary<string, object> { { "paytouser", form["paytouser"] }, { "coins", Coins(form["paytouser"]) } };
-                }
+                answer = new Dictionary<string, object> { { "paytouser", form["paytouser"] }, { "coins", 0 } };
             }
             byte[] reply = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(answer));
             ctx.Response.ContentType = "application/json; charset=utf-8";

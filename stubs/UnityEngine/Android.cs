@@ -1,4 +1,4 @@
-// Stand-in for the Android side (not rebuilt: the app's activity, its QQ and WeChat sign-in and
+// Stand-in for the Android side (the app's activity, its QQ and WeChat sign-in and
 // its billing): each call is printed with its arguments; nothing is signed in or paid.
 using System;
 using System.Collections.Generic;

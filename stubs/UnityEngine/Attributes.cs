@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the scripts' class attributes. Only RequireComponent
+// Stand-in for the Unity engine: the scripts' class attributes. Only RequireComponent
 // does something here (AddComponent adds what it names).
 using System;
 

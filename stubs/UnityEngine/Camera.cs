@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the screen (800x600) and an orthographic camera.
+// Stand-in for the Unity engine: the screen (800x600) and an orthographic camera.
 namespace UnityEngine
 {
 	public static class Screen

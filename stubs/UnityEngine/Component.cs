@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): components and the scripts' base class.
+// Stand-in for the Unity engine: components and the scripts' base class.
 using System.Collections;
 
 namespace UnityEngine

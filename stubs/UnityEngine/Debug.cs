@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the log goes to the console, the preferences stay
+// Stand-in for the Unity engine: the log goes to the console, the preferences stay
 // in memory.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the frame loop that the host drives, and coroutines.
+// Stand-in for the Unity engine: the frame loop that the host drives, and coroutines.
 // Not thread-safe: only the thread that runs the frames touches the engine.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): keys are down only when the host presses them.
+// Stand-in for the Unity engine: keys are down only when the host presses them.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the base of everything the engine holds.
+// Stand-in for the Unity engine: the base of everything the engine holds.
 // A destroyed object compares equal to null, as in Unity.
 using System;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the art is missing, so every asset is a blank
+// Stand-in for the Unity engine: the art is missing, so every asset is a blank
 // placeholder. A prefab is a GameObject outside the scene, named by the path's last part, carrying
 // the game's script of that exact name when there is one.
 using System;

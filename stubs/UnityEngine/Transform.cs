@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): position and scale in a parent chain (no rotation).
+// Stand-in for the Unity engine: position and scale in a parent chain (no rotation).
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): the value types the scripts use.
+// Stand-in for the Unity engine: the value types the scripts use.
 namespace UnityEngine
 {
 	public struct Vector3

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): WWW does the real HTTP request with HttpClient,
+// Stand-in for the Unity engine: WWW does the real HTTP request with HttpClient,
 // started at once; a coroutine that yields it resumes once isDone.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Replacement for the iTween plug-in (outside code that can't be had): a move ends at once.
+// Replacement for the iTween plug-in: a move ends at once.
 using System.Collections;
 using UnityEngine;
 

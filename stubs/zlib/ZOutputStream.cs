@@ -1,4 +1,4 @@
-// Replacement for the ComponentAce zlib library that ByteArray.cs uses (no registry serves it).
+// Replacement for the ComponentAce zlib library that ByteArray.cs uses.
 // Only the members ByteArray calls; the compression itself is done by System.IO.Compression.ZLibStream.
 using System;
 using System.IO;
