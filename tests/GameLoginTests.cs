@@ -35,6 +35,9 @@ public class GameLoginTests : SceneTest
 	public void PlatformLoginEntersTheGameWithACharacterNamedFromTheUid()
 	{
 		Host.Deliver(Login("p1", ",\"wxRefreshToken\":\"r\""));
+		// uiToui's UI_RECIEVE_LOGIN hands the uid to the login controller
+		Assert.Equal("yingyongbaojzsc_p1", mUI._LoginController.mUid);
+		Assert.Contains("[Android] A_CheckUpdate(1)", mOut.ToString());
 		Until(() => mUI.offLinePanel != null);
 		Assert.Equal("p1", Global.mInterClient.mMainCharacter.mName);
 		Assert.True(mUI._LoginController.GameCon.activeSelf);

@@ -91,14 +91,4 @@ public class RechargeTests : SceneTest
 		Assert.DoesNotContain("A_ChargeCoin", mOut.ToString());
 		Assert.False(mUI.JiaZai.activeSelf);
 	}
-
-	[Fact]
-	public void TryLoginSendsTheUidToTheUiAndChecksForUpdates()
-	{
-		Login();
-
-		// uiToui's UI_RECIEVE_LOGIN hands the uid to the login controller
-		Assert.Equal("yingyongbaojzsc_o1", mUI._LoginController.mUid);
-		Assert.Contains("[Android] A_CheckUpdate(1)", mOut.ToString());
-	}
 }

@@ -46,7 +46,7 @@ namespace RechargeServer
 
         void Serve()
         {
-            while (mListener.IsListening)
+            while (true)
             {
                 HttpListenerContext ctx;
                 try
