@@ -20,6 +20,19 @@ public class ByteArrayTests
 	}
 
 	[Fact]
+	public void BytesFromAnOffsetAreReadAndWritten()
+	{
+		ByteArray ba = (ByteArray)new byte[] { 1, 2, 3, 4, 5, 6 };
+		ByteArray part;
+		ba.readBytes(out part, 2, 3);
+		Assert.Equal(new byte[] { 3, 4, 5 }, part.bytes);
+
+		ByteArray into = new ByteArray();
+		into.writeBytes(ba, 1, 4);
+		Assert.Equal(new byte[] { 2, 3, 4, 5 }, into.bytes);
+	}
+
+	[Fact]
 	public void CompressThenUncompressGivesTheBytesBack()
 	{
 		ByteArray ba = new ByteArray();

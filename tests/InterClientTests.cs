@@ -96,10 +96,17 @@ public class InterClientTests : IDisposable
         return "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
     }
 
-    // the client notices a server gone through its ping, which runs once in the game
+    // the client notices a server gone: before the game through its receive loop, in the game
+    // through its ping as well
     [Fact]
     public void SeesTheServerGoAndFailsWhereNothingListens()
     {
+        Server early = Server.Start(0);
+        Connect(early.mPort);
+        Assert.Equal(0, Next("CONNECT"));
+        early.Stop();
+        Assert.Equal("processRecv", Next("DISCONNECT"));
+
         EnterGame(NewName());
         mServer.Stop();
         Next("DISCONNECT");
@@ -128,6 +135,65 @@ public class InterClientTests : IDisposable
         Dictionary<object, object> info = (Dictionary<object, object>)Next("MAP_CHAT");
         Assert.Equal("你好 map", info["msg"]);
         Assert.Equal(name, info["name"]);
+    }
+
+    // a timed look change is undone on its own player, whatever change came after it
+    [Fact]
+    public void ATimedLookIsRestoredOnItsOwnPlayer()
+    {
+        InterClient c = Connect(mServer.mPort);
+        Assert.Equal(0, Next("CONNECT"));
+        InterGhost a = new InterGhost();
+        InterGhost b = new InterGhost();
+        c.mMap.mGhosts["1"] = a;
+        c.mMap.mGhosts["2"] = b;
+        PlayerChange(c, 1, 10, 20, 600);
+        PlayerChange(c, 2, 30, 40, 0);
+        Assert.Equal(20, a.mCloth);
+        c.SpringBeauty(null, null);
+        Assert.Equal(10, a.mCloth);
+        Assert.Equal(40, b.mCloth);
+    }
+
+    // 16135: id, cloth to restore, cloth worn now, interval, weapon, wing, texiao, equipef
+    static void PlayerChange(InterClient c, uint id, int cloth, int cloth2, int interval)
+    {
+        ByteArray msg = (ByteArray)typeof(InterClient).GetField("mMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+        msg.length = 0;
+        msg.writeUnsignedInt(id);
+        msg.writeInt(cloth);
+        msg.writeInt(cloth2);
+        msg.writeInt(interval);
+        for (int i = 0; i < 4; i++)
+            msg.writeInt(0);
+        msg.position = 0;
+        c.netNotifyPlayerChange(msg);
+    }
+}
+
+// 16301: windows switched on; with flag 0 each id sent toggles once in the stored list
+public class EnableWindowTests
+{
+    [Fact]
+    public void EachIdOfAToggleIsListedOnce()
+    {
+        InterClient client = new InterClient();
+        Notify(client, 5, 6);
+        Assert.Equal(new List<int> { 5, 6 }, (List<int>)client.mEnable_Window["windownid"]);
+        Notify(client, 5, 7);
+        Assert.Equal(new List<int> { 6, 7 }, (List<int>)client.mEnable_Window["windownid"]);
+    }
+
+    static void Notify(InterClient client, params int[] ids)
+    {
+        ByteArray msg = new ByteArray();
+        msg.writeInt(0);
+        msg.writeInt(ids.Length);
+        msg.writeInt(0);
+        foreach (int id in ids)
+            msg.writeInt(id);
+        msg.position = 0;
+        typeof(InterClient).GetMethod("netNotifyEnableWindow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(client, new object[] { msg });
     }
 }
 

@@ -52,4 +52,33 @@ public class ItemTipTests
 		Assert.True(tip.IndexOf("(未鉴定)") >= 0 && tip.IndexOf("(未鉴定)") < tip.IndexOf("(等级 40)"));
 		Assert.Equal(new object[] { first, later }, def.mPlusA.ToArray());
 	}
+
+	// a mount item's MC and SC show its own lower and upper additions
+	[Fact]
+	public void MountTipShowsTheItemsOwnAdditions()
+	{
+		InterClient client = new InterClient();
+		InterItemDef def = new InterItemDef();
+		def.mTypeID = 600001;
+		def.mName = "马鞍";
+		def.mDesp = "";
+		def.mMC = 2;
+		def.mMCMax = 5;
+		def.mSC = 4;
+		def.mSCMax = 8;
+		client.mItemDesp2[def.mTypeID] = def;
+
+		InterItem item = new InterItem();
+		item.mTypeID = def.mTypeID;
+		item.mName = def.mName;
+		item.mAddMC = 1;
+		item.mAddMCMax = 3;
+		item.mAddSC = 2;
+		item.mAddSCMax = 6;
+
+		string tip = client.ItemTip(item, def, null, null, false, true, true, 0);
+
+		Assert.Contains("[i_value_base]2[-][i_value_add](+1)[-]-[i_value_base]5[-][i_value_add](+3)[-]", tip);
+		Assert.Contains("[i_value_base]4[-][i_value_add](+2)[-]-[i_value_base]8[-][i_value_add](+6)[-]", tip);
+	}
 }

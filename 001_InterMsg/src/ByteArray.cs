@@ -117,7 +117,7 @@ namespace InterMsg
             while (length > 0)
             {
                 byte byteValue = bytes[position + offset];
-                temp[offset] = byteValue;
+                temp[temp.Length - length] = byteValue;
                 ++offset;
                 --length;
             }
@@ -235,8 +235,8 @@ namespace InterMsg
             length = (length <= 0) ? data.length - offset : length;
             length = ((length + offset) > data.length) ? data.length - offset : length;
 
-            byte[] bytestr = new byte[length - offset];
-            for (int i = offset; i < length; i++)
+            byte[] bytestr = new byte[length];
+            for (int i = offset; i < offset + length; i++)
             {
                 bytestr[i - offset] = data[i];
             }

@@ -152,7 +152,7 @@ namespace InterMsg
                     int iLuck_Contrast = item_contrast.mLuck + item_Icontrast.mLuck - item_contrast.mCurse;
                     if (iLuck > 0)
                     {
-                        strting_one = tip_make_equip_base_adv_contrastColor(PromptString.cItemTipLuck, iLuck, 0, item_Icontrast.mLuck, "", get_equip_plus_attr(item, item_define, "mLuck"), 0);
+                        strting_one = tip_make_equip_base_adv_contrastColor(PromptString.cItemTipLuck, iLuck, 0, iLuck_Contrast, "", get_equip_plus_attr(item, item_define, "mLuck"), 0);
                         if (strting_one.Length > 0)
                         {
                             if (strting_all.Length > 0)
@@ -339,7 +339,7 @@ namespace InterMsg
                     int iLuck_Contrast = item_contrast.mLuck + item_Icontrast.mLuck - item_contrast.mCurse;
                     if (iLuck > 0)
                     {
-                        strting_one = tip_make_equip_base_adv_contrastColor(PromptString.cItemTipLuck, iLuck, 0, item_Icontrast.mLuck, "", get_equip_plus_attr(item, item_define, "mLuck"), 0);
+                        strting_one = tip_make_equip_base_adv_contrastColor(PromptString.cItemTipLuck, iLuck, 0, iLuck_Contrast, "", get_equip_plus_attr(item, item_define, "mLuck"), 0);
                         if (strting_one.Length > 0)
                         {
                             if (strting_all.Length > 0)
@@ -482,7 +482,7 @@ namespace InterMsg
                             strting_all += "<br>";
                         strting_all += strting_one;
                     }
-                    // DC keeps the separate lower and upper additions, as AC and MAC do.
+                    // DC, MC and SC keep the separate lower and upper additions, as AC and MAC do.
                     strting_one = tip_make_equip_base_base(PromptString.cItemTipDC, item_define.mDC, item.mAddDC,
                         item_define.mDCMax, item.mAddDCMax, get_equip_plus_attr(item, item_define, "mDCMax"));
                     if (strting_one.Length > 0)
@@ -491,16 +491,16 @@ namespace InterMsg
                             strting_all += "<br>";
                         strting_all += strting_one;
                     }
-                    strting_one = tip_make_equip_base_base(PromptString.cItemTipMC, item_define.mMC, item_define.mMC,
-                        item_define.mMCMax, item.mAddMC + item.mAddMCMax, get_equip_plus_attr(item, item_define, "mMCMax"));
+                    strting_one = tip_make_equip_base_base(PromptString.cItemTipMC, item_define.mMC, item.mAddMC,
+                        item_define.mMCMax, item.mAddMCMax, get_equip_plus_attr(item, item_define, "mMCMax"));
                     if (strting_one.Length > 0)
                     {
                         if (strting_all.Length > 0)
                             strting_all += "<br>";
                         strting_all += strting_one;
                     }
-                    strting_one = tip_make_equip_base_base(PromptString.cItemTipSC, item_define.mSC, item_define.mSC,
-                        item_define.mSCMax, item.mAddSC + item.mAddSCMax, get_equip_plus_attr(item, item_define, "mSCMax"));
+                    strting_one = tip_make_equip_base_base(PromptString.cItemTipSC, item_define.mSC, item.mAddSC,
+                        item_define.mSCMax, item.mAddSCMax, get_equip_plus_attr(item, item_define, "mSCMax"));
                     if (strting_one.Length > 0)
                     {
                         if (strting_all.Length > 0)

@@ -751,15 +751,15 @@ namespace InterMsg
             {
                 case "生命上限":
                     if (min == 0)
-                        domain = "最大物理防御：";
+                        domain = "最大生命值：";
                     else
-                        domain = "最小物理防御：";
+                        domain = "最小生命值：";
                     break;
                 case "魔法上限":
                     if (min == 0)
-                        domain = "最大物理防御：";
+                        domain = "最大魔法值：";
                     else
-                        domain = "最小物理防御：";
+                        domain = "最小魔法值：";
                     break;
                 default:
                     if (min == 0)

@@ -40,13 +40,16 @@ namespace InterMsg
         /// <summary>
         /// Returns up to byteCount bytes. When fewer are buffered it returns only what is
         /// available, so the result may be shorter than asked and callers must check its length.
-        /// The null test covers only the first branch; a null socket falls through to the else
-        /// branch.
+        /// A null socket gives an empty array.
         /// </summary>
         private byte[] readByteBySocket(Socket socket, int byteCount)
         {
             byte[] b;
-            if (socket != null && socket.Available >= byteCount)
+            if (socket == null)
+            {
+                return new byte[0];
+            }
+            if (socket.Available >= byteCount)
             {
                 b = new byte[byteCount];
             }
@@ -83,16 +86,14 @@ namespace InterMsg
 
         /// <summary>
         /// Holds sendMutex so a close cannot interleave with a send that takes the same mutex.
-        /// mSock is set to null even when it was not connected, so later sends see no socket.
+        /// mSock is closed, connected or not, and set to null, so later sends see no socket.
         /// </summary>
         public void Closed()
         {
             sendMutex.WaitOne();
             try
             {
-                // Close is skipped for a socket that is no longer connected; only the reference is
-                // dropped.
-                if (mSock != null && mSock.Connected)
+                if (mSock != null)
                 {
                     mSock.Close();
                 }

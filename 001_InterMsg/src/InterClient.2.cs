@@ -1182,6 +1182,8 @@ namespace InterMsg
                     {
 
                         int rc = mSock.Receive(tbyte);
+                        if (mSock.Available == 0)
+                            throw new SocketException((int)SocketError.ConnectionReset);
  
                     while ((mSock != null) && ((mSock.Available > HEAD_Length) || mMsgLengthReaded))
                     {

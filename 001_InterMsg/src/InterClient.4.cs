@@ -701,7 +701,6 @@ namespace InterMsg
         public void netNotifyPlayerChange(ByteArray msg)
         {
             uint target_id = mMsg.readUnsignedInt();
-            mBeautySrcId = target_id;
             int cloth = mMsg.readInt();
             int cloth2 = mMsg.readInt();
             int interval = mMsg.readInt();
@@ -715,6 +714,7 @@ namespace InterMsg
                 // ms, which is 5 seconds. The guard above keeps the timer interval positive.
                 mBeautyTimer.Interval = interval * 100;
                 mBeautyFlag = 1;
+                mBeautySrcId = target_id;
                 mOldCloth = cloth;
                 mWeapon = weapon;
                 mTexiao = texiao;

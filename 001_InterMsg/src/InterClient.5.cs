@@ -304,10 +304,7 @@ namespace InterMsg
                             }
                             else
                             {
-                                for (int m = 0; m < (int)mEnable_Window["num"]; m++)
-                                {
-                                    winarray.Add(windowid);
-                                }
+                                winarray.Add(windowid);
                             }
                         }
                     }
@@ -342,10 +339,7 @@ namespace InterMsg
                             }
                             else
                             {
-                                for (int m = 0; m < (int)mEnable_Window["num"]; m++)
-                                {
-                                    winarray.Add(windowid);
-                                }
+                                winarray.Add(windowid);
                             }
                         }
                     }

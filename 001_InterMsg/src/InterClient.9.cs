@@ -221,7 +221,7 @@ namespace InterMsg
 			}
 			else
 			{
-				tempStr = tip_make_equip_base_Effectiveness(PromptString.cItemTipPower, 0, item.mComat_effectiveness, 0, 0, ChangeColor);
+				tempStr = tip_make_equip_base_Effectiveness(PromptString.cItemTipPower, 0, item.mComat_effectiveness, 0, 0, false);
 				if (tempStr.Length > 0)
 				{
 					if (str.Length > 0)

@@ -158,7 +158,7 @@ namespace InterMsg
         // 是否是藏宝屋的包袱格子
         public static bool IsPosInTreasureDepot(int pos)
         {
-            if (pos >= TREASURE_DEPOT_BEGIN && pos <= TREASURE_DEPOT_END)
+            if (pos >= TREASURE_DEPOT_BEGIN && pos < TREASURE_DEPOT_END)
                 return true;
             else
                 return false;

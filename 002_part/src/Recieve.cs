@@ -99,7 +99,9 @@ public class Recieve:MonoBehaviour
 
 	public void SwitchAccount()
 	{
+		int platform = mPlatform;
 		Logout();
+		mPlatform = platform;
 		Login();
 	}
 	
