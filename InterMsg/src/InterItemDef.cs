@@ -127,7 +127,7 @@ namespace InterMsg
         /// </summary>
         public static bool IsAllBag(int pos)
         {
-            if (pos >= -24 && pos < ITEM_BAG_END)
+            if (pos >= InterItem.ITEM_DIAMOND_POSITION && pos < ITEM_BAG_END)
                 return true;
             else
                 return false;
