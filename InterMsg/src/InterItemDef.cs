@@ -26,10 +26,6 @@ namespace InterMsg
         private const int ITEM_YUANSHEN_BEGIN = -1000;
         private const int ITEM_YUANSHEN_SIZE = 20;
 
-        /// <summary>
-        /// The check uses &lt;= END, so 2000 through 2360 inclusive passes, which is 361 positions
-        /// for a size of 360.
-        /// </summary>
         private const int TREASURE_DEPOT_BEGIN = 2000;  // 藏宝屋
         private const int TREASURE_DEPOT_SIZE = 360;
         private const int TREASURE_DEPOT_END = 2360;
