@@ -108,7 +108,7 @@ namespace InterMsg
                     // is given to the main character.
                     mMainCharacter.mGhostGender = mMainCharacter.mGender;
                     mMainCharacter.mGhostJob = mMainCharacter.mJob;
-                    mMainCharacter.mType = 999;
+                    mMainCharacter.mType = InterGhost.GHOST_TYPE_THIS;
                     mMainCharacterName = mMainCharacter.mName;
                     // mLoadtime comes last on the wire, after the locally derived fields above are
                     // set.
