@@ -123,7 +123,7 @@ namespace InterMsg
             }
 
             position += offset;
-            _bytes = (ByteArray)temp;
+            _bytes = temp;
         }
 
         /// <summary>
@@ -169,9 +169,9 @@ namespace InterMsg
         /// </summary>
         public void writeByte(int num)
         {
-            byte[] me = new byte[1];
-            me[0] = (byte)num;
-            WriteData(me, 1);
+            byte[] byteValue = new byte[1];
+            byteValue[0] = (byte)num;
+            WriteData(byteValue, 1);
         }
 
         /// <summary>
@@ -247,14 +247,14 @@ namespace InterMsg
         /// <summary>
         /// 在字节流中写入指定编码的字符串
         /// </summary>
-        /// <param name="writeMultiByte"></param>
+        /// <param name="value"></param>
         /// <param name="charSet">采用的编码</param>
-        public void writeMultiByte(string writeMultiByte, string charSet)
+        public void writeMultiByte(string value, string charSet)
         {
             // When not little-endian, the encoded bytes get the same 4-byte-group reversal as
             // integers, so the 6 bytes ABCDEF are stored as DCBAFE. No length prefix is written,
             // so the reader must know the byte count.
-            byte[] bytestr = Encoding.GetEncoding(charSet).GetBytes(writeMultiByte);
+            byte[] bytestr = Encoding.GetEncoding(charSet).GetBytes(value);
             WriteData(bytestr, bytestr.Length);
         }
 
@@ -379,7 +379,7 @@ namespace InterMsg
                 // For big-endian, the value's bytes are copied in reverse so BitConverter, which
                 // reads in host order, sees the least significant byte first on a little-endian
                 // host. For example, 00 01 read as a short becomes 01 00 and gives 1.
-                byteValue = (_endian != Endian.LITTLE_ENDIAN) ? Reversal(position, offset, bytes).ToArray() : byteValue = bytes;
+                byteValue = (_endian != Endian.LITTLE_ENDIAN) ? Reversal(position, offset, bytes).ToArray() : bytes;
                 
                 index = (_endian != Endian.LITTLE_ENDIAN) ? 0 : position;
 
@@ -420,7 +420,7 @@ namespace InterMsg
             if (position + offset < byteValue.Length)
             {
                 int index = 0;
-                byteValue = (_endian != Endian.LITTLE_ENDIAN) ? Reversal(position, offset, bytes).ToArray() : byteValue = bytes;
+                byteValue = (_endian != Endian.LITTLE_ENDIAN) ? Reversal(position, offset, bytes).ToArray() : bytes;
                 
                 index = (_endian != Endian.LITTLE_ENDIAN) ? 0 : position;
 
@@ -457,9 +457,9 @@ namespace InterMsg
             // block, so A B C D E F becomes D C B A F E. Running it twice restores the input.
             // Bytes past length are dropped.
             List<byte> tmpArray = new List<byte>();
-            int abit = length / 4;
+            int groupCount = length / 4;
             int remain = length % 4;
-            for (int i = 0; i < abit; ++i)
+            for (int i = 0; i < groupCount; ++i)
             {
                 tmpArray.Add(bytes[i * 4 + 3]);
                 tmpArray.Add(bytes[i * 4 + 2]);
@@ -469,7 +469,7 @@ namespace InterMsg
 
             for (int i = 0; i < remain; ++i)
             {
-                tmpArray.Add(bytes[abit * 4 + remain - i - 1]);
+                tmpArray.Add(bytes[groupCount * 4 + remain - i - 1]);
             }
 
             return tmpArray.ToArray();
@@ -512,28 +512,28 @@ namespace InterMsg
         {
             try
             {
-                using (System.IO.MemoryStream in1 = new System.IO.MemoryStream(bytes))
+                using (System.IO.MemoryStream inStream = new System.IO.MemoryStream(bytes))
                 {
-                    MemoryStream out1 = new MemoryStream();
+                    MemoryStream outStream = new MemoryStream();
                     ZOutputStream outZStream;
                     // ZOutputStream inflates when it is built without a level and deflates when it
                     // is given one.
                     if (!compress)
                     {
-                        outZStream = new ZOutputStream(out1);
+                        outZStream = new ZOutputStream(outStream);
                     }
                     else
                     {
-                        outZStream = new ZOutputStream(out1, zlibConst.Z_DEFAULT_COMPRESSION);
+                        outZStream = new ZOutputStream(outStream, zlibConst.Z_DEFAULT_COMPRESSION);
                     }
 
-                    CopyStream(in1, outZStream);
+                    CopyStream(inStream, outZStream);
                     // Closing the zlib stream first writes out its final block.
                     // MemoryStream.ToArray still works after Close.
                     outZStream.Close();
-                    out1.Close();
+                    outStream.Close();
 
-                    bytes = out1.ToArray();
+                    bytes = outStream.ToArray();
                 }
             }
             catch (Exception)
