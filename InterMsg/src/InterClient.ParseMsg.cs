@@ -721,7 +721,7 @@ namespace InterMsg
                                 if (mMap.mGhosts != null && mMap.mGhosts.ContainsKey(ghostId.ToString()))
                                 {
                                     mMap.mGhosts[ghostId.ToString()].mRebornLevel = rebornLevel - 100000;
-                                    InterClientEvent.Call_NEW＿REBORNATTRIBUTE_CHANGE(ghostId);
+                                    InterClientEvent.Call_NEW_REBORNATTRIBUTE_CHANGE(ghostId);
                                 }
                             }
                         }

@@ -1345,10 +1345,9 @@ namespace InterMsg
             }
         }
         /// <summary>
-        /// The method name must be matched exactly as written when calling it. It fires
-        /// INTER_NEW_REBORNATTRIBUTE_CHANGE, not INTER_REBORNATTRIBUTE_CHANGE.
+        /// Fires INTER_NEW_REBORNATTRIBUTE_CHANGE, not INTER_REBORNATTRIBUTE_CHANGE.
         /// </summary>
-        public static void Call_NEW＿REBORNATTRIBUTE_CHANGE(System.Object param)
+        public static void Call_NEW_REBORNATTRIBUTE_CHANGE(System.Object param)
         {
             if (null != INTER_NEW_REBORNATTRIBUTE_CHANGE)
                 INTER_NEW_REBORNATTRIBUTE_CHANGE(param);
