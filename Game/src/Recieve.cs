@@ -89,10 +89,10 @@ public class Recieve:MonoBehaviour
 		tDic["sessionId"] = string.Empty;
 		tDic["pid"] = string.Empty;
 		
-		InterSource.Msgparam msgparam0 = new InterSource.Msgparam();
-		msgparam0.msgType = InterMsg.UI.UI_RECIEVE_LOGIN;
-		msgparam0.param = tDic;
-		Global.mUIReceive.SendMessage("uiToui", msgparam0);
+		InterSource.Msgparam msgparam = new InterSource.Msgparam();
+		msgparam.msgType = InterMsg.UI.UI_RECIEVE_LOGIN;
+		msgparam.param = tDic;
+		Global.mUIReceive.SendMessage("uiToui", msgparam);
 		
 		sendToAndroid("A_CheckUpdate", fromId);
 	}
@@ -246,9 +246,9 @@ public class Recieve:MonoBehaviour
 		}
 		else
 		{
-			InterSource.Msgparam msgparam0 = new InterSource.Msgparam();
-			msgparam0.msgType=InterMsg.UI.UI_GUANBI_DENGLU;
-			Global.mUIReceive.SendMessage("uiToui", msgparam0);
+			InterSource.Msgparam msgparam = new InterSource.Msgparam();
+			msgparam.msgType=InterMsg.UI.UI_GUANBI_DENGLU;
+			Global.mUIReceive.SendMessage("uiToui", msgparam);
 		}
 	}
 
