@@ -118,7 +118,7 @@ public class Recieve:MonoBehaviour
 		bool isRight = false;
 		try {
 			string serverId = DisplayMap.mServerId;
-			string chrname = ((InterGhost)Global.mInterClient.mMainCharacter).mName;
+			string chrname = Global.mInterClient.mMainCharacter.mName;
 			string cpid = (string)JsonMapper.ToObject(www.text.Trim())["cpid"];
 			isRight = true;
 			sendToAndroid("A_ChargeCoin", cpid, serverId, uid, chrname, mCoinNum, mOpenId, mPay_token, mPf, mPfKey, mAccess_token, mWxAccessToken);
@@ -150,7 +150,7 @@ public class Recieve:MonoBehaviour
 		}
 		
 		string serverId = DisplayMap.mServerId;
-		string chrname = ((InterGhost)Global.mInterClient.mMainCharacter).mName;
+		string chrname = Global.mInterClient.mMainCharacter.mName;
 		
 		WWWForm form = new WWWForm();
 		form.AddField("operation", "GET_CPID");
@@ -192,7 +192,7 @@ public class Recieve:MonoBehaviour
 		}
 		
 		string serverId = DisplayMap.mServerId;
-		string chrname = ((InterGhost)Global.mInterClient.mMainCharacter).mName;
+		string chrname = Global.mInterClient.mMainCharacter.mName;
 		
 		WWWForm form = new WWWForm();
 		form.AddField("operation", "CHECK_MONEY");
