@@ -116,7 +116,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		mBackState = BackStateFromGame.BACK_STATE_LOGIN;//记录是从游戏到登录
 		mBgState = BgState.STATE_LOGIN;
 		Msgparam param = new Msgparam();
-		param.msgType = 6657;
+		param.msgType = UI_OUT_GAME;
 		uiToui(param);
 		// Queued messages are dropped before teardown, so nothing queued for the old session is
 		// handled afterwards.
@@ -208,7 +208,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 
 		if(newPlayerTipsPanel!=null)
 		{
-			param.msgType = 12545;
+			param.msgType = UI_CLOSE_NEWPLAYER_TIPS;
 			uiToui(param);
 		}
 
@@ -268,7 +268,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		_LoginController.GameCon.SetActive(false);
 		_LoginController.LittleMap.SetActive(false);
 		CloseTips();
-		param.msgType = 1;
+		param.msgType = UI_BG_STATE;
 		uiToui(param);
         DisplayMap.ChangeMapLoading = false;
 		DisplayMap.initflag = false;
@@ -312,10 +312,10 @@ public partial class UIMsgReceive : MonoBehaviour {
 		mBgState = BgState.STATE_SELECTCHAR;
 
 		Msgparam param = new Msgparam();
-		param.msgType = 5138;
+		param.msgType = UI_KEEP_ACCOUNT;
 		uiToui(param);
 
-		param.msgType = 6657;
+		param.msgType = UI_OUT_GAME;
 		uiToui(param);
 		CleanQueue();
 		if(DisplayMap.mLayerEffect!=null)
@@ -353,7 +353,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 	{
 		this.GameCameraEffect.InMap();
 		Msgparam param = new Msgparam();
-		param.msgType = 5142;
+		param.msgType = UI_CLEAN_BEGIN;
 		uiToui(param);
 		if(DisplayMap.mLayerEffect!=null)
 		{
@@ -397,7 +397,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		}
 		if(newPlayerTipsPanel!=null)
 		{
-			param.msgType = 12545;
+			param.msgType = UI_CLOSE_NEWPLAYER_TIPS;
 			uiToui(param);
 		}
 
@@ -431,7 +431,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		_LoginController.GameCon.SetActive(false);
 		_LoginController.LittleMap.SetActive(false);
 		_LoginController.EnterGame();
-		param.msgType = 1;
+		param.msgType = UI_BG_STATE;
 		uiToui(param);
 		DisplayMap.initflag = false;
 		DisplayMap.mFlyToFight = false;
@@ -490,7 +490,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		}
 		if(noNetworkTipsPanel==null)
 		{
-			param.msgType = 8192;
+			param.msgType = UI_NONETWORK_TIPS;
 			uiToui(param);
 		}
 		ClosePanelNormal(smelterTipsPanel, SMELTERTIPS);
@@ -549,10 +549,10 @@ public partial class UIMsgReceive : MonoBehaviour {
 		this.GameCameraEffect.Over();
 
 		Msgparam param = new Msgparam();
-		param.msgType = 5138;
+		param.msgType = UI_KEEP_ACCOUNT;
 		uiToui(param);
 		
-		param.msgType = 6657;
+		param.msgType = UI_OUT_GAME;
 		uiToui(param);
 		CleanConnectAgainData();
 		
@@ -581,10 +581,10 @@ public partial class UIMsgReceive : MonoBehaviour {
 	void CleanConnectAgainData()
 	{
 		Msgparam param = new Msgparam();
-		param.msgType = 5142;
+		param.msgType = UI_CLEAN_BEGIN;
 		uiToui(param);
 
-		param.msgType = 8194;
+		param.msgType = UI_CONNECT_AGAIN;
 		uiToui(param);
 		if(DisplayMap.mTarget!=null)
 		{
@@ -610,7 +610,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		Global.mInterClient.DestroyTheEnd();
 		if(newPlayerTipsPanel!=null)
 		{
-			param.msgType = 12545;
+			param.msgType = UI_CLOSE_NEWPLAYER_TIPS;
 			uiToui(param);
 		}
 		if(DisplayMap.mTarget!=null)
@@ -648,7 +648,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		}
 		CloseTips();
 		_LoginController.EnterGame();
-		param.msgType = 1;
+		param.msgType = UI_BG_STATE;
 		uiToui(param);
 		DisplayMap.initflag = false;
 		DisplayMap.mFlyToFight = false;
