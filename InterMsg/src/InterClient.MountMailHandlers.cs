@@ -9,17 +9,17 @@ namespace InterMsg
         {
             // Every field is read in a fixed order, so these reads define the wire layout: five
             // ints, then the event with the keys listed below.
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
-            int num4 = mMsg.readInt();
-            int num5 = mMsg.readInt();
+            int playerId = mMsg.readInt();
+            int page = mMsg.readInt();
+            int index = mMsg.readInt();
+            int itemId = mMsg.readInt();
+            int count = mMsg.readInt();
             Dictionary<string, int> kvParam = new Dictionary<string, int>();
-            kvParam.Add("playerid", num);
-            kvParam.Add("page", num2);
-            kvParam.Add("index", num3);
-            kvParam.Add("itemid", num4);
-            kvParam.Add("num", num5);
+            kvParam.Add("playerid", playerId);
+            kvParam.Add("page", page);
+            kvParam.Add("index", index);
+            kvParam.Add("itemid", itemId);
+            kvParam.Add("num", count);
             InterClientEvent.Call_NOTIFY_GUILD_SHOP_UPDATE(kvParam);
         }
 
@@ -31,33 +31,33 @@ namespace InterMsg
         /// </summary>
         private void netNotifyStrengthenParam(ByteArray mMsg)
         {
-            int num = mMsg.readInt();
-            for (int i = 0; i < num; i++)
+            int groupCount = mMsg.readInt();
+            for (int i = 0; i < groupCount; i++)
             {
                 int key = mMsg.readInt();
-                int num3 = mMsg.readInt();
+                int entryCount = mMsg.readInt();
                 // This is overwritten for every group, so after the loop it holds the entry count
                 // of the last group only.
-                this.StrengthenNum = num3;
+                this.StrengthenNum = entryCount;
                 // Both ints of a pair are read before the switch, so no case can skip part of the
                 // pair and misalign later reads.
-                for (int j = 0; j < num3; j++)
+                for (int j = 0; j < entryCount; j++)
                 {
-                    int num5 = mMsg.readInt();
-                    int num6 = mMsg.readInt();
-                    switch ((key / 100))
+                    int level = mMsg.readInt();
+                    int bonus = mMsg.readInt();
+                    switch (key / 100)
                     {
                         case 1:
                             // An existing table for the key is merged: positions not in this
                             // message keep their old values.
                             if (this.SoldiersStrengthen.ContainsKey(key))
                             {
-                                this.SoldiersStrengthen[key][num5] = num6;
+                                this.SoldiersStrengthen[key][level] = bonus;
                             }
                             else
                             {
                                 Dictionary<int, int> dictionary2 = new Dictionary<int, int>();
-                                dictionary2[num5] = num6;
+                                dictionary2[level] = bonus;
                                 this.SoldiersStrengthen[key] = dictionary2;
                             }
                             break;
@@ -65,12 +65,12 @@ namespace InterMsg
                         case 2:
                             if (this.MasterStrengthen.ContainsKey(key))
                             {
-                                this.MasterStrengthen[key][num5] = num6;
+                                this.MasterStrengthen[key][level] = bonus;
                             }
                             else
                             {
                                 Dictionary<int, int> dictionary3 = new Dictionary<int, int>();
-                                dictionary3[num5] = num6;
+                                dictionary3[level] = bonus;
                                 this.MasterStrengthen[key] = dictionary3;
                             }
                             break;
@@ -78,12 +78,12 @@ namespace InterMsg
                         case 3:
                             if (this.PriestsStrengthen.ContainsKey(key))
                             {
-                                this.PriestsStrengthen[key][num5] = num6;
+                                this.PriestsStrengthen[key][level] = bonus;
                             }
                             else
                             {
                                 Dictionary<int, int> dictionary = new Dictionary<int, int>();
-                                dictionary[num5] = num6;
+                                dictionary[level] = bonus;
                                 this.PriestsStrengthen[key] = dictionary;
                             }
                             break;
@@ -234,15 +234,15 @@ namespace InterMsg
             string key = this.mMainCharacter.mGuildName;
             // All three ints are read even when the guild is unknown, and the event is raised
             // either way. Wire order is level, donation, member maximum.
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
+            int level = mMsg.readInt();
+            int donation = mMsg.readInt();
+            int memberMax = mMsg.readInt();
             if (this.mGuildList.ContainsKey(key))
             {
                 InterGuild guild = this.mGuildList[key];
-                guild.mDonation = num2;
-                guild.mLevel = num;
-                guild.Member_Max = num3;
+                guild.mDonation = donation;
+                guild.mLevel = level;
+                guild.Member_Max = memberMax;
                 // Writing the value back keeps the stored entry current even if InterGuild is a
                 // value type.
                 this.mGuildList[key] = guild;
