@@ -153,31 +153,31 @@ namespace InterMsg
         private void netNotifySecretParam(ByteArray mMsg)
         {
             Dictionary<string, object> kvParam = new Dictionary<string, object>();
-            string str = this.readString(mMsg);
-            int key = mMsg.readInt();
-            kvParam.Add("secret_name", str);
-            for (int i = 0; i < key; i++)
+            string secretName = this.readString(mMsg);
+            int entryCount = mMsg.readInt();
+            kvParam.Add("secret_name", secretName);
+            for (int i = 0; i < entryCount; i++)
             {
-                int num3 = mMsg.readInt();
-                int num4 = mMsg.readInt();
-                int num5 = mMsg.readInt();
-                int num6 = mMsg.readInt();
+                int pos = mMsg.readInt();
+                int itemId = mMsg.readInt();
+                int disable = mMsg.readInt();
+                int count = mMsg.readInt();
                 kvParam.Add(i.ToString(), new Dictionary<string, object> { 
                 { 
                     "pos",
-                    num3
+                    pos
                 }, 
                 { 
                     "iItemID",
-                    num4
+                    itemId
                 }, 
                 { 
                     "iDisable",
-                    num5
+                    disable
                 }, 
                 { 
                     "num",
-                    num6
+                    count
                 } });
             }
             InterClientEvent.Call_NOTIFY_SECRET_PARAM(kvParam);
@@ -186,37 +186,37 @@ namespace InterMsg
         private void netNotifySecretResult(ByteArray mMsg)
         {
             Dictionary<string, object> kvParam = new Dictionary<string, object>();
-            int num = mMsg.readInt();
-            string str = this.readString(mMsg);
-            int num2 = mMsg.readInt();
-            kvParam.Add("send_type", num);
-            kvParam.Add("name", str);
-            kvParam.Add("treasure_find_num", num2);
+            int sendType = mMsg.readInt();
+            string name = this.readString(mMsg);
+            int treasureFindNum = mMsg.readInt();
+            kvParam.Add("send_type", sendType);
+            kvParam.Add("name", name);
+            kvParam.Add("treasure_find_num", treasureFindNum);
             // The header fields come before the count on the wire, and each entry mixes ints and a
             // string in this order.
-            int num3 = mMsg.readInt();
-            for (int i = 0; i < num3; i++)
+            int entryCount = mMsg.readInt();
+            for (int i = 0; i < entryCount; i++)
             {
-                int num5 = mMsg.readInt();
-                string str2 = this.readString(mMsg);
-                int num6 = mMsg.readInt();
-                int num7 = mMsg.readInt();
+                int typeId = mMsg.readInt();
+                string treasureName = this.readString(mMsg);
+                int pos = mMsg.readInt();
+                int count = mMsg.readInt();
                 kvParam.Add(i.ToString(), new Dictionary<string, object> { 
                 { 
                     "type_id",
-                    num5
+                    typeId
                 }, 
                 { 
                     "treasure_name",
-                    str2
+                    treasureName
                 }, 
                 { 
                     "pos",
-                    num6
+                    pos
                 }, 
                 { 
                     "num",
-                    num7
+                    count
                 } });
             }
             InterClientEvent.Call_NOTIFY_SECRET_RESULT(kvParam);
