@@ -306,18 +306,18 @@ namespace InterMsg
         private void netNotifyMail(ByteArray mMsg)
         {
             List<Dictionary<string, int>> list = new List<Dictionary<string, int>>();
-            int num = mMsg.readInt();
-            for (int i = 0; i < num; i++)
+            int mailCount = mMsg.readInt();
+            for (int i = 0; i < mailCount; i++)
             {
                 Dictionary<string, int> item = new Dictionary<string, int>();
-                int num3 = mMsg.readInt();
-                int num4 = mMsg.readInt();
-                int num5 = mMsg.readInt();
-                int num6 = mMsg.readInt();
-                item.Add("index", num3);
-                item.Add("istate", num4);
-                item.Add("mailtime", num5);
-                item.Add("content_type", num6);
+                int index = mMsg.readInt();
+                int state = mMsg.readInt();
+                int mailTime = mMsg.readInt();
+                int contentType = mMsg.readInt();
+                item.Add("index", index);
+                item.Add("istate", state);
+                item.Add("mailtime", mailTime);
+                item.Add("content_type", contentType);
                 list.Add(item);
             }
             InterClientEvent.Call_NOTIFY_MAIL(list);
@@ -341,24 +341,24 @@ namespace InterMsg
             List<Dictionary<string, int>> list = new List<Dictionary<string, int>>();
             // The content string comes first on the wire but is added to the result after the
             // items, so reordering these reads breaks parsing.
-            string str = this.readString(mMsg);
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
-            for (int i = 0; i < num3; i++)
+            string content = this.readString(mMsg);
+            int index = mMsg.readInt();
+            int state = mMsg.readInt();
+            int itemCount = mMsg.readInt();
+            for (int i = 0; i < itemCount; i++)
             {
                 Dictionary<string, int> item = new Dictionary<string, int>();
-                int num5 = mMsg.readInt();
-                int num6 = mMsg.readInt();
-                int num7 = mMsg.readInt();
-                item.Add("type_id", num5);
-                item.Add("num", num6);
-                item.Add("flag", num7);
+                int typeId = mMsg.readInt();
+                int count = mMsg.readInt();
+                int flag = mMsg.readInt();
+                item.Add("type_id", typeId);
+                item.Add("num", count);
+                item.Add("flag", flag);
                 list.Add(item);
             }
-            kvParam.Add("strContent", str);
-            kvParam.Add("index", num);
-            kvParam.Add("istate", num2);
+            kvParam.Add("strContent", content);
+            kvParam.Add("index", index);
+            kvParam.Add("istate", state);
             kvParam.Add("items", list);
             InterClientEvent.Call_NOTIFY_MAIL_DATA(kvParam);
         }
