@@ -530,26 +530,26 @@ namespace InterMsg
 
         private void netNotifyOperatorMount(ByteArray mMsg)
         {
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
+            int playerId = mMsg.readInt();
+            int mount = mMsg.readInt();
             Dictionary<string, int> kvParam = new Dictionary<string, int>();
             // A non-zero second value is a mount resource to show. Zero leaves the ghost untouched
             // and reports flags 1, while a shown mount reports flags 0.
-            if (num2 != 0)
+            if (mount != 0)
             {
                 InterGhost ghost;
                 Dictionary<string, InterGhost> dictionary;
                 Monitor.Enter(dictionary = this.mMap.mGhosts);
                 try
                 {
-                    if (this.mMap.mGhosts.ContainsKey(num.ToString()))
+                    if (this.mMap.mGhosts.ContainsKey(playerId.ToString()))
                     {
-                        ghost = this.mMap.mGhosts[num.ToString()];
+                        ghost = this.mMap.mGhosts[playerId.ToString()];
                         // PLAYER_CHANGE fires only when the mount actually changes.
-                        if (ghost.mMount != num2)
+                        if (ghost.mMount != mount)
                         {
-                            ghost.mMount = num2;
-                            InterClientEvent.Call_PLAYER_CHANGE(num);
+                            ghost.mMount = mount;
+                            InterClientEvent.Call_PLAYER_CHANGE(playerId);
                         }
                     }
                     else
@@ -557,8 +557,8 @@ namespace InterMsg
                         // An unseen player gets a ghost holding only ID and mount, and no
                         // PLAYER_CHANGE is raised for it.
                         ghost = new InterGhost();
-                        ghost.mID = (uint) num;
-                        ghost.mMount = num2;
+                        ghost.mID = (uint) playerId;
+                        ghost.mMount = mount;
                         this.mMap.mGhosts.Add(ghost.mID.ToString(), ghost);
                     }
                 }
@@ -566,13 +566,13 @@ namespace InterMsg
                 {
                     Monitor.Exit(dictionary);
                 }
-                kvParam.Add("id", num);
+                kvParam.Add("id", playerId);
                 kvParam.Add("flags", 0);
                 InterClientEvent.Call_NOTIFY_OPERATOR_MOUNT(kvParam);
             }
             else
             {
-                kvParam.Add("id", num);
+                kvParam.Add("id", playerId);
                 kvParam.Add("flags", 1);
                 InterClientEvent.Call_NOTIFY_OPERATOR_MOUNT(kvParam);
             }
@@ -583,7 +583,7 @@ namespace InterMsg
             InterMount mounts = new InterMount();
             // The leading int is the player ID. It is used as the mMiniGhosts key and is not part
             // of the mount record.
-            int num = mMsg.readInt();
+            int playerId = mMsg.readInt();
             mounts.mIndexId = mMsg.readInt();
             mounts.mTypeId = mMsg.readInt();
             mounts.mSubLevelNum = mMsg.readInt();
@@ -615,21 +615,21 @@ namespace InterMsg
             {
                 // mMiniGhosts has object keys, so the ID must be boxed as uint. A boxed int with
                 // the same number is a different key and would never match.
-                if (this.mMap.mMiniGhosts.ContainsKey((uint) num))
+                if (this.mMap.mMiniGhosts.ContainsKey((uint) playerId))
                 {
                     // The old mount is compared before the new one is stored; a ghost with no
                     // mount yet raises nothing.
-                    if (this.mMap.mMiniGhosts[(uint) num].mInfoMounts != null && (this.mMap.mMiniGhosts[(uint) num].mInfoMounts.mTypeId / 0x989680) != (mounts.mTypeId / 0x989680))
+                    if (this.mMap.mMiniGhosts[(uint) playerId].mInfoMounts != null && (this.mMap.mMiniGhosts[(uint) playerId].mInfoMounts.mTypeId / 10000000) != (mounts.mTypeId / 10000000))
                     {
-                        InterClientEvent.Call_PLAYER_CHANGE((uint) num);
+                        InterClientEvent.Call_PLAYER_CHANGE((uint) playerId);
                     }
-                    this.mMap.mMiniGhosts[(uint) num].mInfoMounts = mounts;
+                    this.mMap.mMiniGhosts[(uint) playerId].mInfoMounts = mounts;
                 }
                 else
                 {
                     ghost = new InterGhost();
-                    this.mMap.mMiniGhosts[(uint) num] = ghost;
-                    this.mMap.mMiniGhosts[(uint) num].mInfoMounts = mounts;
+                    this.mMap.mMiniGhosts[(uint) playerId] = ghost;
+                    this.mMap.mMiniGhosts[(uint) playerId].mInfoMounts = mounts;
                 }
             }
             finally
@@ -643,10 +643,10 @@ namespace InterMsg
             // The leading int must still be read so the two unsigned experience values line up.
             // Both values go to the main character's mount.
             int num = mMsg.readInt();
-            uint num2 = mMsg.readUnsignedInt();
-            uint num3 = mMsg.readUnsignedInt();
-            this.mMainCharacter.mMounts.mUExp = num2;
-            this.mMainCharacter.mMounts.mNextExp = num3;
+            uint exp = mMsg.readUnsignedInt();
+            uint nextExp = mMsg.readUnsignedInt();
+            this.mMainCharacter.mMounts.mUExp = exp;
+            this.mMainCharacter.mMounts.mNextExp = nextExp;
         }
 
         /// <summary>
@@ -655,7 +655,7 @@ namespace InterMsg
         /// </summary>
         private void netNotifyMountEquipChange(ByteArray mMsg)
         {
-            int num = mMsg.readInt();
+            int playerId = mMsg.readInt();
             int keyIndex = mMsg.readInt();
             int mAddHp = mMsg.readInt();
             int mAddAC = mMsg.readInt();
@@ -668,11 +668,11 @@ namespace InterMsg
             int mAddMCMax = mMsg.readInt();
             int mAddSC = mMsg.readInt();
             int mAddSCMax = mMsg.readInt();
-            string str = this.readString(mMsg);
+            string name = this.readString(mMsg);
             int mIconID = mMsg.readInt();
             int mQuality = mMsg.readInt();
             InterItem item;
-            if (this.mMainCharacter.mID == num)
+            if (this.mMainCharacter.mID == playerId)
             {
                 Dictionary<object, object> dictionary;
                 Monitor.Enter(dictionary = this.mMainCharacter.mItems);
@@ -692,7 +692,7 @@ namespace InterMsg
                     item.mAddMCMax = mAddMCMax;
                     item.mAddSC = mAddSC;
                     item.mAddSCMax = mAddSCMax;
-                    item.mName = str;
+                    item.mName = name;
                     item.mIconID = mIconID;
                     item.mQuality = mQuality;
                 }
@@ -709,7 +709,7 @@ namespace InterMsg
                 {
                     // The ghost must already be in mMiniGhosts under the uint ID, and its info
                     // items must already hold this index.
-                    item = (InterItem) this.mMap.mMiniGhosts[(uint) num].mInfoItems[keyIndex];
+                    item = (InterItem) this.mMap.mMiniGhosts[(uint) playerId].mInfoItems[keyIndex];
                     item.mAddHp = mAddHp;
                     item.mAddAC = mAddAC;
                     item.mAddACMax = mAddACMax;
@@ -721,7 +721,7 @@ namespace InterMsg
                     item.mAddMCMax = mAddMCMax;
                     item.mAddSC = mAddSC;
                     item.mAddSCMax = mAddSCMax;
-                    item.mName = str;
+                    item.mName = name;
                     item.mIconID = mIconID;
                     item.mQuality = mQuality;
                 }
