@@ -743,35 +743,35 @@ namespace InterMsg
             Dictionary<string, object> item = null;
             List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
             int key = mMsg.readInt();
-            string str = this.readString(mMsg);
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = 0;
-            string str2 = "";
-            int num4 = 0;
-            for (int i = 0; i < num2; i++)
+            string name = this.readString(mMsg);
+            int allSetNum = mMsg.readInt();
+            int tierCount = mMsg.readInt();
+            int suitNum = 0;
+            string attribs = "";
+            int valueCount = 0;
+            for (int i = 0; i < tierCount; i++)
             {
                 // A fresh dictionary and value list per tier keeps tiers from sharing state. The
                 // scalar locals are overwritten on each pass.
                 item = new Dictionary<string, object>();
-                num3 = mMsg.readInt();
-                str2 = this.readString(mMsg);
-                num4 = mMsg.readInt();
+                suitNum = mMsg.readInt();
+                attribs = this.readString(mMsg);
+                valueCount = mMsg.readInt();
                 List<int> list2 = new List<int>();
-                for (int j = 0; j < num4; j++)
+                for (int j = 0; j < valueCount; j++)
                 {
                     list2.Add(mMsg.readInt());
                 }
-                item.Add("suitNum", num3);
-                item.Add("strAttribs", str2);
-                item.Add("size", num4);
+                item.Add("suitNum", suitNum);
+                item.Add("strAttribs", attribs);
+                item.Add("size", valueCount);
                 item.Add("iValue", list2);
                 list.Add(item);
             }
-            dictionary.Add("name", str);
+            dictionary.Add("name", name);
             dictionary.Add("iSuitSetId", key);
-            dictionary.Add("iAllSetNum", num);
-            dictionary.Add("iSize", num2);
+            dictionary.Add("iAllSetNum", allSetNum);
+            dictionary.Add("iSize", tierCount);
             dictionary.Add("paramlist", list);
             // A newer description for the same set id replaces the older one.
             if (this.mSuitSetDesp.ContainsKey(key))
