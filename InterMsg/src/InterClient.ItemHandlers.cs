@@ -444,7 +444,7 @@ public partial class InterClient
         {
             if (mMap.mMiniGhosts.ContainsKey(mobj_id))
             {
-                iGhost = (InterGhost)mMap.mMiniGhosts[mobj_id];
+                iGhost = mMap.mMiniGhosts[mobj_id];
             }
             else
             {
@@ -457,7 +457,7 @@ public partial class InterClient
         {
             if (iGhost.mInfoItems.ContainsKey(position))
             {
-                interItem = (InterItem)iGhost.mInfoItems[(int)position];
+                interItem = (InterItem)iGhost.mInfoItems[position];
                 interItem.mTypeID = type_id;
                 interItem.mSubType = subType;
                 interItem.mDuraMax = durationMax;
