@@ -784,7 +784,7 @@ namespace InterMsg
             }
         }
 
-        private void netNotifyRearmResutl(ByteArray mMsg)
+        private void netNotifyRearmResult(ByteArray mMsg)
         {
             int num = 0;
             Dictionary<object, object> kvParam = new Dictionary<object, object>();

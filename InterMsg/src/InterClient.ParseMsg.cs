@@ -612,7 +612,7 @@ namespace InterMsg
                     netNotifyVipChange(mMsg);
                     break;
                 case 13473:
-                    netNotifyRearmResutl(mMsg);
+                    netNotifyRearmResult(mMsg);
                     break;
 
                 case 13474:
