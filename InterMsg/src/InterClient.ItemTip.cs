@@ -403,82 +403,82 @@ namespace InterMsg
 				return "";
 			}
 			//坐标参数
-			int mposition = 0;
-			int move = 0;
-			int mjob = 100;
+			int slotKey = 0;
+			int keyBase = 0;
+			int job = 100;
 
 			//判断目标对象属性-人
 			if (target == 0 || target == -1)
 			{
-				mjob = mMainCharacter.mJob;
+				job = mMainCharacter.mJob;
 			}
 			else
 			{
-				mjob = target;
+				job = target;
 			}
 
 			//判断职业移动参数
-			if (mjob == 100)
+			if (job == 100)
 			{
-				move = 100;
+				keyBase = 100;
 			}
-			else if (mjob == 101)
+			else if (job == 101)
 			{
-				move = 200;
+				keyBase = 200;
 			}
-			else if (mjob == 102)
+			else if (job == 102)
 			{
-				move = 300;
+				keyBase = 300;
 			}
 
 			//判断装备具体位置
-			if( item.mPosition == -4 )
+			if( item.mPosition == (int)InterMap.PositionType.HELMET )
 			{
-				mposition = move;
+				slotKey = keyBase;
 			}
-			else if( item.mPosition == -14 )
+			else if( item.mPosition == (int)InterMap.PositionType.NECKLACE )
 			{
-				mposition = move + 1;
+				slotKey = keyBase + 1;
 			}
-			else if( item.mPosition == -6 )
+			else if( item.mPosition == (int)InterMap.PositionType.RING_LEFT )
 			{
-				mposition = move + 2;
+				slotKey = keyBase + 2;
 			}
-			else if( item.mPosition == -10 )
+			else if( item.mPosition == (int)InterMap.PositionType.ARMRING_LEFT )
 			{
-				mposition = move + 3;
+				slotKey = keyBase + 3;
 			}
-			else if( item.mPosition == -11 )
+			else if( item.mPosition == (int)InterMap.PositionType.ARMRING_RIGHT )
 			{
-				mposition = move + 4;
+				slotKey = keyBase + 4;
 			}
-			else if( item.mPosition == -12 )
+			else if( item.mPosition == (int)InterMap.PositionType.RING_RIGHT )
 			{
-				mposition = move + 5;
+				slotKey = keyBase + 5;
 			}
-			else if( item.mPosition == -13 )
+			else if( item.mPosition == (int)InterMap.PositionType.SHOUHUAN )
 			{
-				mposition = move + 6;
+				slotKey = keyBase + 6;
 			}
-			else if( item.mPosition == -16 )
+			else if( item.mPosition == (int)InterMap.PositionType.SHOESE )
 			{
-				mposition = move + 7;
+				slotKey = keyBase + 7;
 			}
-			else if( item.mPosition == -18 )
+			else if( item.mPosition == (int)InterMap.PositionType.BELT )
 			{
-				mposition = move + 8;
+				slotKey = keyBase + 8;
 			}
-			else if (item.mPosition == -20)
+			else if (item.mPosition == (int)InterMap.PositionType.LEFTHAND)
 			{
-				mposition = move + 9;
+				slotKey = keyBase + 9;
 			}
-			else if (item.mPosition == -22)
+			else if (item.mPosition == (int)InterMap.PositionType.RIGHTHAND)
 			{
-				mposition = move + 10;
+				slotKey = keyBase + 10;
 			}
-			else if (item.mPosition == -8)
+			else if (item.mPosition == (int)InterMap.PositionType.NISHANG)
 			{
-				mposition = move + 12;
+				slotKey = keyBase + 12;
 			}
 			//读取数据
 			Dictionary<object, object> equipWindow = new Dictionary<object, object>();
@@ -488,24 +488,24 @@ namespace InterMsg
 			{
 				// The key check happens before the lock, and only the read itself is done under
 				// the lock on mEquipWindow.
-				if (!mEquipWindow.ContainsKey(mposition))
+				if (!mEquipWindow.ContainsKey(slotKey))
 				{
-					InterClientEvent.debug("no contain:" + mposition);
+					InterClientEvent.debug("no contain:" + slotKey);
 					return "";
 				}
 				lock (mEquipWindow)
 				{
 					// The slot entry is copied into a local map, so all the formatting below reads
 					// that single entry.
-					equipWindow[mposition] = mEquipWindow[mposition];
+					equipWindow[slotKey] = mEquipWindow[slotKey];
 				}
 			}
 			else
 			{
 				if (mTargetEquipWindow != null && mTargetEquipWindow.ContainsKey(targetID)
-					&& mTargetEquipWindow[targetID].ContainsKey(mposition))
+					&& mTargetEquipWindow[targetID].ContainsKey(slotKey))
 				{
-					equipWindow[mposition] = (InterEquipWindow)mTargetEquipWindow[targetID][mposition];
+					equipWindow[slotKey] = mTargetEquipWindow[targetID][slotKey];
 				}
 				else
 					return "";
@@ -514,7 +514,7 @@ namespace InterMsg
 			//格式化装备栏信息
 			string rst = "";
 			string str = "";
-			str = tip_make_equip_base_base(PromptString.cItemTipAC, ((InterEquipWindow)equipWindow[mposition]).mAddAC, 0, ((InterEquipWindow)equipWindow[mposition]).mAddACMax, 0, 0);
+			str = tip_make_equip_base_base(PromptString.cItemTipAC, ((InterEquipWindow)equipWindow[slotKey]).mAddAC, 0, ((InterEquipWindow)equipWindow[slotKey]).mAddACMax, 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
@@ -523,7 +523,7 @@ namespace InterMsg
 				}
 				rst += str;
 			}
-			str = tip_make_equip_base_base(PromptString.cItemTipMAC, ((InterEquipWindow)equipWindow[mposition]).mAddMAC, 0, ((InterEquipWindow)equipWindow[mposition]).mAddMACMax, 0, 0);
+			str = tip_make_equip_base_base(PromptString.cItemTipMAC, ((InterEquipWindow)equipWindow[slotKey]).mAddMAC, 0, ((InterEquipWindow)equipWindow[slotKey]).mAddMACMax, 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
@@ -532,7 +532,7 @@ namespace InterMsg
 				}
 				rst += str;
 			}
-			str = tip_make_equip_base_base(PromptString.cItemTipDC, ((InterEquipWindow)equipWindow[mposition]).mAddDC, 0, ((InterEquipWindow)equipWindow[mposition]).mAddDCMax, 0, 0);
+			str = tip_make_equip_base_base(PromptString.cItemTipDC, ((InterEquipWindow)equipWindow[slotKey]).mAddDC, 0, ((InterEquipWindow)equipWindow[slotKey]).mAddDCMax, 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
@@ -541,7 +541,7 @@ namespace InterMsg
 				}
 				rst += str;
 			}
-			str = tip_make_equip_base_base(PromptString.cItemTipMC, ((InterEquipWindow)equipWindow[mposition]).mAddMC, 0, ((InterEquipWindow)equipWindow[mposition]).mAddMCMax, 0, 0);
+			str = tip_make_equip_base_base(PromptString.cItemTipMC, ((InterEquipWindow)equipWindow[slotKey]).mAddMC, 0, ((InterEquipWindow)equipWindow[slotKey]).mAddMCMax, 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
@@ -550,7 +550,7 @@ namespace InterMsg
 				}
 				rst += str;
 			}
-			str = tip_make_equip_base_base(PromptString.cItemTipSC, ((InterEquipWindow)equipWindow[mposition]).mAddSC, 0, ((InterEquipWindow)equipWindow[mposition]).mAddSCMax, 0, 0);
+			str = tip_make_equip_base_base(PromptString.cItemTipSC, ((InterEquipWindow)equipWindow[slotKey]).mAddSC, 0, ((InterEquipWindow)equipWindow[slotKey]).mAddSCMax, 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
@@ -559,7 +559,7 @@ namespace InterMsg
 				}
 				rst += str;
 			}
-			str = tip_make_equip_base_adv(PromptString.cItemTipMaxHp, ((InterEquipWindow)equipWindow[mposition]).mAddHp, 0, "", 0, 0);
+			str = tip_make_equip_base_adv(PromptString.cItemTipMaxHp, ((InterEquipWindow)equipWindow[slotKey]).mAddHp, 0, "", 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
@@ -568,7 +568,7 @@ namespace InterMsg
 				}
 				rst += str;
 			}
-			str = tip_make_equip_base_adv(PromptString.cItemTipMaxMp, ((InterEquipWindow)equipWindow[mposition]).mAddMp, 0, "", 0, 0);
+			str = tip_make_equip_base_adv(PromptString.cItemTipMaxMp, ((InterEquipWindow)equipWindow[slotKey]).mAddMp, 0, "", 0, 0);
 			if (str.Length > 0)
 			{
 				if (rst.Length != 0)
