@@ -291,13 +291,12 @@ namespace InterMsg
 			string rst = "";
 			string str = "";
 			string altertext = "";
-			string tempstr = "";
 
 			rst += tip_make_name(item,item_define);
 			str = tip_make_duration(item);
 			if(str.Length>0)
 			{
-				rst = rst + "<br>            "+ str+tempstr;
+				rst = rst + "<br>            "+ str;
 			}
 			str = tip_make_need(item_define);
 			if(str.Length>0)
@@ -309,7 +308,7 @@ namespace InterMsg
 			{
 				rst = rst + "<br>" + str;
 			}
-			rst = rst + "<br>" + tempstr + "  ";
+			rst = rst + "<br>  ";
 			str = tip_make_weight(item_define.mWeight);
 			if(str.Length>0)
 			{
@@ -328,14 +327,14 @@ namespace InterMsg
 			str = tip_make_equip_base(item, item_define, item_Icontrast, item_contrast, ChangeColor, target);
 			if(str.Length>0)
 			{
-				rst = rst + PromptString.cTipBaseAttribute + str + tempstr;
+				rst = rst + PromptString.cTipBaseAttribute + str;
 			}
 			
 			//套装
 			str = tip_make_equip_suit(item_define,targetID);
 			if(str.Length>0)
 			{
-				rst = rst + PromptString.cTipSuitAttribute + str + tempstr;
+				rst = rst + PromptString.cTipSuitAttribute + str;
 			}
 			
 			//装备栏
@@ -343,7 +342,7 @@ namespace InterMsg
 			
 			if(str.Length>0)
 			{
-				rst = rst + PromptString.cTipEquipMent + str + tempstr;
+				rst = rst + PromptString.cTipEquipMent + str;
 			}
 			
 			//激活
@@ -352,7 +351,7 @@ namespace InterMsg
 			{
 				// The remaining-count text uses the same 10 − mUpgradeCount formula as the upgrade
 				// header.
-				rst = rst + PromptString.cTipActivateAtrribute + makespan("i_desp","(剩余强化次数"+(10-item.mUpgradeCount)+")") + str + tempstr;
+				rst = rst + PromptString.cTipActivateAtrribute + makespan("i_desp","(剩余强化次数"+(10-item.mUpgradeCount)+")") + str;
 			}
 			
 			//出售价格
@@ -588,7 +587,6 @@ namespace InterMsg
 			string rst = "";
 			string altertext = "";
 			string str = "";
-			string tempstr = "";
 			
 			rst += item_define.mName;
 			// Qualities 1–5 wrap the name in a colour code. Quality 0 and any other value keep the
@@ -606,7 +604,7 @@ namespace InterMsg
 			str = makespan("i_duration",PromptString.cItemDura+(item_define.mDurationMax/1000+1)+"/"+(item_define.mDurationMax/1000+1));
 			if(str.Length>0)
 			{
-				rst = rst + "<br>            "+ str+tempstr;
+				rst = rst + "<br>            "+ str;
 			}
 			//添加装备的每个属性
 			//主动技能
@@ -645,7 +643,7 @@ namespace InterMsg
 			str = make_gem_base_tip(item_define);
 			if(str.Length>0)
 			{
-				rst = rst + PromptString.cTipBaseAttribute + str + tempstr;
+				rst = rst + PromptString.cTipBaseAttribute + str;
 			}
 
 			//描述
