@@ -1044,17 +1044,17 @@ namespace InterMsg
 		public void netNotifyItemStrongInfo(ByteArray msg)
 		{
 			string item_msg = readString(msg);
-			string[] str1 = item_msg.Split(';');
-			List<object> arr = new List<object>();
+			string[] recordTexts = item_msg.Split(';');
+			List<object> records = new List<object>();
 			// An empty message still yields one record holding one empty string, because Split
 			// returns the whole string when no separator is found.
-			for (int i = 0; i < str1.Length; i++)
+			for (int i = 0; i < recordTexts.Length; i++)
 			{
-				arr.Add(str1[i].Split(','));
+				records.Add(recordTexts[i].Split(','));
 			}
 			
 			Dictionary<object, object> paramMap = new Dictionary<object, object>();
-			paramMap.Add("info", arr);
+			paramMap.Add("info", records);
 			InterClientEvent.Call_NOTIFY_ITEM_STRONG_INFO(paramMap);
 		}
 		/// <summary>
@@ -1063,15 +1063,15 @@ namespace InterMsg
 		public void netNotifyGemFusionInfo(ByteArray msg)
 		{
 			string item_msg = readString(msg);
-			string[] str1 = item_msg.Split(';');
-			List<object> arr = new List<object>();
-			for (int i = 0; i < str1.Length; i++)
+			string[] recordTexts = item_msg.Split(';');
+			List<object> records = new List<object>();
+			for (int i = 0; i < recordTexts.Length; i++)
 			{
-				arr.Add(str1[i].Split(','));
+				records.Add(recordTexts[i].Split(','));
 			}
 
 			Dictionary<object, object> paramMap = new Dictionary<object, object>();
-			paramMap.Add("info", arr);
+			paramMap.Add("info", records);
 			InterClientEvent.Call_NOTIFY_GEM_FUSION_INFO(paramMap);
 		}
 
