@@ -936,10 +936,10 @@ namespace InterMsg
 		/// <summary>
 		/// The eight ints go out in exactly the parameter order.
 		/// </summary>
-		public void ReqFast(int postion, int autoUseProtectionProb , int autoBuyProtectionProb ,int UpgradeTime , int limitUseGold , int limitUseVcoin , int limitUseUpgradeItem,int limitUseProtectionItem)
+		public void ReqFast(int position, int autoUseProtectionProb , int autoBuyProtectionProb ,int UpgradeTime , int limitUseGold , int limitUseVcoin , int limitUseUpgradeItem,int limitUseProtectionItem)
 		{
 			ByteArray ba = BuildBA(16342);
-			ba.writeInt(postion);
+			ba.writeInt(position);
 			ba.writeInt(autoUseProtectionProb);
 			ba.writeInt(autoBuyProtectionProb);
 			ba.writeInt(UpgradeTime);
