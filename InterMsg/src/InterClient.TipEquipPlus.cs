@@ -527,8 +527,8 @@ namespace InterMsg
 
             if (item.mPosition < 0)
             {
-                int temp = 0;
-                int SaveId = 0;
+                int slotKey = 0;
+                int keyBase = 0;
                 int Occupation = 100;
                 // A target of 0 means the main character's class. Any other value is used as the
                 // class code itself.
@@ -544,65 +544,65 @@ namespace InterMsg
                 // leaves the base at 0 and later returns an empty string.
                 if (Occupation == 100)
                 {
-                    SaveId = 100;
+                    keyBase = 100;
                 }
                 else if (Occupation == 101)
                 {
-                    SaveId = 200;
+                    keyBase = 200;
                 }
                 else if (Occupation == 102)
                 {
-                    SaveId = 300;
+                    keyBase = 300;
                 }
                 // The key is the base plus a slot offset. Class 101 with a NECKLACE gives 201.
                 // Offset 11 is not used, and NISHANG takes 12.
                 if (item.mPosition == (int)InterMap.PositionType.HELMET)
                 {
-                    temp = SaveId;
+                    slotKey = keyBase;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.NECKLACE)
                 {
-                    temp = SaveId + 1;
+                    slotKey = keyBase + 1;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.RING_LEFT)
                 {
-                    temp = SaveId + 2;
+                    slotKey = keyBase + 2;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.ARMRING_LEFT)
                 {
-                    temp = SaveId + 3;
+                    slotKey = keyBase + 3;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.ARMRING_RIGHT)
                 {
-                    temp = SaveId + 4;
+                    slotKey = keyBase + 4;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.RING_RIGHT)
                 {
-                    temp = SaveId + 5;
+                    slotKey = keyBase + 5;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.SHOUHUAN)
                 {
-                    temp = SaveId + 6;
+                    slotKey = keyBase + 6;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.SHOESE)
                 {
-                    temp = SaveId + 7;
+                    slotKey = keyBase + 7;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.BELT)
                 {
-                    temp = SaveId + 8;
+                    slotKey = keyBase + 8;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.LEFTHAND)
                 {
-                    temp = SaveId + 9;
+                    slotKey = keyBase + 9;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.RIGHTHAND)
                 {
-                    temp = SaveId + 10;
+                    slotKey = keyBase + 10;
                 }
                 else if (item.mPosition == (int)InterMap.PositionType.NISHANG)
                 {
-                    temp = SaveId + 12;
+                    slotKey = keyBase + 12;
                 }
                 Dictionary<object, object> Equipment = new Dictionary<object, object>();
                 Dictionary<int, int> Plan;
@@ -611,22 +611,22 @@ namespace InterMsg
                 // string is returned.
                 if (target == 0)
                 {
-                    if (!mEquipWindow.ContainsKey(temp))
+                    if (!mEquipWindow.ContainsKey(slotKey))
                         return "";
                     // Only the read from mEquipWindow happens under the lock. The ContainsKey
                     // check above runs outside it.
                     lock (mEquipWindow)
                     {
-                        Equipment[temp] = mEquipWindow[temp];
+                        Equipment[slotKey] = mEquipWindow[slotKey];
                     }
                 }
                 else
                 {
                     if (mTargetEquipWindow == null)
                         return "";
-                    else if (!mTargetEquipWindow.ContainsKey(temp))
+                    else if (!mTargetEquipWindow.ContainsKey(slotKey))
                         return "";
-                    Equipment[temp] = mTargetEquipWindow[temp];
+                    Equipment[slotKey] = mTargetEquipWindow[slotKey];
                 }
 
 
@@ -634,13 +634,13 @@ namespace InterMsg
                 switch (Occupation)
                 {
                     case 100:
-                        Plan = SoldiersStrengthen[temp];
+                        Plan = SoldiersStrengthen[slotKey];
                         break;
                     case 101:
-                        Plan = MasterStrengthen[temp];
+                        Plan = MasterStrengthen[slotKey];
                         break;
                     case 102:
-                        Plan = PriestsStrengthen[temp];
+                        Plan = PriestsStrengthen[slotKey];
                         break;
                     default:
                         return "";
@@ -649,7 +649,7 @@ namespace InterMsg
                 string GetduleTips = "";
                 string ret = "";
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipAC, ((InterEquipWindow)Equipment[temp]).mAddAC, ((InterEquipWindow)Equipment[temp]).mAddACMax, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipAC, ((InterEquipWindow)Equipment[slotKey]).mAddAC, ((InterEquipWindow)Equipment[slotKey]).mAddACMax, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -659,7 +659,7 @@ namespace InterMsg
                     ret += GetduleTips;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC, ((InterEquipWindow)Equipment[temp]).mAddMAC, ((InterEquipWindow)Equipment[temp]).mAddMACMax, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMACMax, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -669,7 +669,7 @@ namespace InterMsg
                     ret += GetduleTips;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipDC, ((InterEquipWindow)Equipment[temp]).mAddDC, ((InterEquipWindow)Equipment[temp]).mAddDCMax, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipDC, ((InterEquipWindow)Equipment[slotKey]).mAddDC, ((InterEquipWindow)Equipment[slotKey]).mAddDCMax, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -679,7 +679,7 @@ namespace InterMsg
                     ret += GetduleTips;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMC, ((InterEquipWindow)Equipment[temp]).mAddMC, ((InterEquipWindow)Equipment[temp]).mAddMCMax, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMC, ((InterEquipWindow)Equipment[slotKey]).mAddMC, ((InterEquipWindow)Equipment[slotKey]).mAddMCMax, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -689,7 +689,7 @@ namespace InterMsg
                     ret += GetduleTips;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipSC, ((InterEquipWindow)Equipment[temp]).mAddSC, ((InterEquipWindow)Equipment[temp]).mAddSCMax, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipSC, ((InterEquipWindow)Equipment[slotKey]).mAddSC, ((InterEquipWindow)Equipment[slotKey]).mAddSCMax, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -701,7 +701,7 @@ namespace InterMsg
 
                 // Passing -1 as max marks a single-value line with no upper bound, used for Hp and
                 // Mp.
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp, ((InterEquipWindow)Equipment[temp]).mAddHp, -1, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp, ((InterEquipWindow)Equipment[slotKey]).mAddHp, -1, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -711,7 +711,7 @@ namespace InterMsg
                     ret += GetduleTips;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp, ((InterEquipWindow)Equipment[temp]).mAddMp, -1, Strengthenlevel, Plan);
+                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp, ((InterEquipWindow)Equipment[slotKey]).mAddMp, -1, Strengthenlevel, Plan);
                 if (GetduleTips.Length > 0)
                 {
                     if (ret.Length > 0)
