@@ -101,15 +101,15 @@ namespace InterMsg
             for (int i = 0; i < (int)suitDes["iSize"]; i++)
             {
 
-                Dictionary<string, object> dic1 = ((List<Dictionary<string, object>>)suitDes["paramlist"])[i];
-                List<int> iValueList = (List<int>)dic1["iValue"];
-                string[] strAttribList = ((string)dic1["strAttribs"]).Split(new Char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+                Dictionary<string, object> tier = ((List<Dictionary<string, object>>)suitDes["paramlist"])[i];
+                List<int> iValueList = (List<int>)tier["iValue"];
+                string[] strAttribList = ((string)tier["strAttribs"]).Split(new Char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
                 // A tier shows as active once the worn count reaches its piece count. With suitNum
                 // 3 and DressNum 2 it is grayed.
-                string colorBegin = (int)dic1["suitNum"] <= DressNum ? "i_domain_base" : "i_gray";
+                string colorBegin = (int)tier["suitNum"] <= DressNum ? "i_domain_base" : "i_gray";
                 string strType = "";
 
-                for (int j = 0; j < (int)dic1["size"]; j++)
+                for (int j = 0; j < (int)tier["size"]; j++)
                 {
                     // Reset for every attribute, so the percent sign applies only to the entry
                     // that set the flag.
@@ -177,9 +177,9 @@ namespace InterMsg
                     }
                     // Only the two vampire codes show their value as a percentage.
                     if (isBloodSuck)
-                        ret = ret + makespan(colorBegin, "<" + dic1["suitNum"]+">" + strType + "：+" + iValueList[j] + "%<br>");
+                        ret = ret + makespan(colorBegin, "<" + tier["suitNum"]+">" + strType + "：+" + iValueList[j] + "%<br>");
                     else
-                        ret = ret + makespan(colorBegin, "<" + dic1["suitNum"] + ">" + strType + "：+" + iValueList[j] + "<br>");
+                        ret = ret + makespan(colorBegin, "<" + tier["suitNum"] + ">" + strType + "：+" + iValueList[j] + "<br>");
                 }
             }
             return ret;
@@ -771,38 +771,38 @@ namespace InterMsg
 
             // Each key replaces retString, so the result holds only the entry for the last key in
             // the dictionary's enumeration order.
-            foreach (int dj in param.Keys)
+            foreach (int level in param.Keys)
             {
                 // A key counts as reached when the enhancement level is at least that key. Level 7
                 // reaches key 5 but not key 10.
-                if (Strengthenlevel >= dj)
+                if (Strengthenlevel >= level)
                 {
                     if (max == -1)
                     {
-                        retString = makespan("i_name", "[强化+" + dj + "] " + domain + ":") + param[dj] + "&";
+                        retString = makespan("i_name", "[强化+" + level + "] " + domain + ":") + param[level] + "&";
                     }
                     else if (min == 0)
                     {
-                        retString = makespan("i_name", "[强化+" + dj + "] " + domain + ":") + min + "+" + param[dj];
+                        retString = makespan("i_name", "[强化+" + level + "] " + domain + ":") + min + "+" + param[level];
                     }
                     else
                     {
-                        retString = makespan("i_name", "[强化+" + dj + "] " + domain + ":") + param[dj] + "+" + max;
+                        retString = makespan("i_name", "[强化+" + level + "] " + domain + ":") + param[level] + "+" + max;
                     }
                 }
                 else
                 {
                     if (max == -1)
                     {
-                        retString = makespan("i_title_plus_fail", "[强化+" + dj + "] " + domain + ":") + param[dj] + "&";
+                        retString = makespan("i_title_plus_fail", "[强化+" + level + "] " + domain + ":") + param[level] + "&";
                     }
                     else if (min == 0)
                     {
-                        retString = makespan("i_title_plus_fail", "[强化+" + dj + "] " + domain + ":" + min + "+" + param[dj]);
+                        retString = makespan("i_title_plus_fail", "[强化+" + level + "] " + domain + ":" + min + "+" + param[level]);
                     }
                     else
                     {
-                        retString = makespan("i_title_plus_fail", "[强化+" + dj + "] " + domain + ":" + param[dj] + "+" + max);
+                        retString = makespan("i_title_plus_fail", "[强化+" + level + "] " + domain + ":" + param[level] + "+" + max);
                     }
                 }
             }
