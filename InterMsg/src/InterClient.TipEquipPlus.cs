@@ -411,7 +411,7 @@ namespace InterMsg
                         needString = "(等级 " + ipd.mNeedParam1 + ") ";
                         // Compares against the main character's level, whoever the item belongs
                         // to.
-                        if ((int)mMainCharacter.mLevel >= ipd.mNeedParam1)
+                        if (mMainCharacter.mLevel >= ipd.mNeedParam1)
                         {
                             need_ok = 1;
                             addString += makespan("i_title_plus_succ", needString);
@@ -493,7 +493,7 @@ namespace InterMsg
                             return false;
                     }
                 case (int)InterMsg.AttrPlus.PLUS_NEED_LEVEL:
-                    if ((int)mMainCharacter.mLevel >= ipd.mNeedParam1)
+                    if (mMainCharacter.mLevel >= ipd.mNeedParam1)
                         return true;
                     else
                         return false;
@@ -534,7 +534,7 @@ namespace InterMsg
                 // class code itself.
                 if (target == 0)
                 {
-                    Occupation = (int)mMainCharacter.mJob;
+                    Occupation = mMainCharacter.mJob;
                 }
                 else
                 {
@@ -824,7 +824,7 @@ namespace InterMsg
             item_define.mPlusA.Sort();
             foreach (InterItemPlusDef ipd in item_define.mPlusA)
             {
-                if ((int)AttrPlus.PLUS_NEED_UPGRADE == (int)ipd.mNeedType)
+                if ((int)AttrPlus.PLUS_NEED_UPGRADE == ipd.mNeedType)
                 {
                     plusTip = tip_make_upgrade_activate(item, item_define, ipd);
                 }
