@@ -594,11 +594,11 @@ namespace InterMsg
 			switch(item_define.mQuality)
 			{
 			case 0: rst = "            "+ rst;break;
-			case 1: rst = "            [00b1ff]"+ rst+"[-]";break;
-			case 2: rst = "            [f100ff]"+ rst+"[-]";break;
-			case 3: rst = "            [fffa00]"+ rst+"[-]";break;
-			case 4: rst = "            [ff8400]"+ rst+"[-]";break;
-			case 5: rst = "            [ff0000]"+ rst+"[-]";break;
+			case (int)InterMap.Quality.COMMON: rst = "            [00b1ff]"+ rst+"[-]";break;
+			case (int)InterMap.Quality.RARE: rst = "            [f100ff]"+ rst+"[-]";break;
+			case (int)InterMap.Quality.EXCELLENT: rst = "            [fffa00]"+ rst+"[-]";break;
+			case (int)InterMap.Quality.EPIC: rst = "            [ff8400]"+ rst+"[-]";break;
+			case (int)InterMap.Quality.LEGENDARY: rst = "            [ff0000]"+ rst+"[-]";break;
 			}
 			// Both sides of the durability show mDurationMax/1000+1, so 2500 shows as 3/3.
 			str = makespan("i_duration",PromptString.cItemDura+(item_define.mDurationMax/1000+1)+"/"+(item_define.mDurationMax/1000+1));
