@@ -182,14 +182,14 @@ namespace InterMsg
         /// Stores a countdown keyed by its id, so a newer countdown with the same id replaces the
         /// older one instead of running beside it.
         /// </summary>
-        private void netNotifyCountDown(ByteArray mMsg)
+        private void netNotifyCountDown(ByteArray msg)
         {
             Dictionary<object, object> countdownObj = new Dictionary<object, object>();
             // The reads go delay, text, id. The id is read last even though it is the dictionary
             // key.
-            int delay = mMsg.readInt();
-            string showmsg = this.readString(mMsg);
-            int showid = mMsg.readInt();
+            int delay = msg.readInt();
+            string showmsg = this.readString(msg);
+            int showid = msg.readInt();
             countdownObj.Add("delay", delay);
             // This is a timestamp in whole seconds. A DateTime tick is 100 ns, so dividing by
             // 10,000,000 gives seconds since 0001-01-01 UTC. For example, 25,000,000 ticks gives 2
@@ -280,16 +280,16 @@ namespace InterMsg
                         for (int j = 0; j < (int)mEnable_Window["num"]; j++)
                         {
                             int windowid = msg.readInt();
-                            bool flag = false;
+                            bool found = false;
                             for (int m = 0; m < winarray.Count; m++)
                             {
                                 if (winarray[m] == windowid)
                                 {
-                                    flag = true;
+                                    found = true;
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (found)
                             {
                                 for (int m = 0; m < winarray.Count; m++)
                                 {
@@ -317,16 +317,16 @@ namespace InterMsg
                         for (int j = 0; j < (int)mEnable_Window["num"]; j++)
                         {
                             int windowid = msg.readInt();
-                            bool flag = false;
+                            bool found = false;
                             for (int m = 0; m < winarray.Count; m++)
                             {
                                 if (winarray[m] == windowid)
                                 {
-                                    flag = true;
+                                    found = true;
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (found)
                             {
                                 for (int m = 0; m < winarray.Count; m++)
                                 {
@@ -375,14 +375,14 @@ namespace InterMsg
             {
                 if (mMap.mGhosts.ContainsKey(id.ToString()))
                 {
-                    InterGhost obj = mMap.mGhosts[id.ToString()];
-                    obj.mLevel = level;
-                    obj.mGhostJob = job;
-                    obj.mGhostGender = gender;
-                    obj.mMaxHp = maxHp;
+                    InterGhost ghost = mMap.mGhosts[id.ToString()];
+                    ghost.mLevel = level;
+                    ghost.mGhostJob = job;
+                    ghost.mGhostGender = gender;
+                    ghost.mMaxHp = maxHp;
                     // When the update is for the local player, job and gender are also mirrored
                     // onto the main character so both stay in step.
-                    if (obj.mID == mMainCharacter.mID)
+                    if (ghost.mID == mMainCharacter.mID)
                     {
                         mMainCharacter.mJob = job;
                         mMainCharacter.mGender = gender;
@@ -407,12 +407,12 @@ namespace InterMsg
             int item_id = msg.readInt();
             int seed = msg.readInt();
             string title = readString(msg);
-            string str = readString(msg);
+            string text = readString(msg);
             Dictionary<object, object> dic = new Dictionary<object, object>();
             dic.Add("item_id",item_id);
             dic.Add("seed", seed);
             dic.Add("title", title);
-            dic.Add("msg", str);
+            dic.Add("msg", text);
             InterClientEvent.Call_ITEM_TALK(dic);
         }
         #endregion
@@ -424,13 +424,13 @@ namespace InterMsg
         /// </summary>
         private void netNotifyPlayerTalk(ByteArray msg)
         {
-            int num = msg.readInt();
-            string str = this.readString(msg);
-            Dictionary<object, object> obj = new Dictionary<object, object>();            
-            obj.Add("seed", num);
-            obj.Add("msg", str);
+            int seed = msg.readInt();
+            string text = this.readString(msg);
+            Dictionary<object, object> data = new Dictionary<object, object>();            
+            data.Add("seed", seed);
+            data.Add("msg", text);
             
-            InterClientEvent.Call_PLAYER_TALK(obj);
+            InterClientEvent.Call_PLAYER_TALK(data);
         }
         #endregion
 
@@ -452,20 +452,20 @@ namespace InterMsg
             {
                 if (mMap.mGhosts.ContainsKey(ghostID.ToString()))
                 {
-                    InterGhost obj = mMap.mGhosts[ghostID.ToString()];
+                    InterGhost ghost = mMap.mGhosts[ghostID.ToString()];
                     InterStatus s;
-                    if (obj.mStatus.ContainsKey(statusID))
+                    if (ghost.mStatus.ContainsKey(statusID))
                     {
                         // The stored value is cast with 'as'. If something other than an
                         // InterStatus is under this id, s is null and no update or event happens.
-                        s = obj.mStatus[statusID] as InterStatus;
+                        s = ghost.mStatus[statusID] as InterStatus;
                     }
                     else
                     {
                         // A new status is stored before its fields are filled in. This is harmless
                         // because mGhosts stays locked until they are set.
-                        obj.mStatus[statusID] = new InterStatus();
-                        s = obj.mStatus[statusID] as InterStatus;
+                        ghost.mStatus[statusID] = new InterStatus();
+                        s = ghost.mStatus[statusID] as InterStatus;
                     }
                     if (s != null)
                     {
@@ -474,10 +474,10 @@ namespace InterMsg
                         s.param = param;
                         // The payload carries the status object itself, so handlers see later
                         // updates made to the same entry.
-                        Dictionary<string, object> tempObj = new Dictionary<string, object>();
-                        tempObj.Add("ID", ghostID);
-                        tempObj.Add("status", s);
-                        InterClientEvent.Call_STATUS_CHANGE(tempObj);
+                        Dictionary<string, object> data = new Dictionary<string, object>();
+                        data.Add("ID", ghostID);
+                        data.Add("status", s);
+                        InterClientEvent.Call_STATUS_CHANGE(data);
                     }
                 }
             }
@@ -490,16 +490,16 @@ namespace InterMsg
         /// </summary>
         private void netNotifyMonsterAddInfo(ByteArray msg)
         {
-            uint num = msg.readUnsignedInt();
-            int num2 = msg.readInt();
+            uint id = msg.readUnsignedInt();
+            int level = msg.readInt();
             
             lock (mMap.mGhosts)
             {
-                if (mMap.mGhosts.ContainsKey(num.ToString()))
+                if (mMap.mGhosts.ContainsKey(id.ToString()))
                 {
-                    InterGhost obj = mMap.mGhosts[num.ToString()];
-                    obj.mLevel = num2;
-                    InterClientEvent.Call_MONSTER_ADD_INFO(num);
+                    InterGhost ghost = mMap.mGhosts[id.ToString()];
+                    ghost.mLevel = level;
+                    InterClientEvent.Call_MONSTER_ADD_INFO(id);
                 }
 
             }
@@ -514,15 +514,15 @@ namespace InterMsg
         /// </summary>
         private void netNotifySlaveAddInfo(ByteArray msg)
         {
-            uint num = msg.readUnsignedInt();
-            string type = this.readString(msg);
+            uint id = msg.readUnsignedInt();
+            string ai = this.readString(msg);
 
             lock (mMap.mGhosts)
             {
-                if (mMap.mGhosts.ContainsKey(num.ToString()))
+                if (mMap.mGhosts.ContainsKey(id.ToString()))
                 {
-                    InterGhost obj = mMap.mGhosts[num.ToString()];
-                    obj.mAI = type;
+                    InterGhost ghost = mMap.mGhosts[id.ToString()];
+                    ghost.mAI = ai;
                 }
 
             }
@@ -543,9 +543,9 @@ namespace InterMsg
             {
                 if (mMap.mGhosts.ContainsKey(id.ToString()))
                 {
-                    InterGhost obj = mMap.mGhosts[id.ToString()];
-                    obj.mPKState = pkState;
-                    obj.mPKValue = pkValue;
+                    InterGhost ghost = mMap.mGhosts[id.ToString()];
+                    ghost.mPKState = pkState;
+                    ghost.mPKValue = pkValue;
                     InterClientEvent.Call_PKSTATE_CHANGE(id);
                 }
             }
@@ -562,15 +562,15 @@ namespace InterMsg
         private void netNotifyMapItemOwner(ByteArray msg)
         {
             int ghostID = msg.readInt();
-            int wownerID = msg.readInt();
+            int ownerID = msg.readInt();
             int ownerType = msg.readInt();
             lock (mMap.mGhosts)
             {
                 if (mMap.mGhosts.ContainsKey(ghostID.ToString()))
                 {
-                    InterGhost obj = mMap.mGhosts[ghostID.ToString()];
-                    obj.mMapItemOwner = wownerID;
-                    obj.mMapItemType = ownerType;
+                    InterGhost ghost = mMap.mGhosts[ghostID.ToString()];
+                    ghost.mMapItemOwner = ownerID;
+                    ghost.mMapItemType = ownerType;
                 }
 
             }
