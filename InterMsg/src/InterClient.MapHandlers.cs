@@ -640,7 +640,7 @@ namespace InterMsg
 			int talisman_mc = msg.readInt ();
 			int talisman_mcm = msg.readInt ();
 
-            int comat_effectiveness = msg.readInt();
+            int combat_effectiveness = msg.readInt();
 
             // The 3000 check runs first. Changing the order of the range tests changes which
             // collection a position lands in.
@@ -695,7 +695,7 @@ namespace InterMsg
                     itemObj.mTalisman_mc = talisman_mc;
                     itemObj.mTalisman_mcm = talisman_mcm;
                     itemObj.show_flags = showFlag;
-                    itemObj.mComat_effectiveness = comat_effectiveness;
+                    itemObj.mComat_effectiveness = combat_effectiveness;
                 }
                 else
                 {
@@ -746,7 +746,7 @@ namespace InterMsg
                     itemObj.mTalisman_mc = talisman_mc;
                     itemObj.mTalisman_mcm = talisman_mcm;
                     itemObj.show_flags = showFlag;
-                    itemObj.mComat_effectiveness = comat_effectiveness;
+                    itemObj.mComat_effectiveness = combat_effectiveness;
                     // A new entry is stored only when its type id is positive. An empty slot
                     // update for an unknown position is not kept, but the event still fires.
                     if (itemObj.mTypeID > 0)
@@ -807,7 +807,7 @@ namespace InterMsg
                     itemObj.mTalisman_mc = talisman_mc;
                     itemObj.mTalisman_mcm = talisman_mcm;
                     itemObj.show_flags = showFlag;
-                    itemObj.mComat_effectiveness = comat_effectiveness;
+                    itemObj.mComat_effectiveness = combat_effectiveness;
 
                     // A type id of zero or less clears the sell slot after the fields are written.
                     // The event below still reports the position.
@@ -865,7 +865,7 @@ namespace InterMsg
                     itemObj.mTalisman_mc = talisman_mc;
                     itemObj.mTalisman_mcm = talisman_mcm;
                     itemObj.show_flags = showFlag;
-                    itemObj.mComat_effectiveness = comat_effectiveness;
+                    itemObj.mComat_effectiveness = combat_effectiveness;
 
                     if (itemObj.mTypeID > 0)
                     {
@@ -933,7 +933,7 @@ namespace InterMsg
                         itemObj.mTalisman_mc = talisman_mc;
                         itemObj.mTalisman_mcm = talisman_mcm;
                         itemObj.show_flags = showFlag;
-                        itemObj.mComat_effectiveness = comat_effectiveness;
+                        itemObj.mComat_effectiveness = combat_effectiveness;
                         // A type id of zero or less clears the inventory slot. The removed object
                         // keeps its new field values but is no longer reachable through mItems.
                         if (itemObj.mTypeID <= 0)
@@ -990,7 +990,7 @@ namespace InterMsg
                         itemObj.mTalisman_mc = talisman_mc;
                         itemObj.mTalisman_mcm = talisman_mcm;
                         itemObj.show_flags = showFlag;
-                        itemObj.mComat_effectiveness = comat_effectiveness;
+                        itemObj.mComat_effectiveness = combat_effectiveness;
                         if (itemObj.mTypeID > 0)
                         {
                             mMainCharacter.mItems[itemObj.mPosition] = itemObj;
