@@ -361,13 +361,13 @@ namespace InterMsg
         {
             int flags = msg.readInt();
             String title = readString(msg);
-            String msg2 = readString(msg);
+            String text = readString(msg);
 
             // The event carries null, so handlers read the flags, title and message from these
             // fields. They must be set before the call.
             mBlackBoardFlags = flags;
             mBlackBoardTitle = title;
-            mBlackBoardMsg = msg2;
+            mBlackBoardMsg = text;
 
             InterClientEvent.Call_BLACK_BOARD_NOTIFY(null);
         }
