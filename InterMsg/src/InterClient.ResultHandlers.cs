@@ -543,38 +543,38 @@ namespace InterMsg
         {
             Dictionary<object, object> data;
 
-            int mPosition = msg.readInt();
-            int mRemainTime = msg.readInt();
-            int mMoneyType = msg.readInt();
-            int mMoneyNum = msg.readInt();
-            int mItemStatus = msg.readInt();
+            int position = msg.readInt();
+            int remainTime = msg.readInt();
+            int moneyType = msg.readInt();
+            int moneyNum = msg.readInt();
+            int itemStatus = msg.readInt();
 
             // An existing entry whose stored status is 3 is dropped, whatever status this message
             // carries. Otherwise the entry is updated in place.
-            if (mMainCharacter.mConsignSellItemsInfo.ContainsKey(mPosition))
+            if (mMainCharacter.mConsignSellItemsInfo.ContainsKey(position))
             {
-                data = (Dictionary<object, object>)mMainCharacter.mConsignSellItemsInfo[mPosition];
+                data = (Dictionary<object, object>)mMainCharacter.mConsignSellItemsInfo[position];
                 if ((int)data["mItemStatus"] == 3)
                 {
-                    mMainCharacter.mConsignSellItemsInfo.Remove(mPosition);
+                    mMainCharacter.mConsignSellItemsInfo.Remove(position);
                 }
                 else
                 {
-                    data["mPosition"] = mPosition;
-                    data["mRemainTime"] = mRemainTime;
-                    data["mMoneyType"] = mMoneyType;
-                    data["mMoneyNum"] = mMoneyNum;
-                    data["mItemStatus"] = mItemStatus;
+                    data["mPosition"] = position;
+                    data["mRemainTime"] = remainTime;
+                    data["mMoneyType"] = moneyType;
+                    data["mMoneyNum"] = moneyNum;
+                    data["mItemStatus"] = itemStatus;
                 }
             }
             else
             {
                 data = new Dictionary<object, object>();
-                data.Add("mPosition", mPosition);
-                data.Add("mRemainTime", mRemainTime);
-                data.Add("mMoneyType", mMoneyType);
-                data.Add("mMoneyNum", mMoneyNum);
-                data.Add("mItemStatus", mItemStatus);
+                data.Add("mPosition", position);
+                data.Add("mRemainTime", remainTime);
+                data.Add("mMoneyType", moneyType);
+                data.Add("mMoneyNum", moneyNum);
+                data.Add("mItemStatus", itemStatus);
 
                 // A slot that is not yet known is only recorded for status 1, 2 or 4. Any other
                 // status is discarded. The event fires in every case.
