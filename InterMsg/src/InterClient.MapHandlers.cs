@@ -106,21 +106,21 @@ namespace InterMsg
         /// </summary>
         private void netNotifyPlayEffect(ByteArray msg)
 		{
-			Dictionary<object, object> sobj = new Dictionary<object, object>();
-			sobj.Add("srcid",msg.readUnsignedInt());
-			sobj.Add("skill_type",msg.readInt());
+			Dictionary<object, object> data = new Dictionary<object, object>();
+			data.Add("srcid",msg.readUnsignedInt());
+			data.Add("skill_type",msg.readInt());
             // The name is derived from the type just read. For example, skill_type 12 gives
             // "skill12". It must follow the skill_type read because it indexes that entry.
-            sobj.Add("skill_name", "skill" + sobj["skill_type"]);
-            sobj.Add("paramX", msg.readInt());
-			sobj.Add("paramY",msg.readInt());
+            data.Add("skill_name", "skill" + data["skill_type"]);
+            data.Add("paramX", msg.readInt());
+			data.Add("paramY",msg.readInt());
 			// paramID and ownerID are read as unsigned, like srcid. resID is signed. Changing a
 			// read's signedness changes how large ids appear to handlers.
-			sobj.Add("paramID",msg.readUnsignedInt());
-            sobj.Add("ownerID", msg.readUnsignedInt());
-            sobj.Add("resID", msg.readInt());
+			data.Add("paramID",msg.readUnsignedInt());
+            data.Add("ownerID", msg.readUnsignedInt());
+            data.Add("resID", msg.readInt());
 
-            InterClientEvent.Call_PLAY_EFFECT(sobj);
+            InterClientEvent.Call_PLAY_EFFECT(data);
         }
         #endregion
 
@@ -132,16 +132,16 @@ namespace InterMsg
         /// </summary>
         private void netNotifyUseSkillEx(ByteArray msg)
 		{
-            Dictionary<object, object> sobj = new Dictionary<object, object>();
-			sobj.Add("srcid",msg.readUnsignedInt());
-            sobj.Add("skill_type_id", msg.readInt());
-            sobj.Add("skill_type_id2", msg.readInt());
-            sobj.Add("paramX", msg.readInt());
-			sobj.Add("paramY", msg.readInt());
-			sobj.Add("tagetID", msg.readUnsignedInt());
-			sobj.Add("turnDir", msg.readInt());
+            Dictionary<object, object> data = new Dictionary<object, object>();
+			data.Add("srcid",msg.readUnsignedInt());
+            data.Add("skill_type_id", msg.readInt());
+            data.Add("skill_type_id2", msg.readInt());
+            data.Add("paramX", msg.readInt());
+			data.Add("paramY", msg.readInt());
+			data.Add("tagetID", msg.readUnsignedInt());
+			data.Add("turnDir", msg.readInt());
 
-            InterClientEvent.Call_UseSkill_Ex(sobj);
+            InterClientEvent.Call_UseSkill_Ex(data);
         }
         #endregion
 
