@@ -19,21 +19,21 @@ namespace InterMsg
         public void netNotifyShowGiftList(ByteArray msg)
         {
             Dictionary<object, object> lParam = new Dictionary<object, object>();
-            int _nStrType = msg.readInt();
-            string _nStrMessage = readString(msg);
-            int _nSex = msg.readInt();
+            int type = msg.readInt();
+            string itemNames = readString(msg);
+            int stat = msg.readInt();
             // An empty message still splits into one empty entry, so the lookup loop always runs
             // at least once.
-            string[] attribs = _nStrMessage.Split(new char[] { ',' });
-            for(int i = 0; i < attribs.Length; ++ i)
+            string[] names = itemNames.Split(new char[] { ',' });
+            for(int i = 0; i < names.Length; ++ i)
             {
-                GetItemDesp(0, attribs[i], 1);
+                GetItemDesp(0, names[i], 1);
             }
-            lParam.Add("type", _nStrType);
+            lParam.Add("type", type);
             // The event carries the whole comma-joined string, not the split names.
-            lParam.Add("itemname", _nStrMessage);
+            lParam.Add("itemname", itemNames);
             // The third int read from the message is passed under the key "stat".
-            lParam.Add("stat", _nSex);
+            lParam.Add("stat", stat);
             InterClientEvent.Call_NOTIFY_SHOW_GIFT_LIST(lParam);
         }
 
@@ -44,23 +44,23 @@ namespace InterMsg
         /// </summary>
         private byte[] readByteBySocket(Socket socket, int byteCount)
         {
-            byte[] b;
+            byte[] buffer;
             if (socket == null)
             {
                 return new byte[0];
             }
             if (socket.Available >= byteCount)
             {
-                b = new byte[byteCount];
+                buffer = new byte[byteCount];
             }
             else
             {
-                b = new byte[socket.Available];
+                buffer = new byte[socket.Available];
             }
             // Receive fills the whole buffer here, because the buffer is never larger than
             // Available at the time it was sized.
-            socket.Receive(b);
-            return b;
+            socket.Receive(buffer);
+            return buffer;
         }
 
         /// <summary>
