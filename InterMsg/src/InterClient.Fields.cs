@@ -311,8 +311,8 @@ namespace InterMsg
 	    /// <summary>
 	    /// Tables with one entry for each possible byte value.
 	    /// </summary>
-	    private int[] mDict = new int[256];
-	    private int[] mDict2 = new int[256];
+	    private int[] mShiftTable = new int[256];
+	    private int[] mUnshiftTable = new int[256];
 
         /// <summary>
         /// Framing state for incoming data: whether the length header of the current message has

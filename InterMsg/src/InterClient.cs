@@ -783,8 +783,8 @@ namespace InterMsg
             {
                 // This runs on a thread-pool thread. EndConnect throws if the connection failed,
                 // and the catch then reports 1 instead of 0.
-                Socket so = (Socket)asyncConnect.AsyncState;
-                so.EndConnect(asyncConnect);
+                Socket socket = (Socket)asyncConnect.AsyncState;
+                socket.EndConnect(asyncConnect);
 
                 thread = new Thread(new ThreadStart(processRecv));
                 // A foreground thread keeps the process alive until DestroyTheEnd clears
@@ -806,18 +806,18 @@ namespace InterMsg
                 pingTimer = new Timer(1000);
                 pingTimer.Elapsed += new ElapsedEventHandler(Ping);
 
-                // mDict maps each byte value to the value 50 higher, wrapping at 256. For example,
+                // mShiftTable maps each byte value to the value 50 higher, wrapping at 256. For example,
                 // 10 maps to 60 and 210 maps to 4.
                 for (int i = 0; i < 256; ++i)
                 {
-                    mDict[i] = (i + 50) % 256;
+                    mShiftTable[i] = (i + 50) % 256;
                 }
-                // mDict2 is the inverse of mDict, so mDict2[mDict[i]] == i for every i. Using the
-                // example above, mDict2[4] == 210. It must be filled after mDict because it
-                // indexes by mDict's values.
+                // mUnshiftTable is the inverse of mShiftTable, so mUnshiftTable[mShiftTable[i]] == i for
+                // every i. Using the example above, mUnshiftTable[4] == 210. It must be filled after
+                // mShiftTable because it indexes by mShiftTable's values.
                 for (int i = 0; i < 256; ++i)
                 {
-                    mDict2[mDict[i]] = i;
+                    mUnshiftTable[mShiftTable[i]] = i;
                 }
                 // 0 means the socket, thread, timers and tables are all ready. Any exception
                 // above, including one from thread or timer setup, is reported as 1 instead.
@@ -957,10 +957,10 @@ namespace InterMsg
             ByteArray bmsg = BuildBA(13088);
             SendMsg(bmsg);
         }
-        public void GroupKickMember(String mname)
+        public void GroupKickMember(String memberName)
         {
             ByteArray bmsg = BuildBA(14464);
-            writeString(bmsg, mname);
+            writeString(bmsg, memberName);
             SendMsg(bmsg);
         }
 
