@@ -1044,28 +1044,28 @@ namespace InterMsg
                 BA.writeShort(~val_len);
 
                 BA.position = 0;
-                int val_x = BA.readInt();
-                val_x = (int)(val_x ^ 3321411199L);
+                int val_header = BA.readInt();
+                val_header = (int)(val_header ^ 3321411199L);
                 BA.length = 0;
-                BA.writeInt(val_x);
+                BA.writeInt(val_header);
 
                 BA.position = 0;
-                int aaa = BA.readByte();
-                int bbb = BA.readByte();
-                int ccc = BA.readByte();
-                int ddd = BA.readByte();
+                int byte0 = BA.readByte();
+                int byte1 = BA.readByte();
+                int byte2 = BA.readByte();
+                int byte3 = BA.readByte();
 
                 BA.length = 0;
-                BA.writeByte(ddd);
-                BA.writeByte(aaa);
-                BA.writeByte(bbb);
-                BA.writeByte(ccc);
+                BA.writeByte(byte3);
+                BA.writeByte(byte0);
+                BA.writeByte(byte1);
+                BA.writeByte(byte2);
 
                 BA.position = 0;
-                int ret = BA.readInt();
+                int rotated_header = BA.readInt();
 
-                System.Collections.Generic.List<byte> lbt = new System.Collections.Generic.List<byte>();
-                lbt.AddRange(BA.bytes);
+                System.Collections.Generic.List<byte> packet = new System.Collections.Generic.List<byte>();
+                packet.AddRange(BA.bytes);
 
 
                 BA.length = 0;
@@ -1107,10 +1107,10 @@ namespace InterMsg
                 foreach (byte b in BA.bytes)
                 {
                     by = b;
-                    lbt.Add(by);
+                    packet.Add(by);
                 }
 
-                 mSock.BeginSend(lbt.ToArray(), 0, lbt.ToArray().Length, SocketFlags.None, new AsyncCallback(sendCallback), mSock);
+                 mSock.BeginSend(packet.ToArray(), 0, packet.ToArray().Length, SocketFlags.None, new AsyncCallback(sendCallback), mSock);
               
                  
             }
@@ -1131,25 +1131,25 @@ namespace InterMsg
 
         string readString(ByteArray ba)
         {
-            ByteArray _ba = new ByteArray();
-            int temp;
+            ByteArray bytes = new ByteArray();
+            int byteValue;
             int count = 0;
             for (int i = 0; i < 8192; i++)
             {
-                temp = ba.readByte();
-                if (temp == 0)
+                byteValue = ba.readByte();
+                if (byteValue == 0)
                 {
                     break;
                 }
                 else
                 {
-                    _ba.writeByte(temp);
+                    bytes.writeByte(byteValue);
                     count++;
                 }
             }
-            _ba.position = 0;
+            bytes.position = 0;
             if (count > 0)
-                return _ba.readMultiByte(count, "utf-8");
+                return bytes.readMultiByte(count, "utf-8");
             else return "";
         }        
 
@@ -1177,11 +1177,11 @@ namespace InterMsg
 
                 try
                 {
-                    byte[] tbyte = new byte[0];
+                    byte[] probe = new byte[0];
                     if (mSock != null && mSock.Poll(20000, SelectMode.SelectRead))
                     {
 
-                        int rc = mSock.Receive(tbyte);
+                        int rc = mSock.Receive(probe);
                         if (mSock.Available == 0)
                             throw new SocketException((int)SocketError.ConnectionReset);
  
@@ -1194,26 +1194,26 @@ namespace InterMsg
                         {
 
                             int len = 0;
-                            int lenn = 0;
-                            byte[] tmpArr = readByteBySocket(mSock, 4);
-                            int aa = tmpArr[0];
-                            int bb = tmpArr[1];
-                            int cc = tmpArr[2];
-                            int dd = tmpArr[3];
+                            int lenComplement = 0;
+                            byte[] headBytes = readByteBySocket(mSock, 4);
+                            int byte0 = headBytes[0];
+                            int byte1 = headBytes[1];
+                            int byte2 = headBytes[2];
+                            int byte3 = headBytes[3];
                             BA.length = 0;
-                            BA.writeByte(bb);
-                            BA.writeByte(cc);
-                            BA.writeByte(dd);
-                            BA.writeByte(aa);
+                            BA.writeByte(byte1);
+                            BA.writeByte(byte2);
+                            BA.writeByte(byte3);
+                            BA.writeByte(byte0);
                             BA.position = 0;
-                            int retInt = BA.readInt();
-                            retInt = (int)(retInt ^ 3321411199L);
+                            int header = BA.readInt();
+                            header = (int)(header ^ 3321411199L);
                             BA.length = 0;
-                            BA.writeInt(retInt);
+                            BA.writeInt(header);
                             BA.position = 0;
                             len = BA.readShort();
-                            lenn = BA.readShort();
-                            if (~len == lenn && len!=0)
+                            lenComplement = BA.readShort();
+                            if (~len == lenComplement && len!=0)
                             {
 
                                 mMsgLength = len - HEAD_Length;
@@ -1221,10 +1221,10 @@ namespace InterMsg
                             }
                             else
                             {                              
-                                byte[] mMTemMsg = new byte[mSock.Available];
-                                mSock.Receive(mMTemMsg, 0, mSock.Available, SocketFlags.None);
+                                byte[] rest = new byte[mSock.Available];
+                                mSock.Receive(rest, 0, mSock.Available, SocketFlags.None);
 
-                                mMsg = (ByteArray)mMTemMsg;
+                                mMsg = (ByteArray)rest;
                                 break;
                         
                             }
@@ -1233,8 +1233,8 @@ namespace InterMsg
                         {
                             BA.length = 0;
                             BA.position = 0;
-                            byte[] mMTemMsg = readByteBySocket(mSock, mMsgLength); 
-                            BA = (ByteArray)mMTemMsg;
+                            byte[] body = readByteBySocket(mSock, mMsgLength); 
+                            BA = (ByteArray)body;
 
                              
                             mMsg.position = 0;
