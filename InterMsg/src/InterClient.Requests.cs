@@ -543,14 +543,14 @@ namespace InterMsg
         }
         //0x3a14
         public void DoGemStoneInlay(int stone1pos, int stone2pos, 
-		int stone3pos, int stone4pos,int equiptPos)
+		int stone3pos, int stone4pos,int equipPos)
         {
             ByteArray ba = BuildBA(0x3a14);
             ba.writeInt(stone1pos);
             ba.writeInt(stone2pos);
             ba.writeInt(stone3pos);
             ba.writeInt(stone4pos);
-            ba.writeInt(equiptPos);
+            ba.writeInt(equipPos);
             SendMsg(ba);
         }
 
@@ -779,13 +779,13 @@ namespace InterMsg
         }
 
         //0x33a0
-        public void SavePlayerSetting(int size, object[] obj)
+        public void SavePlayerSetting(int size, object[] values)
         {
             ByteArray ba = BuildBA(0x33a0);
             ba.writeInt(size);
             for (int i = 0; i < size; i++)
             {
-                ba.writeInt((int)obj[i]);
+                ba.writeInt((int)values[i]);
             }
             SendMsg(ba);
         }
@@ -906,22 +906,22 @@ namespace InterMsg
         }
 
         //0x3F89
-        public void RebornAttributeChange(int type, int mDCReb=0,int mMCReb=0,int mSCReb=0,
-            int mACReb=0,int mMACReb=0,int mAccuracyReb=0,int mDodgeReb=0,
-            int mHPReb=0,int mMPReb=0)
+        public void RebornAttributeChange(int type, int dcReb=0,int mcReb=0,int scReb=0,
+            int acReb=0,int macReb=0,int accuracyReb=0,int dodgeReb=0,
+            int hpReb=0,int mpReb=0)
         {
             ByteArray ba = BuildBA(0x3f89);
             ba.writeInt(type);
 
-            ba.writeInt(mDCReb);
-            ba.writeInt(mMCReb);
-            ba.writeInt(mSCReb);
-            ba.writeInt(mACReb);
-            ba.writeInt(mMACReb);
-            ba.writeInt(mAccuracyReb);
-            ba.writeInt(mDodgeReb);
-            ba.writeInt(mHPReb);
-            ba.writeInt(mMPReb);
+            ba.writeInt(dcReb);
+            ba.writeInt(mcReb);
+            ba.writeInt(scReb);
+            ba.writeInt(acReb);
+            ba.writeInt(macReb);
+            ba.writeInt(accuracyReb);
+            ba.writeInt(dodgeReb);
+            ba.writeInt(hpReb);
+            ba.writeInt(mpReb);
             SendMsg(ba);
 
         }
