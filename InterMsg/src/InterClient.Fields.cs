@@ -339,9 +339,9 @@ namespace InterMsg
         /// </summary>
         private static Int32 mBeautyFlag = 0;     // 美颜的状态
         private static Int32 mOldCloth = 0;
-        private static Int32 mWeapon = 0;
-        private static Int32 mTexiao = 0;
-        private static Int32 mEquipef = 0;
+        private static Int32 mOldWeapon = 0;
+        private static Int32 mOldTexiao = 0;
+        private static Int32 mOldEquipef = 0;
         
         /// <summary>
         /// Size in bytes of the length header that comes before each message.

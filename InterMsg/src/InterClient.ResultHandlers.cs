@@ -681,9 +681,9 @@ namespace InterMsg
                 {
                     InterGhost g = mMap.mGhosts[mBeautySrcId.ToString()];
                     g.mCloth = mOldCloth;
-                    g.mWeapon = mWeapon;
-                    g.mTeXiao = mTexiao;
-                    g.mEquipEffect = mEquipef;
+                    g.mWeapon = mOldWeapon;
+                    g.mTeXiao = mOldTexiao;
+                    g.mEquipEffect = mOldEquipef;
                     mBeautyFlag = 0;
                     InterClientEvent.Call_PLAYER_CHANGE(mBeautySrcId);
                     BeautyOverReqest(1);
@@ -716,9 +716,9 @@ namespace InterMsg
                 mBeautyFlag = 1;
                 mBeautySrcId = target_id;
                 mOldCloth = cloth;
-                mWeapon = weapon;
-                mTexiao = texiao;
-                mEquipef = equipef;
+                mOldWeapon = weapon;
+                mOldTexiao = texiao;
+                mOldEquipef = equipef;
             }
             lock (mMap.mGhosts)
             {
