@@ -10,22 +10,130 @@ namespace InterMsg
 		/// is non-zero. Other items use the definition name. Digits are removed only when the name
 		/// has no "(" or "[" bracket.
 		/// </summary>
-		private string tip_make_name(InterItem item,InterItemDef item_define){string name=item_define.mName;if(InterItemDef.IsMounstEquip(item_define.mTypeID)){if(item.mUpdMAC!=0){name=item.mName+"+"+item.mUpdMAC;}else{name=item.mName;}}int level=item.mLevel;string reg;if(name.IndexOf("(")<0&&name.IndexOf("[")<0){reg="[0-9]";name=Regex.Replace(name,reg,"");}string text="            ";if((item.mItemFlags&1)!=0){text+=name+"(绑) ";}else{text+=name;}if(level>0){text+=makespan1("i_name_upgrade_lv"," +"+level);}switch(item_define.mQuality){case 1:text="[00b1ff]"+text+"[-]";break;case 2:text="[f100ff]"+text+"[-]";break;case 3:text="[fffa00]"+text+"[-]";break;case 4:text="[ff8400]"+text+"[-]";break;case 5:text="[ff0000]"+text+"[-]";break;}return text;}
+		private string tip_make_name(InterItem item,InterItemDef item_define)
+		{
+			string name=item_define.mName;
+			if(InterItemDef.IsMounstEquip(item_define.mTypeID))
+			{
+				if(item.mUpdMAC!=0)
+				{
+					name=item.mName+"+"+item.mUpdMAC;
+				}
+				else
+				{
+					name=item.mName;
+				}
+			}
+			int level=item.mLevel;
+			string reg;
+			if(name.IndexOf("(")<0&&name.IndexOf("[")<0)
+			{
+				reg="[0-9]";
+				name=Regex.Replace(name,reg,"");
+			}
+			string text="            ";
+			if((item.mItemFlags&1)!=0)
+			{
+				text+=name+"(绑) ";
+			}
+			else
+			{
+				text+=name;
+			}
+			if(level>0)
+			{
+				text+=makespan1("i_name_upgrade_lv"," +"+level);
+			}
+			switch(item_define.mQuality)
+			{
+				case 1:
+					text="[00b1ff]"+text+"[-]";
+					break;
+				case 2:
+					text="[f100ff]"+text+"[-]";
+					break;
+				case 3:
+					text="[fffa00]"+text+"[-]";
+					break;
+				case 4:
+					text="[ff8400]"+text+"[-]";
+					break;
+				case 5:
+					text="[ff0000]"+text+"[-]";
+					break;
+			}
+			return text;
+		}
 		
-		private string tip_make_weight(int w){if(w>0){return makespan("i_weight",PromptString.cItemTipWeight+w);}return "";}
+		private string tip_make_weight(int w)
+		{
+			if(w>0)
+			{
+				return makespan("i_weight",PromptString.cItemTipWeight+w);
+			}
+			return "";
+		}
 		
 		/// <summary>
 		/// The use-bind flag (bit 2) is ignored for dissipative types. Only the bind flag (bit 1)
 		/// is shown for them.
 		/// </summary>
-		private string tip_make_flag(int typeid,int flag){string text="";if((flag&1)!=0){if(text.Length>0){text+=" ";}text+=PromptString.cItemTipBind;}if(InterItemDef.IsDissipative(typeid)==false){if((flag&2)!=0){if(text.Length>0){text+=" ";}text+=PromptString.cItemTipUseBind;}}if(text.Length>0){text=makespan("i_flag",text);}return text;}
+		private string tip_make_flag(int typeid,int flag)
+		{
+			string text="";
+			if((flag&1)!=0)
+			{
+				if(text.Length>0)
+				{
+					text+=" ";
+				}
+				text+=PromptString.cItemTipBind;
+			}
+			if(InterItemDef.IsDissipative(typeid)==false)
+			{
+				if((flag&2)!=0)
+				{
+					if(text.Length>0)
+					{
+						text+=" ";
+					}
+					text+=PromptString.cItemTipUseBind;
+				}
+			}
+			if(text.Length>0)
+			{
+				text=makespan("i_flag",text);
+			}
+			return text;
+		}
 		
 		/// <summary>
 		/// Equipment sells for a third of the base price scaled by durability left. Example: price
 		/// 900, duration 500 of 1000 gives 150. Other items use price/3 with integer division. Any
 		/// result of 0 or less is raised to 1, so the price shown is never zero.
 		/// </summary>
-		private string tip_make_sell_price(InterItem item,InterItemDef item_define){string text="";int n=item_define.mPrice/3;if(InterItemDef.IsEquipment(item.mTypeID)==true){n=(int)(item_define.mPrice/3.0*item.mDuration/item.mDuraMax);}if(n<=0){n=1;}if((item.mItemFlags&1)!=0){text=makespan("i_sell_price",PromptString.cItemTipShopSell+n+PromptString.cItemTipBindGM);}else{text=makespan("i_sell_price",PromptString.cItemTipShopSell+n+PromptString.cItemTipGM);}return text;}
+		private string tip_make_sell_price(InterItem item,InterItemDef item_define)
+		{
+			string text="";
+			int n=item_define.mPrice/3;
+			if(InterItemDef.IsEquipment(item.mTypeID)==true)
+			{
+				n=(int)(item_define.mPrice/3.0*item.mDuration/item.mDuraMax);
+			}
+			if(n<=0)
+			{
+				n=1;
+			}
+			if((item.mItemFlags&1)!=0)
+			{
+				text=makespan("i_sell_price",PromptString.cItemTipShopSell+n+PromptString.cItemTipBindGM);
+			}
+			else
+			{
+				text=makespan("i_sell_price",PromptString.cItemTipShopSell+n+PromptString.cItemTipGM);
+			}
+			return text;
+		}
 		
 		/// <summary>
 		/// Each price_type check sets DDcanbuy for the caller, so it follows the player's balance
@@ -33,44 +141,381 @@ namespace InterMsg
 		/// game money. Any other type leaves DDcanbuy unset and returns an empty string. The casts
 		/// throw if "price_type" or "price" is missing or not a boxed int.
 		/// </summary>
-		private string tip_make_sell_price1(InterItem item,InterItemDef item_define,Dictionary<object,object> o,Dictionary<object,object> dds){string text="";if((int)o[("price_type")]==3){if(mMainCharacter.mGameMoneyBind>=(int)o[("price")]){text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipBindGM+"</span>";dds[("DDcanbuy")]=true;}else{text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipBindGM+"</span>";dds[("DDcanbuy")]=false;}}if((int)o[("price_type")]==2){if(mMainCharacter.mVCoinBind>=(int)o[("price")]){text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoinBind+"</span>";dds[("DDcanbuy")]=true;}else{text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoinBind+"</span>";dds[("DDcanbuy")]=false;}}if((int)o[("price_type")]==1){if(mMainCharacter.mVCoin>=(int)o[("price")]){text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoin+"</span>";dds[("DDcanbuy")]=true;}else{text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoin+"</span>";dds[("DDcanbuy")]=false;}}if((int)o[("price_type")]==0){if(mMainCharacter.mGameMoney>=(int)o[("price")]){text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipGM+"</span>";dds[("DDcanbuy")]=true;}else{text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipGM+"</span>";dds[("DDcanbuy")]=false;}}return text;}
+		private string tip_make_sell_price1(InterItem item,InterItemDef item_define,Dictionary<object,object> o,Dictionary<object,object> dds)
+		{
+			string text="";
+			if((int)o[("price_type")]==3)
+			{
+				if(mMainCharacter.mGameMoneyBind>=(int)o[("price")])
+				{
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipBindGM+"</span>";
+					dds[("DDcanbuy")]=true;
+				}
+				else
+				{
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipBindGM+"</span>";
+					dds[("DDcanbuy")]=false;
+				}
+			}
+			if((int)o[("price_type")]==2)
+			{
+				if(mMainCharacter.mVCoinBind>=(int)o[("price")])
+				{
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoinBind+"</span>";
+					dds[("DDcanbuy")]=true;
+				}
+				else
+				{
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoinBind+"</span>";
+					dds[("DDcanbuy")]=false;
+				}
+			}
+			if((int)o[("price_type")]==1)
+			{
+				if(mMainCharacter.mVCoin>=(int)o[("price")])
+				{
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoin+"</span>";
+					dds[("DDcanbuy")]=true;
+				}
+				else
+				{
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoin+"</span>";
+					dds[("DDcanbuy")]=false;
+				}
+			}
+			if((int)o[("price_type")]==0)
+			{
+				if(mMainCharacter.mGameMoney>=(int)o[("price")])
+				{
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipGM+"</span>";
+					dds[("DDcanbuy")]=true;
+				}
+				else
+				{
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipGM+"</span>";
+					dds[("DDcanbuy")]=false;
+				}
+			}
+			return text;
+		}
 		
-		private string tip_make_desp(InterItemDef item_define){string text="";if(item_define.mDesp.Length>0){text+=makespan("i_desp",item_define.mDesp);}return text;}
+		private string tip_make_desp(InterItemDef item_define)
+		{
+			string text="";
+			if(item_define.mDesp.Length>0)
+			{
+				text+=makespan("i_desp",item_define.mDesp);
+			}
+			return text;
+		}
 		
 		/// <summary>
 		/// Type IDs from 150000 to 310000 are checked against yuanshenlevel. Other type IDs are
 		/// checked against the character level. If the reborn level is above the item's reborn
 		/// requirement, a level shortfall still shows as met.
 		/// </summary>
-		private string tip_make_need(InterItemDef item_define){string text="";bool n=false;if(item_define.mNeedParam2>0){if(item_define.mNeedParam2<=mMainCharacter.mRebornLevel){text+=makespan("i_need_ok",PromptString.cItemNeedRebornLevel+item_define.mNeedParam2);}else{text+=makespan("i_need_fail",PromptString.cItemNeedRebornLevel+item_define.mNeedParam2);}n=true;if(text.Length>0){text+="<br>";}}if(item_define.mTypeID<150000||item_define.mTypeID>310000){string str1;str1="            ";if(n==false){str1="";}if(item_define.mNeedParam<=mMainCharacter.mLevel){if(item_define.mNeedParam!=0){text+=makespan("i_need_ok",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);}}else{if(mMainCharacter.mRebornLevel>item_define.mNeedParam2)text+=makespan("i_need_ok",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);else text+=makespan("i_need_fail",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);}}else{if(item_define.mNeedParam<=mMainCharacter.yuanshenlevel){if(item_define.mNeedParam!=0){text+=makespan("i_need_ok",PromptString.cItemNeedYuanshenLevel+item_define.mNeedParam);}}else{text+=makespan("i_need_fail",PromptString.cItemNeedYuanshenLevel+item_define.mNeedParam);}}if(item_define.mNeedType==mMainCharacter.mJob){if(item_define.mNeedType==100){text+=makespan("i_need_ok","<br/>            职业需求:"+PromptString.cItemNeedDC);}else if(item_define.mNeedType==101){text+=makespan("i_need_ok","<br/>            职业需求:"+PromptString.cItemNeedMC);}else if(item_define.mNeedType==102){text+=makespan("i_need_ok","<br/>            职业需求:"+PromptString.cItemNeedSC);}}else if(item_define.mNeedType!=0){if(item_define.mNeedType==100){text+=makespan("i_need_fail","<br/>            职业需求:"+PromptString.cItemNeedDC);}else if(item_define.mNeedType==101){text+=makespan("i_need_fail","<br/>            职业需求:"+PromptString.cItemNeedMC);}else if(item_define.mNeedType==102){text+=makespan("i_need_fail","<br/>            职业需求:"+PromptString.cItemNeedSC);}}if(InterItemDef.IsCloth(item_define.mTypeID)==true){if(item_define.mResourceID<1000&&item_define.mResourceID!=0){if(mMainCharacter.mGender==200){if(text.Length>0){text+="<br><br>";}text+=makespan("i_need_ok",PromptString.cItemNeedGenderMale);}else{if(text.Length>0){text+="<br><br>";}text+=makespan("i_need_fail",PromptString.cItemNeedGenderMale);}}else if(item_define.mResourceID>1000){if(mMainCharacter.mGender==201){if(text.Length>0){text+="<br><br>";}text+=makespan("i_need_ok",PromptString.cItemNeedGenderFamale);}else{if(text.Length>0){text+="<br><br>";}text+=makespan("i_need_fail",PromptString.cItemNeedGenderFamale);}}}return text;}
+		private string tip_make_need(InterItemDef item_define)
+		{
+			string text="";
+			bool n=false;
+			if(item_define.mNeedParam2>0)
+			{
+				if(item_define.mNeedParam2<=mMainCharacter.mRebornLevel)
+				{
+					text+=makespan("i_need_ok",PromptString.cItemNeedRebornLevel+item_define.mNeedParam2);
+				}
+				else
+				{
+					text+=makespan("i_need_fail",PromptString.cItemNeedRebornLevel+item_define.mNeedParam2);
+				}
+				n=true;
+				if(text.Length>0)
+				{
+					text+="<br>";
+				}
+			}
+			if(item_define.mTypeID<150000||item_define.mTypeID>310000)
+			{
+				string str1;
+				str1="            ";
+				if(n==false)
+				{
+					str1="";
+				}
+				if(item_define.mNeedParam<=mMainCharacter.mLevel)
+				{
+					if(item_define.mNeedParam!=0)
+					{
+						text+=makespan("i_need_ok",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);
+					}
+				}
+				else
+				{
+					if(mMainCharacter.mRebornLevel>item_define.mNeedParam2)
+						text+=makespan("i_need_ok",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);
+					else
+						text+=makespan("i_need_fail",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);
+				}
+			}
+			else
+			{
+				if(item_define.mNeedParam<=mMainCharacter.yuanshenlevel)
+				{
+					if(item_define.mNeedParam!=0)
+					{
+						text+=makespan("i_need_ok",PromptString.cItemNeedYuanshenLevel+item_define.mNeedParam);
+					}
+				}
+				else
+				{
+					text+=makespan("i_need_fail",PromptString.cItemNeedYuanshenLevel+item_define.mNeedParam);
+				}
+			}
+			if(item_define.mNeedType==mMainCharacter.mJob)
+			{
+				if(item_define.mNeedType==100)
+				{
+					text+=makespan("i_need_ok","<br/>            职业需求:"+PromptString.cItemNeedDC);
+				}
+				else if(item_define.mNeedType==101)
+				{
+					text+=makespan("i_need_ok","<br/>            职业需求:"+PromptString.cItemNeedMC);
+				}
+				else if(item_define.mNeedType==102)
+				{
+					text+=makespan("i_need_ok","<br/>            职业需求:"+PromptString.cItemNeedSC);
+				}
+			}
+			else if(item_define.mNeedType!=0)
+			{
+				if(item_define.mNeedType==100)
+				{
+					text+=makespan("i_need_fail","<br/>            职业需求:"+PromptString.cItemNeedDC);
+				}
+				else if(item_define.mNeedType==101)
+				{
+					text+=makespan("i_need_fail","<br/>            职业需求:"+PromptString.cItemNeedMC);
+				}
+				else if(item_define.mNeedType==102)
+				{
+					text+=makespan("i_need_fail","<br/>            职业需求:"+PromptString.cItemNeedSC);
+				}
+			}
+			if(InterItemDef.IsCloth(item_define.mTypeID)==true)
+			{
+				if(item_define.mResourceID<1000&&item_define.mResourceID!=0)
+				{
+					if(mMainCharacter.mGender==200)
+					{
+						if(text.Length>0)
+						{
+							text+="<br><br>";
+						}
+						text+=makespan("i_need_ok",PromptString.cItemNeedGenderMale);
+					}
+					else
+					{
+						if(text.Length>0)
+						{
+							text+="<br><br>";
+						}
+						text+=makespan("i_need_fail",PromptString.cItemNeedGenderMale);
+					}
+				}
+				else if(item_define.mResourceID>1000)
+				{
+					if(mMainCharacter.mGender==201)
+					{
+						if(text.Length>0)
+						{
+							text+="<br><br>";
+						}
+						text+=makespan("i_need_ok",PromptString.cItemNeedGenderFamale);
+					}
+					else
+					{
+						if(text.Length>0)
+						{
+							text+="<br><br>";
+						}
+						text+=makespan("i_need_fail",PromptString.cItemNeedGenderFamale);
+					}
+				}
+			}
+			return text;
+		}
 		
 		/// <summary>
 		/// Durability is held in thousandths and divided with integer division before the float
 		/// conversion, then 1 is added. Example: mDuration 4500 and mDuraMax 12000 show "5/13". A
 		/// zero or negative mDuration shows the broken text instead.
 		/// </summary>
-		private string tip_make_duration(InterItem item){float dura=item.mDuration/1000+1;float durationmax=item.mDuraMax/1000+1;if(item.mDuration>0){return makespan("i_duration",PromptString.cItemDura+dura.ToString("0")+"/"+durationmax.ToString("0"));}else{return makespan("i_need_fail",PromptString.cItemBreak);}}
+		private string tip_make_duration(InterItem item)
+		{
+			float dura=item.mDuration/1000+1;
+			float durationmax=item.mDuraMax/1000+1;
+			if(item.mDuration>0)
+			{
+				return makespan("i_duration",PromptString.cItemDura+dura.ToString("0")+"/"+durationmax.ToString("0"));
+			}
+			else
+			{
+				return makespan("i_need_fail",PromptString.cItemBreak);
+			}
+		}
 		
 		/// <summary>
 		/// A validation of zero always shows the invalid text, whatever the remaining time.
 		/// Otherwise nothing appears unless mRemainTime is positive.
 		/// </summary>
-		private string tip_make_validation(InterItem item){if(item.mValidation==0){return makespan("i_invalidate",PromptString.cItemInvidation);}else if(item.mRemainTime>0){return makespan("i_validate",GetRemainTime(item.mRemainTime));}return "";}
+		private string tip_make_validation(InterItem item)
+		{
+			if(item.mValidation==0)
+			{
+				return makespan("i_invalidate",PromptString.cItemInvidation);
+			}
+			else if(item.mRemainTime>0)
+			{
+				return makespan("i_validate",GetRemainTime(item.mRemainTime));
+			}
+			return "";
+		}
 		
 		/// <summary>
 		/// Seconds are split into days, hours and minutes. Each part appears only when it is at
 		/// least 1, and seconds always appear, padded to two digits. Example: 90061 gives 1 day, 1
 		/// hour, 1 minute and "01" seconds. A negative input gives an empty string.
 		/// </summary>
-		private string GetRemainTime(int remainTime){int lefttime=remainTime;string msec;int day=(int)(lefttime/86400.0);lefttime=lefttime%86400;int hour=(int)(lefttime/3600.0);lefttime=lefttime%3600;int minit=(int)(lefttime/60.0);lefttime=lefttime%60;int second=lefttime;if(lefttime>=0){string leftTimeStr=PromptString.cMSCRemainTime;if(day>=1){leftTimeStr=leftTimeStr+day+PromptString.cMSCDay;}if(hour>=1){leftTimeStr=leftTimeStr+hour+PromptString.cMSCHour;}if(minit>=1){leftTimeStr=leftTimeStr+minit+PromptString.cMSCMinite;}if(second>=0){msec=second+PromptString.cMSCSecond;if(second<=9){leftTimeStr=leftTimeStr+"0"+msec;}else{leftTimeStr+=msec;}}return leftTimeStr;}else return "";}
+		private string GetRemainTime(int remainTime)
+		{
+			int lefttime=remainTime;
+			string msec;
+			int day=(int)(lefttime/86400.0);
+			lefttime=lefttime%86400;
+			int hour=(int)(lefttime/3600.0);
+			lefttime=lefttime%3600;
+			int minit=(int)(lefttime/60.0);
+			lefttime=lefttime%60;
+			int second=lefttime;
+			if(lefttime>=0)
+			{
+				string leftTimeStr=PromptString.cMSCRemainTime;
+				if(day>=1)
+				{
+					leftTimeStr=leftTimeStr+day+PromptString.cMSCDay;
+				}
+				if(hour>=1)
+				{
+					leftTimeStr=leftTimeStr+hour+PromptString.cMSCHour;
+				}
+				if(minit>=1)
+				{
+					leftTimeStr=leftTimeStr+minit+PromptString.cMSCMinite;
+				}
+				if(second>=0)
+				{
+					msec=second+PromptString.cMSCSecond;
+					if(second<=9)
+					{
+						leftTimeStr=leftTimeStr+"0"+msec;
+					}
+					else
+					{
+						leftTimeStr+=msec;
+					}
+				}
+				return leftTimeStr;
+			}
+			else
+				return "";
+		}
 		
 		/// <summary>
 		/// This version shows counts from the definition only, without any item instance. For
 		/// subtype 9, mItemDesp2 is locked while looking up the packed item's definition, and
 		/// nothing is shown if that definition is absent.
 		/// </summary>
-		private string tip_make_dissipative1(InterItemDef item_define){string text="";switch(item_define.SubType){case 1:case 2:case 7:if(item_define.HPChange>0){text+=makespan("i_domain_base",PromptString.cItemHPRevo)+makespan("i_value_base",item_define.HPChange.ToString());}if(item_define.MPChange>0){if(text.Length>0){text+="<br>";}text+=makespan("i_domain_base",PromptString.cItemMPRevo)+makespan("i_value_base",item_define.MPChange.ToString());}if(item_define.mDurationMax>1){text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);}break;case 4:case 5:case 8:if(item_define.HPChange>0){text+=makespan("i_domain_base",PromptString.cItemHPRevoK)+makespan("i_value_base",item_define.HPChange.ToString());}if(item_define.MPChange>0){if(text.Length>0){text+="<br>";}text+=makespan("i_domain_base",PromptString.cItemMPRevoK)+makespan("i_value_base",item_define.MPChange.ToString());}if(item_define.mDurationMax>1){text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);}break;case 9:InterItemDef item3;lock(mItemDesp2){if(mItemDesp2.ContainsKey(item_define.ZipType)){item3=mItemDesp2[item_define.ZipType];text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",item3.mName);text+="<br>"+makespan("i_domain_base",PromptString.cItemTipNumber)+makespan("i_value_base",item_define.ZipNumber.ToString());}}break;case 10:text+=makespan("i_domain_base",PromptString.cItemTipDownPK)+makespan("i_value_base",item_define.HPChange.ToString());break;case 11:text+="<br><br>"+makespan("i_domain_base",PromptString.cItemTipHPRevoPSec)+makespan("i_value_base", item_define.mHpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian)+
-					"<br>"+makespan("i_domain_base",PromptString.cItemTipMPRevoPSec)+makespan("i_value_base",item_define.mMpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian);break;case 13:text+=makespan("i_domain_base",PromptString.cItemTipAddProb)+makespan("i_value_base",item_define.mAC+"%");break;case 3:case 30:if(item_define.mDurationMax>1){text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);}break;case 6:break;case 12:break;}return text;}
+		private string tip_make_dissipative1(InterItemDef item_define)
+		{
+			string text="";
+			switch(item_define.SubType)
+			{
+				case 1:
+				case 2:
+				case 7:
+					if(item_define.HPChange>0)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemHPRevo)+makespan("i_value_base",item_define.HPChange.ToString());
+					}
+					if(item_define.MPChange>0)
+					{
+						if(text.Length>0)
+						{
+							text+="<br>";
+						}
+						text+=makespan("i_domain_base",PromptString.cItemMPRevo)+makespan("i_value_base",item_define.MPChange.ToString());
+					}
+					if(item_define.mDurationMax>1)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);
+					}
+					break;
+				case 4:
+				case 5:
+				case 8:
+					if(item_define.HPChange>0)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemHPRevoK)+makespan("i_value_base",item_define.HPChange.ToString());
+					}
+					if(item_define.MPChange>0)
+					{
+						if(text.Length>0)
+						{
+							text+="<br>";
+						}
+						text+=makespan("i_domain_base",PromptString.cItemMPRevoK)+makespan("i_value_base",item_define.MPChange.ToString());
+					}
+					if(item_define.mDurationMax>1)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);
+					}
+					break;
+				case 9:
+					InterItemDef item3;
+					lock(mItemDesp2)
+					{
+						if(mItemDesp2.ContainsKey(item_define.ZipType))
+						{
+							item3=mItemDesp2[item_define.ZipType];
+							text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",item3.mName);
+							text+="<br>"+makespan("i_domain_base",PromptString.cItemTipNumber)+makespan("i_value_base",item_define.ZipNumber.ToString());
+						}
+					}
+					break;
+				case 10:
+					text+=makespan("i_domain_base",PromptString.cItemTipDownPK)+makespan("i_value_base",item_define.HPChange.ToString());
+					break;
+				case 11:
+					text+="<br><br>"+makespan("i_domain_base",PromptString.cItemTipHPRevoPSec)+makespan("i_value_base", item_define.mHpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian)+
+						"<br>"+makespan("i_domain_base",PromptString.cItemTipMPRevoPSec)+makespan("i_value_base",item_define.mMpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian);
+					break;
+				case 13:
+					text+=makespan("i_domain_base",PromptString.cItemTipAddProb)+makespan("i_value_base",item_define.mAC+"%");
+					break;
+				case 3:
+				case 30:
+					if(item_define.mDurationMax>1)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);
+					}
+					break;
+				case 6:
+					break;
+				case 12:
+					break;
+			}
+			return text;
+		}
 		
 		/// <summary>
 		/// Remaining uses for a stack count the partly used top item plus full uses of the other
@@ -78,15 +523,166 @@ namespace InterMsg
 		/// from the definition appears only when mDuration is 0 or less. A duration of exactly 1
 		/// shows neither.
 		/// </summary>
-		private string tip_make_dissipative(InterItem item,InterItemDef item_define){string text="";InterItemDef item_define2;string pingJi;int i;switch(item_define.SubType){case 1:case 2:case 7:if(item_define.HPChange>0){text+=makespan("i_domain_base",PromptString.cItemHPRevo)+makespan("i_value_base",item_define.HPChange.ToString());}if(item_define.MPChange>0){if(text.Length>0){text+="<br>";}text+=makespan("i_domain_base",PromptString.cItemMPRevo)+makespan("i_value_base",item_define.MPChange.ToString());}if(item.mDuration>1){if(text.Length>0){text+="<br>";}text+=makespan("i_domain_base",PromptString.cItemStellUse)+makespan("i_value_base",(item.mDuration+item.mDuraMax*(item.mZipNum-1)).ToString())+makespan("i_domain_base",PromptString.cItemCi);}else if(item.mDuration<=0){if(item_define.mDurationMax>1){text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);}}break;case 4:case 5:case 8:if(item_define.HPChange>0){text+=makespan("i_domain_base", PromptString.cItemHPRevoK)+makespan("i_value_base",item_define.HPChange.ToString());}if(item_define.MPChange>0){if(text.Length>0){text+="<br>";}text+=makespan("i_domain_base","            "+PromptString.cItemMPRevoK)+makespan("i_value_base",item_define.MPChange.ToString());}if(item.mDuration>1){if(text.Length>0){text+="<br>";}text+=makespan("i_domain_base",PromptString.cItemStellUse)+makespan("i_value_base",(item.mDuration+item.mDuraMax*(item.mZipNum-1)).ToString())+makespan("i_domain_base",PromptString.cItemCi);}else if(item.mDuration<=0){if(item_define.mDurationMax>1){text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base", PromptString.cItemCi);}}break;case 20:text+=makespan("i_domain_base",PromptString.cItemCanGet)+makespan("i_value_base",item.mDuration.ToString());break;case 9:lock(mItemDesp2){if(mItemDesp2.ContainsKey(item_define.ZipType)){item_define2=mItemDesp2[item_define.ZipType];text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",item_define2.mName);text+="<br>            "+makespan("i_domain_base",PromptString.cItemTipNumber)+makespan("i_value_base",item_define.ZipNumber.ToString());}}break;case 10:text+=makespan("i_domain_base",PromptString.cItemTipDownPK)+makespan("i_value_base",item_define.HPChange.ToString());break;case 11:text+=tip_make_duration(item);text+= "<br><br>"+ makespan("i_domain_base",PromptString.cItemTipHPRevoPSec)+makespan("i_value_base", item_define.mHpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian)+
-					"<br>"+makespan("i_domain_base",PromptString.cItemTipMPRevoPSec)+makespan("i_value_base",item_define.mMpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian);break;case 12:pingJi=item.mDuraMax+" ";for(i=0;i<item.mDuraMax;i++){pingJi+="★";}text+=makespan("i_domain_base",PromptString.cItemTipPingJi)+makespan("i_value_base",pingJi);break;case 13:text+=makespan("i_domain_base",PromptString.cItemTipAddProb)+makespan("i_value_base",item_define.mAC+"%");break;case 15:text+=tip_make_duration(item);break;case 3:case 30:if(item.mDuration>1){text+=makespan("i_domain_base",PromptString.cItemStellUse)+makespan("i_value_base",item.mDuration.ToString())+makespan("i_domain_base",PromptString.cItemCi);}else if(item.mDuration<=0){if(item_define.mDurationMax>1){text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);}}break;case 6:break;case 14:break;case 16:break;case 17:break;case 18:break;case 19:break;}return text;}
+		private string tip_make_dissipative(InterItem item,InterItemDef item_define)
+		{
+			string text="";
+			InterItemDef item_define2;
+			string pingJi;
+			int i;
+			switch(item_define.SubType)
+			{
+				case 1:
+				case 2:
+				case 7:
+					if(item_define.HPChange>0)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemHPRevo)+makespan("i_value_base",item_define.HPChange.ToString());
+					}
+					if(item_define.MPChange>0)
+					{
+						if(text.Length>0)
+						{
+							text+="<br>";
+						}
+						text+=makespan("i_domain_base",PromptString.cItemMPRevo)+makespan("i_value_base",item_define.MPChange.ToString());
+					}
+					if(item.mDuration>1)
+					{
+						if(text.Length>0)
+						{
+							text+="<br>";
+						}
+						text+=makespan("i_domain_base",PromptString.cItemStellUse)+makespan("i_value_base",(item.mDuration+item.mDuraMax*(item.mZipNum-1)).ToString())+makespan("i_domain_base",PromptString.cItemCi);
+					}
+					else if(item.mDuration<=0)
+					{
+						if(item_define.mDurationMax>1)
+						{
+							text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);
+						}
+					}
+					break;
+				case 4:
+				case 5:
+				case 8:
+					if(item_define.HPChange>0)
+					{
+						text+=makespan("i_domain_base", PromptString.cItemHPRevoK)+makespan("i_value_base",item_define.HPChange.ToString());
+					}
+					if(item_define.MPChange>0)
+					{
+						if(text.Length>0)
+						{
+							text+="<br>";
+						}
+						text+=makespan("i_domain_base","            "+PromptString.cItemMPRevoK)+makespan("i_value_base",item_define.MPChange.ToString());
+					}
+					if(item.mDuration>1)
+					{
+						if(text.Length>0)
+						{
+							text+="<br>";
+						}
+						text+=makespan("i_domain_base",PromptString.cItemStellUse)+makespan("i_value_base",(item.mDuration+item.mDuraMax*(item.mZipNum-1)).ToString())+makespan("i_domain_base",PromptString.cItemCi);
+					}
+					else if(item.mDuration<=0)
+					{
+						if(item_define.mDurationMax>1)
+						{
+							text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base", PromptString.cItemCi);
+						}
+					}
+					break;
+				case 20:
+					text+=makespan("i_domain_base",PromptString.cItemCanGet)+makespan("i_value_base",item.mDuration.ToString());
+					break;
+				case 9:
+					lock(mItemDesp2)
+					{
+						if(mItemDesp2.ContainsKey(item_define.ZipType))
+						{
+							item_define2=mItemDesp2[item_define.ZipType];
+							text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",item_define2.mName);
+							text+="<br>            "+makespan("i_domain_base",PromptString.cItemTipNumber)+makespan("i_value_base",item_define.ZipNumber.ToString());
+						}
+					}
+					break;
+				case 10:
+					text+=makespan("i_domain_base",PromptString.cItemTipDownPK)+makespan("i_value_base",item_define.HPChange.ToString());
+					break;
+				case 11:
+					text+=tip_make_duration(item);
+					text+= "<br><br>"+ makespan("i_domain_base",PromptString.cItemTipHPRevoPSec)+makespan("i_value_base", item_define.mHpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian)+
+						"<br>"+makespan("i_domain_base",PromptString.cItemTipMPRevoPSec)+makespan("i_value_base",item_define.mMpRecover.ToString())+makespan("i_domain_base",PromptString.cItemTipDian);
+					break;
+				case 12:
+					pingJi=item.mDuraMax+" ";
+					for(i=0;i<item.mDuraMax;i++)
+					{
+						pingJi+="★";
+					}
+					text+=makespan("i_domain_base",PromptString.cItemTipPingJi)+makespan("i_value_base",pingJi);
+					break;
+				case 13:
+					text+=makespan("i_domain_base",PromptString.cItemTipAddProb)+makespan("i_value_base",item_define.mAC+"%");
+					break;
+				case 15:
+					text+=tip_make_duration(item);
+					break;
+				case 3:
+				case 30:
+					if(item.mDuration>1)
+					{
+						text+=makespan("i_domain_base",PromptString.cItemStellUse)+makespan("i_value_base",item.mDuration.ToString())+makespan("i_domain_base",PromptString.cItemCi);
+					}
+					else if(item.mDuration<=0)
+					{
+						if(item_define.mDurationMax>1)
+						{
+							text+=makespan("i_domain_base",PromptString.cItemCanUse)+makespan("i_value_base",item_define.mDurationMax.ToString())+makespan("i_domain_base",PromptString.cItemCi);
+						}
+					}
+					break;
+				case 6:
+					break;
+				case 14:
+					break;
+				case 16:
+					break;
+				case 17:
+					break;
+				case 18:
+					break;
+				case 19:
+					break;
+			}
+			return text;
+		}
 		
 		/// <summary>
 		/// This is the shop variant. It builds the icon and divider images, then adds effects,
 		/// requirements, price, description, validity and, for stackable items, the split hint. Its
 		/// price line may set DDcanbuy in dds.
 		/// </summary>
-		private string ItemTipDissipative1(InterItem item,InterItemDef item_define,bool sell_price,bool dura,Dictionary<object,object> o,Dictionary<object,object> dds){string text="";string result="";string make_str="";string html="";html="<img src='"+mResPath+"data/tips/12.png' height='5' vspace='3' hspace='0'/>";string url=mResPath;url=url+"data/i/"+ToolsID2String.tran(item_define.mIconID)+".png";string htmlurl="<img src='"+url+"' vspace='-20' hspace='2' width='39' height='39' align='right' />";result=htmlurl+"<br><br>"+html;result=tip_make_name(item,item_define)+result;make_str=tip_make_weight(item_define.mWeight);if(make_str.Length>0){result+="<br>"+make_str+html;}text="";make_str=tip_make_dissipative(item, item_define);
+		private string ItemTipDissipative1(InterItem item,InterItemDef item_define,bool sell_price,bool dura,Dictionary<object,object> o,Dictionary<object,object> dds)
+		{
+			string text="";
+			string result="";
+			string make_str="";
+			string html="";
+			html="<img src='"+mResPath+"data/tips/12.png' height='5' vspace='3' hspace='0'/>";
+			string url=mResPath;
+			url=url+"data/i/"+ToolsID2String.tran(item_define.mIconID)+".png";
+			string htmlurl="<img src='"+url+"' vspace='-20' hspace='2' width='39' height='39' align='right' />";
+			result=htmlurl+"<br><br>"+html;
+			result=tip_make_name(item,item_define)+result;
+			make_str=tip_make_weight(item_define.mWeight);
+			if(make_str.Length>0)
+			{
+				result+="<br>"+make_str+html;
+			}
+			text="";
+			make_str=tip_make_dissipative(item, item_define);
 			if(make_str.Length>0)
 				{
 					text+=make_str;
@@ -130,13 +726,27 @@ namespace InterMsg
 					result+=("<br>"+PromptString.cSplitInfo);
 				}
 			
-			return result;}
+			return result;
+		}
 		
 		/// <summary>
 		/// Same order as the shop variant but without images. When sell_price is set it uses the
 		/// sell price from tip_make_sell_price instead of the shop price.
 		/// </summary>
-		private string ItemTipDissipative(InterItem item,InterItemDef item_define,bool sell_price,bool dura){string text="";string result="";string make_str="";string html="";result=tip_make_name(item,item_define)+result;make_str=tip_make_weight(item_define.mWeight);if(make_str.Length>0){result+="<br>" + make_str + html;}text="";make_str=tip_make_dissipative(item, item_define);
+		private string ItemTipDissipative(InterItem item,InterItemDef item_define,bool sell_price,bool dura)
+		{
+			string text="";
+			string result="";
+			string make_str="";
+			string html="";
+			result=tip_make_name(item,item_define)+result;
+			make_str=tip_make_weight(item_define.mWeight);
+			if(make_str.Length>0)
+			{
+				result+="<br>" + make_str + html;
+			}
+			text="";
+			make_str=tip_make_dissipative(item, item_define);
 			if(make_str.Length>0)
 				{
 					text+="<br>            "+make_str;
@@ -176,12 +786,28 @@ namespace InterMsg
 				{
 					result+=("<br>"+make_str);
 				}
-			return result;}
+			return result;
+		}
 		
 		/// <summary>
 		/// Only a positive upgrade level adds the star image, whose file is chosen by that level.
 		/// </summary>
-		private string tip_make_upgrade_star(InterItem item){string text="";if(item.mLevel>0){text="<img src='http://res.example/Res/data/u/diamond"+item.mLevel+".png' vspace='1' hspace='1' width='121' height='14' />";}if(text.Length>0){return  makespan("i_upgrade_star",text);}else{return "";}}
+		private string tip_make_upgrade_star(InterItem item)
+		{
+			string text="";
+			if(item.mLevel>0)
+			{
+				text="<img src='http://res.example/Res/data/u/diamond"+item.mLevel+".png' vspace='1' hspace='1' width='121' height='14' />";
+			}
+			if(text.Length>0)
+			{
+				return  makespan("i_upgrade_star",text);
+			}
+			else
+			{
+				return "";
+			}
+		}
 		
 		/// <summary>
 		/// Four stone slots are sorted by their last digit and highLevel takes the smallest, so the
@@ -189,5 +815,167 @@ namespace InterMsg
 		/// Example: stones ending 6,4,9,7 give highLevel 4 and rat 0.15, so a max value of 40 shows
 		/// a bonus of 6. Below level 4 only the plain max is shown.
 		/// </summary>
-		private string tip_make_gem_star(InterItem item){string text="";if(item.mStone1>=0||item.mStone2>0||item.mStone3>0||item.mStone4>0){string url="";List<int> levellist=new List<int>();int highLevel=0;float rat=0f;if(item.mStone1>0&&item.mStone2>0&&item.mStone3>0&&item.mStone4>0){levellist.Add(item.mStone1%10);levellist.Add(item.mStone2%10);levellist.Add(item.mStone3%10);levellist.Add(item.mStone4%10);levellist.Sort();highLevel=levellist[0];}if(highLevel==4){ rat=0.15f;}else if(highLevel==5){ rat=0.3f;}else if(highLevel==6){ rat=0.6f;}else if(highLevel==7){ rat=0.65f;}else if(highLevel==8){ rat=0.7f;}else if(highLevel>=9){ rat=0.75f;}InterItemDef itemdef;lock(mItemDesp2){foreach(InterItemDef item2 in mItemDesp2.Values){if(item2.mTypeID==item.mStone1||item2.mTypeID==item.mStone2||item2.mTypeID==item.mStone3||item2.mTypeID==item.mStone4){if(InterItemDef.IsGemStone(item2.mTypeID)){itemdef=mItemDesp2[item2.mTypeID];url=mResPath+"data/i/"+ToolsID2String.tran(itemdef.mIconID)+".png";text+=item2.mName+"<br>";if(item2.mDC>=0&&item2.mDCMax>0){text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateDC+": ");text+=makespan("i_value_base",item2.mDC+"-");if(highLevel<4){text+=makespan("i_value_base",item2.mDCMax.ToString());}else{text+=makespan("i_value_base",item2.mDCMax+" [i_domain_base]加成:[-]"+(item2.mDCMax*rat).ToString("0"));}}else if(item2.mMC>=0&&item2.mMCMax>0){text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateMC+": ");text+=makespan("i_value_base",item2.mMC+"-");if(highLevel<4){text+=makespan("i_value_base",item2.mMCMax.ToString());}else{text+=makespan("i_value_base",item2.mMCMax+" [i_domain_base]加成:[-]"+(item2.mMCMax*rat).ToString("0"));}}else if(item2.mSC>=0&&item2.mSCMax>0){text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateSC+": ");text+=makespan("i_value_base",item2.mSC+"-");if(highLevel<4){text+=makespan("i_value_base",item2.mSCMax.ToString());}else{text+=makespan("i_value_base",item2.mSCMax+" [i_domain_base]加成:[-]"+(item2.mSCMax*rat).ToString("0"));}}else if(item2.mMaxHp>0){ text+=makespan("i_domain_base","  "+PromptString.cItemTipMaxHp+": ");if(highLevel<4){text+=makespan("i_value_base",item2.mMaxHp.ToString());}else{text+=makespan("i_value_base",item2.mMaxHp+" [i_domain_base]加成:[-]"+(item2.mMaxHp*rat).ToString("0"));}}else if(item2.mMaxMp>0){ text+= makespan("i_domain_base","  "+PromptString.cItemTipMaxMp+": ");if(highLevel<4){text+=makespan("i_value_base",item2.mMaxMp.ToString());}else{text+=makespan("i_value_base",item2.mMaxMp+" [i_domain_base]加成:[-]"+(item2.mMaxMp*rat).ToString("0"));}}else if(item2.mAC>=0&&item2.mACMax>0){text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateAC+": ");text+=makespan("i_value_base",item2.mAC+"-");if(highLevel<4){text+=makespan("i_value_base",item2.mACMax.ToString());}else{text+=makespan("i_value_base",item2.mACMax+" [i_domain_base]加成:[-]"+(item2.mACMax*rat).ToString("0"));}}else if(item2.mMAC>=0&&item2.mMACMax>0){text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateMAC+": ");text+=makespan("i_value_base",item2.mMAC+"-");if(highLevel<4){text+=makespan("i_value_base",item2.mMACMax.ToString());}else{text+=makespan("i_value_base",item2.mMACMax+" [i_domain_base]加成:[-]"+(item2.mMACMax*rat).ToString("0"));}}}else{text+= PromptString.cItemOneGemStone;}text+="<br/>";}}}}if(text.Length>0){return  makespan("i_upgrade_star",text);}else{return "";}}}
+		private string tip_make_gem_star(InterItem item)
+		{
+			string text="";
+			if(item.mStone1>=0||item.mStone2>0||item.mStone3>0||item.mStone4>0)
+			{
+				string url="";
+				List<int> levellist=new List<int>();
+				int highLevel=0;
+				float rat=0f;
+				if(item.mStone1>0&&item.mStone2>0&&item.mStone3>0&&item.mStone4>0)
+				{
+					levellist.Add(item.mStone1%10);
+					levellist.Add(item.mStone2%10);
+					levellist.Add(item.mStone3%10);
+					levellist.Add(item.mStone4%10);
+					levellist.Sort();
+					highLevel=levellist[0];
+				}
+				if(highLevel==4)
+				{
+					rat=0.15f;
+				}
+				else if(highLevel==5)
+				{
+					rat=0.3f;
+				}
+				else if(highLevel==6)
+				{
+					rat=0.6f;
+				}
+				else if(highLevel==7)
+				{
+					rat=0.65f;
+				}
+				else if(highLevel==8)
+				{
+					rat=0.7f;
+				}
+				else if(highLevel>=9)
+				{
+					rat=0.75f;
+				}
+				InterItemDef itemdef;
+				lock(mItemDesp2)
+				{
+					foreach(InterItemDef item2 in mItemDesp2.Values)
+					{
+						if(item2.mTypeID==item.mStone1||item2.mTypeID==item.mStone2||item2.mTypeID==item.mStone3||item2.mTypeID==item.mStone4)
+						{
+							if(InterItemDef.IsGemStone(item2.mTypeID))
+							{
+								itemdef=mItemDesp2[item2.mTypeID];
+								url=mResPath+"data/i/"+ToolsID2String.tran(itemdef.mIconID)+".png";
+								text+=item2.mName+"<br>";
+								if(item2.mDC>=0&&item2.mDCMax>0)
+								{
+									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateDC+": ");
+									text+=makespan("i_value_base",item2.mDC+"-");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mDCMax.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mDCMax+" [i_domain_base]加成:[-]"+(item2.mDCMax*rat).ToString("0"));
+									}
+								}
+								else if(item2.mMC>=0&&item2.mMCMax>0)
+								{
+									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateMC+": ");
+									text+=makespan("i_value_base",item2.mMC+"-");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mMCMax.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mMCMax+" [i_domain_base]加成:[-]"+(item2.mMCMax*rat).ToString("0"));
+									}
+								}
+								else if(item2.mSC>=0&&item2.mSCMax>0)
+								{
+									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateSC+": ");
+									text+=makespan("i_value_base",item2.mSC+"-");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mSCMax.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mSCMax+" [i_domain_base]加成:[-]"+(item2.mSCMax*rat).ToString("0"));
+									}
+								}
+								else if(item2.mMaxHp>0)
+								{
+									text+=makespan("i_domain_base","  "+PromptString.cItemTipMaxHp+": ");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mMaxHp.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mMaxHp+" [i_domain_base]加成:[-]"+(item2.mMaxHp*rat).ToString("0"));
+									}
+								}
+								else if(item2.mMaxMp>0)
+								{
+									text+= makespan("i_domain_base","  "+PromptString.cItemTipMaxMp+": ");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mMaxMp.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mMaxMp+" [i_domain_base]加成:[-]"+(item2.mMaxMp*rat).ToString("0"));
+									}
+								}
+								else if(item2.mAC>=0&&item2.mACMax>0)
+								{
+									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateAC+": ");
+									text+=makespan("i_value_base",item2.mAC+"-");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mACMax.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mACMax+" [i_domain_base]加成:[-]"+(item2.mACMax*rat).ToString("0"));
+									}
+								}
+								else if(item2.mMAC>=0&&item2.mMACMax>0)
+								{
+									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateMAC+": ");
+									text+=makespan("i_value_base",item2.mMAC+"-");
+									if(highLevel<4)
+									{
+										text+=makespan("i_value_base",item2.mMACMax.ToString());
+									}
+									else
+									{
+										text+=makespan("i_value_base",item2.mMACMax+" [i_domain_base]加成:[-]"+(item2.mMACMax*rat).ToString("0"));
+									}
+								}
+							}
+							else
+							{
+								text+= PromptString.cItemOneGemStone;
+							}
+							text+="<br/>";
+						}
+					}
+				}
+			}
+			if(text.Length>0)
+			{
+				return  makespan("i_upgrade_star",text);
+			}
+			else
+			{
+				return "";
+			}
+		}
+	}
 }
