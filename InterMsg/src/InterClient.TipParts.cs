@@ -32,7 +32,7 @@ namespace InterMsg
 				name=Regex.Replace(name,reg,"");
 			}
 			string text="            ";
-			if((item.mItemFlags&1)!=0)
+			if((item.mItemFlags&InterItem.ITEM_FLAG_BIND)!=0)
 			{
 				text+=name+"(绑) ";
 			}
@@ -65,11 +65,11 @@ namespace InterMsg
 			return text;
 		}
 		
-		private string tip_make_weight(int w)
+		private string tip_make_weight(int weight)
 		{
-			if(w>0)
+			if(weight>0)
 			{
-				return makespan("i_weight",PromptString.cItemTipWeight+w);
+				return makespan("i_weight",PromptString.cItemTipWeight+weight);
 			}
 			return "";
 		}
@@ -81,7 +81,7 @@ namespace InterMsg
 		private string tip_make_flag(int typeid,int flag)
 		{
 			string text="";
-			if((flag&1)!=0)
+			if((flag&InterItem.ITEM_FLAG_BIND)!=0)
 			{
 				if(text.Length>0)
 				{
@@ -91,7 +91,7 @@ namespace InterMsg
 			}
 			if(InterItemDef.IsDissipative(typeid)==false)
 			{
-				if((flag&2)!=0)
+				if((flag&InterItem.ITEM_FLAG_USE_BIND)!=0)
 				{
 					if(text.Length>0)
 					{
@@ -115,22 +115,22 @@ namespace InterMsg
 		private string tip_make_sell_price(InterItem item,InterItemDef item_define)
 		{
 			string text="";
-			int n=item_define.mPrice/3;
+			int price=item_define.mPrice/3;
 			if(InterItemDef.IsEquipment(item.mTypeID)==true)
 			{
-				n=(int)(item_define.mPrice/3.0*item.mDuration/item.mDuraMax);
+				price=(int)(item_define.mPrice/3.0*item.mDuration/item.mDuraMax);
 			}
-			if(n<=0)
+			if(price<=0)
 			{
-				n=1;
+				price=1;
 			}
-			if((item.mItemFlags&1)!=0)
+			if((item.mItemFlags&InterItem.ITEM_FLAG_BIND)!=0)
 			{
-				text=makespan("i_sell_price",PromptString.cItemTipShopSell+n+PromptString.cItemTipBindGM);
+				text=makespan("i_sell_price",PromptString.cItemTipShopSell+price+PromptString.cItemTipBindGM);
 			}
 			else
 			{
-				text=makespan("i_sell_price",PromptString.cItemTipShopSell+n+PromptString.cItemTipGM);
+				text=makespan("i_sell_price",PromptString.cItemTipShopSell+price+PromptString.cItemTipGM);
 			}
 			return text;
 		}
@@ -141,59 +141,59 @@ namespace InterMsg
 		/// game money. Any other type leaves DDcanbuy unset and returns an empty string. The casts
 		/// throw if "price_type" or "price" is missing or not a boxed int.
 		/// </summary>
-		private string tip_make_sell_price1(InterItem item,InterItemDef item_define,Dictionary<object,object> o,Dictionary<object,object> dds)
+		private string tip_make_sell_price1(InterItem item,InterItemDef item_define,Dictionary<object,object> goods,Dictionary<object,object> dds)
 		{
 			string text="";
-			if((int)o[("price_type")]==3)
+			if((int)goods["price_type"]==3)
 			{
-				if(mMainCharacter.mGameMoneyBind>=(int)o[("price")])
+				if(mMainCharacter.mGameMoneyBind>=(int)goods["price"])
 				{
-					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipBindGM+"</span>";
-					dds[("DDcanbuy")]=true;
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipBindGM+"</span>";
+					dds["DDcanbuy"]=true;
 				}
 				else
 				{
-					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipBindGM+"</span>";
-					dds[("DDcanbuy")]=false;
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipBindGM+"</span>";
+					dds["DDcanbuy"]=false;
 				}
 			}
-			if((int)o[("price_type")]==2)
+			if((int)goods["price_type"]==2)
 			{
-				if(mMainCharacter.mVCoinBind>=(int)o[("price")])
+				if(mMainCharacter.mVCoinBind>=(int)goods["price"])
 				{
-					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoinBind+"</span>";
-					dds[("DDcanbuy")]=true;
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipVcoinBind+"</span>";
+					dds["DDcanbuy"]=true;
 				}
 				else
 				{
-					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoinBind+"</span>";
-					dds[("DDcanbuy")]=false;
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipVcoinBind+"</span>";
+					dds["DDcanbuy"]=false;
 				}
 			}
-			if((int)o[("price_type")]==1)
+			if((int)goods["price_type"]==1)
 			{
-				if(mMainCharacter.mVCoin>=(int)o[("price")])
+				if(mMainCharacter.mVCoin>=(int)goods["price"])
 				{
-					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoin+"</span>";
-					dds[("DDcanbuy")]=true;
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipVcoin+"</span>";
+					dds["DDcanbuy"]=true;
 				}
 				else
 				{
-					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipVcoin+"</span>";
-					dds[("DDcanbuy")]=false;
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipVcoin+"</span>";
+					dds["DDcanbuy"]=false;
 				}
 			}
-			if((int)o[("price_type")]==0)
+			if((int)goods["price_type"]==0)
 			{
-				if(mMainCharacter.mGameMoney>=(int)o[("price")])
+				if(mMainCharacter.mGameMoney>=(int)goods["price"])
 				{
-					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipGM+"</span>";
-					dds[("DDcanbuy")]=true;
+					text="<br><span class='limitok'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipGM+"</span>";
+					dds["DDcanbuy"]=true;
 				}
 				else
 				{
-					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+o[("price")]+PromptString.cItemTipGM+"</span>";
-					dds[("DDcanbuy")]=false;
+					text="<br><span class='limitfail'>"+PromptString.cShopPrice+":"+goods["price"]+PromptString.cItemTipGM+"</span>";
+					dds["DDcanbuy"]=false;
 				}
 			}
 			return text;
@@ -217,7 +217,7 @@ namespace InterMsg
 		private string tip_make_need(InterItemDef item_define)
 		{
 			string text="";
-			bool n=false;
+			bool hasRebornNeed=false;
 			if(item_define.mNeedParam2>0)
 			{
 				if(item_define.mNeedParam2<=mMainCharacter.mRebornLevel)
@@ -228,7 +228,7 @@ namespace InterMsg
 				{
 					text+=makespan("i_need_fail",PromptString.cItemNeedRebornLevel+item_define.mNeedParam2);
 				}
-				n=true;
+				hasRebornNeed=true;
 				if(text.Length>0)
 				{
 					text+="<br>";
@@ -236,25 +236,25 @@ namespace InterMsg
 			}
 			if(item_define.mTypeID<150000||item_define.mTypeID>310000)
 			{
-				string str1;
-				str1="            ";
-				if(n==false)
+				string indent;
+				indent="            ";
+				if(hasRebornNeed==false)
 				{
-					str1="";
+					indent="";
 				}
 				if(item_define.mNeedParam<=mMainCharacter.mLevel)
 				{
 					if(item_define.mNeedParam!=0)
 					{
-						text+=makespan("i_need_ok",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);
+						text+=makespan("i_need_ok",indent+PromptString.cItemNeedLevel+item_define.mNeedParam);
 					}
 				}
 				else
 				{
 					if(mMainCharacter.mRebornLevel>item_define.mNeedParam2)
-						text+=makespan("i_need_ok",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);
+						text+=makespan("i_need_ok",indent+PromptString.cItemNeedLevel+item_define.mNeedParam);
 					else
-						text+=makespan("i_need_fail",str1+PromptString.cItemNeedLevel+item_define.mNeedParam);
+						text+=makespan("i_need_fail",indent+PromptString.cItemNeedLevel+item_define.mNeedParam);
 				}
 			}
 			else
@@ -389,12 +389,12 @@ namespace InterMsg
 		private string GetRemainTime(int remainTime)
 		{
 			int lefttime=remainTime;
-			string msec;
+			string secondStr;
 			int day=(int)(lefttime/86400.0);
 			lefttime=lefttime%86400;
 			int hour=(int)(lefttime/3600.0);
 			lefttime=lefttime%3600;
-			int minit=(int)(lefttime/60.0);
+			int minute=(int)(lefttime/60.0);
 			lefttime=lefttime%60;
 			int second=lefttime;
 			if(lefttime>=0)
@@ -408,20 +408,20 @@ namespace InterMsg
 				{
 					leftTimeStr=leftTimeStr+hour+PromptString.cMSCHour;
 				}
-				if(minit>=1)
+				if(minute>=1)
 				{
-					leftTimeStr=leftTimeStr+minit+PromptString.cMSCMinite;
+					leftTimeStr=leftTimeStr+minute+PromptString.cMSCMinite;
 				}
 				if(second>=0)
 				{
-					msec=second+PromptString.cMSCSecond;
+					secondStr=second+PromptString.cMSCSecond;
 					if(second<=9)
 					{
-						leftTimeStr=leftTimeStr+"0"+msec;
+						leftTimeStr=leftTimeStr+"0"+secondStr;
 					}
 					else
 					{
-						leftTimeStr+=msec;
+						leftTimeStr+=secondStr;
 					}
 				}
 				return leftTimeStr;
@@ -481,13 +481,13 @@ namespace InterMsg
 					}
 					break;
 				case 9:
-					InterItemDef item3;
+					InterItemDef zip_define;
 					lock(mItemDesp2)
 					{
 						if(mItemDesp2.ContainsKey(item_define.ZipType))
 						{
-							item3=mItemDesp2[item_define.ZipType];
-							text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",item3.mName);
+							zip_define=mItemDesp2[item_define.ZipType];
+							text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",zip_define.mName);
 							text+="<br>"+makespan("i_domain_base",PromptString.cItemTipNumber)+makespan("i_value_base",item_define.ZipNumber.ToString());
 						}
 					}
@@ -526,7 +526,7 @@ namespace InterMsg
 		private string tip_make_dissipative(InterItem item,InterItemDef item_define)
 		{
 			string text="";
-			InterItemDef item_define2;
+			InterItemDef zip_define;
 			string pingJi;
 			int i;
 			switch(item_define.SubType)
@@ -601,8 +601,8 @@ namespace InterMsg
 					{
 						if(mItemDesp2.ContainsKey(item_define.ZipType))
 						{
-							item_define2=mItemDesp2[item_define.ZipType];
-							text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",item_define2.mName);
+							zip_define=mItemDesp2[item_define.ZipType];
+							text+=makespan("i_domain_base",PromptString.cItemTipContent)+makespan("i_value_base",zip_define.mName);
 							text+="<br>            "+makespan("i_domain_base",PromptString.cItemTipNumber)+makespan("i_value_base",item_define.ZipNumber.ToString());
 						}
 					}
@@ -810,9 +810,9 @@ namespace InterMsg
 		}
 		
 		/// <summary>
-		/// Four stone slots are sorted by their last digit and highLevel takes the smallest, so the
+		/// Four stone slots are sorted by their last digit and minLevel takes the smallest, so the
 		/// bonus rate follows the weakest gem and stays 0 unless all four slots are above zero.
-		/// Example: stones ending 6,4,9,7 give highLevel 4 and rat 0.15, so a max value of 40 shows
+		/// Example: stones ending 6,4,9,7 give minLevel 4 and bonusRate 0.15, so a max value of 40 shows
 		/// a bonus of 6. Below level 4 only the plain max is shown.
 		/// </summary>
 		private string tip_make_gem_star(InterItem item)
@@ -822,8 +822,8 @@ namespace InterMsg
 			{
 				string url="";
 				List<int> levellist=new List<int>();
-				int highLevel=0;
-				float rat=0f;
+				int minLevel=0;
+				float bonusRate=0f;
 				if(item.mStone1>0&&item.mStone2>0&&item.mStone3>0&&item.mStone4>0)
 				{
 					levellist.Add(item.mStone1%10);
@@ -831,131 +831,131 @@ namespace InterMsg
 					levellist.Add(item.mStone3%10);
 					levellist.Add(item.mStone4%10);
 					levellist.Sort();
-					highLevel=levellist[0];
+					minLevel=levellist[0];
 				}
-				if(highLevel==4)
+				if(minLevel==4)
 				{
-					rat=0.15f;
+					bonusRate=0.15f;
 				}
-				else if(highLevel==5)
+				else if(minLevel==5)
 				{
-					rat=0.3f;
+					bonusRate=0.3f;
 				}
-				else if(highLevel==6)
+				else if(minLevel==6)
 				{
-					rat=0.6f;
+					bonusRate=0.6f;
 				}
-				else if(highLevel==7)
+				else if(minLevel==7)
 				{
-					rat=0.65f;
+					bonusRate=0.65f;
 				}
-				else if(highLevel==8)
+				else if(minLevel==8)
 				{
-					rat=0.7f;
+					bonusRate=0.7f;
 				}
-				else if(highLevel>=9)
+				else if(minLevel>=9)
 				{
-					rat=0.75f;
+					bonusRate=0.75f;
 				}
 				InterItemDef itemdef;
 				lock(mItemDesp2)
 				{
-					foreach(InterItemDef item2 in mItemDesp2.Values)
+					foreach(InterItemDef stoneDef in mItemDesp2.Values)
 					{
-						if(item2.mTypeID==item.mStone1||item2.mTypeID==item.mStone2||item2.mTypeID==item.mStone3||item2.mTypeID==item.mStone4)
+						if(stoneDef.mTypeID==item.mStone1||stoneDef.mTypeID==item.mStone2||stoneDef.mTypeID==item.mStone3||stoneDef.mTypeID==item.mStone4)
 						{
-							if(InterItemDef.IsGemStone(item2.mTypeID))
+							if(InterItemDef.IsGemStone(stoneDef.mTypeID))
 							{
-								itemdef=mItemDesp2[item2.mTypeID];
+								itemdef=mItemDesp2[stoneDef.mTypeID];
 								url=mResPath+"data/i/"+ToolsID2String.tran(itemdef.mIconID)+".png";
-								text+=item2.mName+"<br>";
-								if(item2.mDC>=0&&item2.mDCMax>0)
+								text+=stoneDef.mName+"<br>";
+								if(stoneDef.mDC>=0&&stoneDef.mDCMax>0)
 								{
 									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateDC+": ");
-									text+=makespan("i_value_base",item2.mDC+"-");
-									if(highLevel<4)
+									text+=makespan("i_value_base",stoneDef.mDC+"-");
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mDCMax.ToString());
+										text+=makespan("i_value_base",stoneDef.mDCMax.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mDCMax+" [i_domain_base]加成:[-]"+(item2.mDCMax*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mDCMax+" [i_domain_base]加成:[-]"+(stoneDef.mDCMax*bonusRate).ToString("0"));
 									}
 								}
-								else if(item2.mMC>=0&&item2.mMCMax>0)
+								else if(stoneDef.mMC>=0&&stoneDef.mMCMax>0)
 								{
 									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateMC+": ");
-									text+=makespan("i_value_base",item2.mMC+"-");
-									if(highLevel<4)
+									text+=makespan("i_value_base",stoneDef.mMC+"-");
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mMCMax.ToString());
+										text+=makespan("i_value_base",stoneDef.mMCMax.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mMCMax+" [i_domain_base]加成:[-]"+(item2.mMCMax*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mMCMax+" [i_domain_base]加成:[-]"+(stoneDef.mMCMax*bonusRate).ToString("0"));
 									}
 								}
-								else if(item2.mSC>=0&&item2.mSCMax>0)
+								else if(stoneDef.mSC>=0&&stoneDef.mSCMax>0)
 								{
 									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateSC+": ");
-									text+=makespan("i_value_base",item2.mSC+"-");
-									if(highLevel<4)
+									text+=makespan("i_value_base",stoneDef.mSC+"-");
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mSCMax.ToString());
+										text+=makespan("i_value_base",stoneDef.mSCMax.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mSCMax+" [i_domain_base]加成:[-]"+(item2.mSCMax*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mSCMax+" [i_domain_base]加成:[-]"+(stoneDef.mSCMax*bonusRate).ToString("0"));
 									}
 								}
-								else if(item2.mMaxHp>0)
+								else if(stoneDef.mMaxHp>0)
 								{
 									text+=makespan("i_domain_base","  "+PromptString.cItemTipMaxHp+": ");
-									if(highLevel<4)
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mMaxHp.ToString());
+										text+=makespan("i_value_base",stoneDef.mMaxHp.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mMaxHp+" [i_domain_base]加成:[-]"+(item2.mMaxHp*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mMaxHp+" [i_domain_base]加成:[-]"+(stoneDef.mMaxHp*bonusRate).ToString("0"));
 									}
 								}
-								else if(item2.mMaxMp>0)
+								else if(stoneDef.mMaxMp>0)
 								{
 									text+= makespan("i_domain_base","  "+PromptString.cItemTipMaxMp+": ");
-									if(highLevel<4)
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mMaxMp.ToString());
+										text+=makespan("i_value_base",stoneDef.mMaxMp.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mMaxMp+" [i_domain_base]加成:[-]"+(item2.mMaxMp*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mMaxMp+" [i_domain_base]加成:[-]"+(stoneDef.mMaxMp*bonusRate).ToString("0"));
 									}
 								}
-								else if(item2.mAC>=0&&item2.mACMax>0)
+								else if(stoneDef.mAC>=0&&stoneDef.mACMax>0)
 								{
 									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateAC+": ");
-									text+=makespan("i_value_base",item2.mAC+"-");
-									if(highLevel<4)
+									text+=makespan("i_value_base",stoneDef.mAC+"-");
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mACMax.ToString());
+										text+=makespan("i_value_base",stoneDef.mACMax.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mACMax+" [i_domain_base]加成:[-]"+(item2.mACMax*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mACMax+" [i_domain_base]加成:[-]"+(stoneDef.mACMax*bonusRate).ToString("0"));
 									}
 								}
-								else if(item2.mMAC>=0&&item2.mMACMax>0)
+								else if(stoneDef.mMAC>=0&&stoneDef.mMACMax>0)
 								{
 									text+= makespan("i_domain_base","  "+PromptString.cItemTipActivateMAC+": ");
-									text+=makespan("i_value_base",item2.mMAC+"-");
-									if(highLevel<4)
+									text+=makespan("i_value_base",stoneDef.mMAC+"-");
+									if(minLevel<4)
 									{
-										text+=makespan("i_value_base",item2.mMACMax.ToString());
+										text+=makespan("i_value_base",stoneDef.mMACMax.ToString());
 									}
 									else
 									{
-										text+=makespan("i_value_base",item2.mMACMax+" [i_domain_base]加成:[-]"+(item2.mMACMax*rat).ToString("0"));
+										text+=makespan("i_value_base",stoneDef.mMACMax+" [i_domain_base]加成:[-]"+(stoneDef.mMACMax*bonusRate).ToString("0"));
 									}
 								}
 							}
