@@ -25,11 +25,9 @@ namespace InterMsg
 				}
 			}
 			int level=item.mLevel;
-			string reg;
 			if(name.IndexOf("(")<0&&name.IndexOf("[")<0)
 			{
-				reg="[0-9]";
-				name=Regex.Replace(name,reg,"");
+				name=Regex.Replace(name,"[0-9]","");
 			}
 			string text="            ";
 			if((item.mItemFlags&InterItem.ITEM_FLAG_BIND)!=0)
@@ -738,12 +736,11 @@ namespace InterMsg
 			string text="";
 			string result="";
 			string make_str="";
-			string html="";
 			result=tip_make_name(item,item_define)+result;
 			make_str=tip_make_weight(item_define.mWeight);
 			if(make_str.Length>0)
 			{
-				result+="<br>" + make_str + html;
+				result+="<br>" + make_str;
 			}
 			text="";
 			make_str=tip_make_dissipative(item, item_define);
@@ -758,7 +755,7 @@ namespace InterMsg
 				}
 			if(text.Length>0)
 				{
-					result+=("<br>            "+text+html);
+					result+=("<br>            "+text);
 				}
 			
 			text="";
@@ -766,13 +763,13 @@ namespace InterMsg
 			{	make_str=tip_make_sell_price(item, item_define);
 				if(make_str.Length>0)
 				{
-					text+=("<br>" + make_str + html);
+					text+=("<br>" + make_str);
 				}
 			}
 			
 			if(text.Length>0)
 				{
-					result+=("<br>" + text + html);
+					result+=("<br>" + text);
 				}
 			
 			make_str=tip_make_desp(item_define);
