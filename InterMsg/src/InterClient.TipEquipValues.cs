@@ -5,13 +5,13 @@ namespace InterMsg
 	public partial class InterClient
 	{
 		#region Tip make string function.
-        private string tip_make_equip_base_base( string domain, int min,  int min_add,  int max, int _add, int plus )
+        private string tip_make_equip_base_base( string domain, int min,  int min_add,  int max, int max_add, int plus )
         {
             string str = "";
 
             // A line is emitted only when some part is positive; otherwise the empty string is
             // returned so callers can skip it.
-            if ( (min > 0) || ((max + _add) > 0) || (plus > 0 ))
+            if ( (min > 0) || ((max + max_add) > 0) || (plus > 0 ))
             {
 				str = makespan( "i_domain_base", domain + ": ");
 				str += makespan( "i_value_base", min.ToString() ); 
@@ -22,9 +22,9 @@ namespace InterMsg
 				str  += "-";
 
 				str += makespan( "i_value_base", max + "" );
-				if ( _add > 0 )
+				if ( max_add > 0 )
 				{
-					str += makespan( "i_value_add", "(+" + _add + ")" );
+					str += makespan( "i_value_add", "(+" + max_add + ")" );
 				}
 
 				if ( plus > 0 )
@@ -35,14 +35,14 @@ namespace InterMsg
 
             return str;
         }
-        private string tip_make_equip_contrastColor( string domain, int min, int min_add, int max, int _add, int plus , float Contrast )
+        private string tip_make_equip_contrastColor( string domain, int min, int min_add, int max, int max_add, int plus , float Contrast )
         {
             string str = "";
 
 			bool isNeedFailAdd = false;
 			String colorTip = "i_need_ok";
 
-			if(min > 0 || max+_add > 0 || plus > 0)
+			if(min > 0 || max+max_add > 0 || plus > 0)
 			{
 			
 				// Contrast is the other item's max; a lower max fails and outranks everything.
@@ -59,7 +59,7 @@ namespace InterMsg
 					if ( min_add > 0 ) str += "(+" + min_add + ")";
 					str  += "-";
 					str +=  max;
-					if ( _add > 0 ) str += "(+" + _add + ")";
+					if ( max_add > 0 ) str += "(+" + max_add + ")";
 					if ( plus > 0 ) str += "(+" + plus + ")";
 					
 					str = makespan("i_need_fail", str);		
@@ -69,7 +69,7 @@ namespace InterMsg
 					if (min_add > 0) str += makespan("i_value_add", "(+" + min_add + ")");
 					str += "-";
 					str +=  makespan(colorTip, "" + max);
-					if (_add > 0) str += makespan("i_value_add", "(+" + _add + ")");
+					if (max_add > 0) str += makespan("i_value_add", "(+" + max_add + ")");
 					if (plus > 0) str += makespan("i_value_add", "(+" + plus + ")");
 				}
 
@@ -147,7 +147,7 @@ namespace InterMsg
             return str;
         }
 
-        private string tip_make_euqip_base_adv_2_param(string param1, int value1, string param2, int value2, string param3)
+        private string tip_make_equip_base_adv_2_param(string param1, int value1, string param2, int value2, string param3)
         {
             string str = "";
             // Both values must be positive, else the whole line is dropped.
