@@ -1103,11 +1103,9 @@ namespace InterMsg
                 BA.position = 0;
 
 
-                byte by;
                 foreach (byte b in BA.bytes)
                 {
-                    by = b;
-                    packet.Add(by);
+                    packet.Add(b);
                 }
 
                  mSock.BeginSend(packet.ToArray(), 0, packet.ToArray().Length, SocketFlags.None, new AsyncCallback(sendCallback), mSock);
@@ -1181,7 +1179,7 @@ namespace InterMsg
                     if (mSock != null && mSock.Poll(20000, SelectMode.SelectRead))
                     {
 
-                        int rc = mSock.Receive(probe);
+                        mSock.Receive(probe);
                         if (mSock.Available == 0)
                             throw new SocketException((int)SocketError.ConnectionReset);
  

@@ -716,7 +716,7 @@ namespace InterMsg
             // The connect is asynchronous and returns at once. The receive thread, timers and
             // tables exist only after connectCallback succeeds, so nothing that relies on them
             // should run before NOTIFY_CONNECT reports 0.
-            IAsyncResult async = mSock.BeginConnect(endPoint, new AsyncCallback(connectCallback), mSock);
+            mSock.BeginConnect(endPoint, new AsyncCallback(connectCallback), mSock);
         }
         public void DestroyTheEnd()
         {
