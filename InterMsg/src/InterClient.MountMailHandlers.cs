@@ -94,55 +94,55 @@ namespace InterMsg
 
         private void netNotifyFastStrengthen(ByteArray mMsg)
         {
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
-            int num4 = mMsg.readInt();
-            int num5 = mMsg.readInt();
-            int num6 = mMsg.readInt();
-            int num7 = mMsg.readInt();
-            int num8 = mMsg.readInt();
-            int num9 = mMsg.readInt();
+            int position = mMsg.readInt();
+            int toLevel = mMsg.readInt();
+            int upgradeStatus = mMsg.readInt();
+            int useGold = mMsg.readInt();
+            int useVcoin = mMsg.readInt();
+            int useProtectionNum = mMsg.readInt();
+            int autoBuyProtectionCnt = mMsg.readInt();
+            int useStones = mMsg.readInt();
+            int operateCnt = mMsg.readInt();
             Dictionary<string, int> kvParam = new Dictionary<string, int>();
             // The key is spelled "positon", and listeners must look it up with exactly that
             // spelling.
-            kvParam.Add("positon", num);
-            kvParam.Add("toLevel", num2);
-            kvParam.Add("upgradeStatus", num3);
-            kvParam.Add("useGold", num4);
-            kvParam.Add("useVcoin", num5);
-            kvParam.Add("useProtectionNum", num6);
-            kvParam.Add("autoBuyProtectionCnt", num7);
-            kvParam.Add("useStones", num8);
-            kvParam.Add("operateCnt", num9);
+            kvParam.Add("positon", position);
+            kvParam.Add("toLevel", toLevel);
+            kvParam.Add("upgradeStatus", upgradeStatus);
+            kvParam.Add("useGold", useGold);
+            kvParam.Add("useVcoin", useVcoin);
+            kvParam.Add("useProtectionNum", useProtectionNum);
+            kvParam.Add("autoBuyProtectionCnt", autoBuyProtectionCnt);
+            kvParam.Add("useStones", useStones);
+            kvParam.Add("operateCnt", operateCnt);
             InterClientEvent.Call_NOTIFY_FAST_STRENGTHEN(kvParam);
         }
 
         private void netNotifyNewFunction(ByteArray mMsg)
         {
-            int num = mMsg.readInt();
-            string str = this.readString(mMsg);
-            string str2 = this.readString(mMsg);
-            string str3 = this.readString(mMsg);
+            int flag = mMsg.readInt();
+            string icon = this.readString(mMsg);
+            string msg = this.readString(mMsg);
+            string msgDetail = this.readString(mMsg);
             Dictionary<string, object> kvParam = new Dictionary<string, object>();
-            kvParam.Add("flag", num);
-            kvParam.Add("Icon", str);
-            kvParam.Add("msg", str2);
-            kvParam.Add("msgDetail", str3);
+            kvParam.Add("flag", flag);
+            kvParam.Add("Icon", icon);
+            kvParam.Add("msg", msg);
+            kvParam.Add("msgDetail", msgDetail);
             InterClientEvent.Call_NOTIFY_NEW_FUNCTION(kvParam);
         }
 
         private void netNotifyActivityLevel(ByteArray mMsg)
         {
-            string str = this.readString(mMsg);
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
+            string addType = this.readString(mMsg);
+            int addPoint = mMsg.readInt();
+            int allPoint = mMsg.readInt();
+            int addCnt = mMsg.readInt();
             Dictionary<string, object> kvParam = new Dictionary<string, object>();
-            kvParam.Add("addtype", str);
-            kvParam.Add("addpoint", num);
-            kvParam.Add("allpoint", num2);
-            kvParam.Add("addCnt", num3);
+            kvParam.Add("addtype", addType);
+            kvParam.Add("addpoint", addPoint);
+            kvParam.Add("allpoint", allPoint);
+            kvParam.Add("addCnt", addCnt);
             InterClientEvent.Call_NOTIFY_ACTIVITY_LEVEL(kvParam);
         }
 
@@ -224,8 +224,8 @@ namespace InterMsg
 
         private void netNotifySecretType(ByteArray mMsg)
         {
-            int obj = mMsg.readInt();
-            InterClientEvent.Call_NOTIFY_SECRET_TYPE(obj);
+            int secretType = mMsg.readInt();
+            InterClientEvent.Call_NOTIFY_SECRET_TYPE(secretType);
         }
 
         private void netNotifyGuildLevel(ByteArray mMsg)
@@ -252,37 +252,37 @@ namespace InterMsg
 
         private void cNotifyEveryDayWindowid(ByteArray mMsg)
         {
-            int obj = mMsg.readInt();
-            InterClientEvent.Call_NOTIFY_EVERY_DAY_WINDOWID(obj);
+            int windowId = mMsg.readInt();
+            InterClientEvent.Call_NOTIFY_EVERY_DAY_WINDOWID(windowId);
         }
 
         private void netNotifyMainPlayerLocalPosition(ByteArray mMsg)
         {
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
-            int num4 = mMsg.readInt();
-            int num5 = mMsg.readInt();
-            int num6 = mMsg.readInt();
+            int cposX = mMsg.readInt();
+            int cposY = mMsg.readInt();
+            int cdir = mMsg.readInt();
+            int sposX = mMsg.readInt();
+            int sposY = mMsg.readInt();
+            int sdir = mMsg.readInt();
             Dictionary<string, int> kvParam = new Dictionary<string, int>();
-            kvParam.Add("cpos_x", num);
-            kvParam.Add("cpos_y", num2);
-            kvParam.Add("cdir", num3);
-            kvParam.Add("spos_x", num4);
-            kvParam.Add("spos_y", num5);
-            kvParam.Add("sdir", num6);
+            kvParam.Add("cpos_x", cposX);
+            kvParam.Add("cpos_y", cposY);
+            kvParam.Add("cdir", cdir);
+            kvParam.Add("spos_x", sposX);
+            kvParam.Add("spos_y", sposY);
+            kvParam.Add("sdir", sdir);
             InterClientEvent.Call_NOTIFY_MAIN_PLAYER_POSITION(kvParam);
         }
 
         private void netNotifyNewMail(ByteArray mMsg)
         {
             Dictionary<string, object> kvParam = new Dictionary<string, object>();
-            int num = mMsg.readInt();
-            string str = this.readString(mMsg);
-            int num2 = mMsg.readInt();
-            kvParam.Add("index", num);
-            kvParam.Add("strTitle", str);
-            kvParam.Add("content_type", num2);
+            int index = mMsg.readInt();
+            string title = this.readString(mMsg);
+            int contentType = mMsg.readInt();
+            kvParam.Add("index", index);
+            kvParam.Add("strTitle", title);
+            kvParam.Add("content_type", contentType);
             InterClientEvent.Call_NOTIFY_NEW_MAIL(kvParam);
         }
 
@@ -292,13 +292,13 @@ namespace InterMsg
             List<int> list = new List<int>();
             // "size" carries the count exactly as read. For a negative count the list stays empty
             // while "size" is still negative.
-            int num = mMsg.readInt();
-            for (int i = 0; i < num; i++)
+            int count = mMsg.readInt();
+            for (int i = 0; i < count; i++)
             {
                 int item = mMsg.readInt();
                 list.Add(item);
             }
-            kvParam.Add("size", num);
+            kvParam.Add("size", count);
             kvParam.Add("index", list);
             InterClientEvent.Call_NOTIFY_DELETE_MESSAGES(kvParam);
         }
@@ -326,12 +326,12 @@ namespace InterMsg
         private void netNotifyMailTitle(ByteArray mMsg)
         {
             Dictionary<string, object> kvParam = new Dictionary<string, object>();
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            string str = this.readString(mMsg);
-            kvParam.Add("index", num);
-            kvParam.Add("istate", num2);
-            kvParam.Add("strTitle", str);
+            int index = mMsg.readInt();
+            int state = mMsg.readInt();
+            string title = this.readString(mMsg);
+            kvParam.Add("index", index);
+            kvParam.Add("istate", state);
+            kvParam.Add("strTitle", title);
             InterClientEvent.Call_NOTIFY_MAIL_TITLE(kvParam);
         }
 
@@ -366,12 +366,12 @@ namespace InterMsg
         private void netNotifyMailItem(ByteArray mMsg)
         {
             Dictionary<string, int> kvParam = new Dictionary<string, int>();
-            int num = mMsg.readInt();
-            int num2 = mMsg.readInt();
-            int num3 = mMsg.readInt();
-            kvParam.Add("index", num);
-            kvParam.Add("openstate", num2);
-            kvParam.Add("mailnewstate", num3);
+            int index = mMsg.readInt();
+            int openState = mMsg.readInt();
+            int mailNewState = mMsg.readInt();
+            kvParam.Add("index", index);
+            kvParam.Add("openstate", openState);
+            kvParam.Add("mailnewstate", mailNewState);
             InterClientEvent.Call_NOTIFY_MAIL_ITEM(kvParam);
         }
 
@@ -757,15 +757,15 @@ namespace InterMsg
                 suitNum = mMsg.readInt();
                 attribs = this.readString(mMsg);
                 valueCount = mMsg.readInt();
-                List<int> list2 = new List<int>();
+                List<int> values = new List<int>();
                 for (int j = 0; j < valueCount; j++)
                 {
-                    list2.Add(mMsg.readInt());
+                    values.Add(mMsg.readInt());
                 }
                 item.Add("suitNum", suitNum);
                 item.Add("strAttribs", attribs);
                 item.Add("size", valueCount);
-                item.Add("iValue", list2);
+                item.Add("iValue", values);
                 list.Add(item);
             }
             dictionary.Add("name", name);
@@ -862,9 +862,9 @@ namespace InterMsg
                 }
                 else
                 {
-                    uint num;
-                    this.mMap.mMiniGhosts[num = (uint) kvParam["player_id"]] = new InterGhost();
-                    ghost = this.mMap.mMiniGhosts[num];
+                    uint playerId;
+                    this.mMap.mMiniGhosts[playerId = (uint) kvParam["player_id"]] = new InterGhost();
+                    ghost = this.mMap.mMiniGhosts[playerId];
                 }
             }
             finally
