@@ -56,9 +56,9 @@ namespace InterMsg
                             }
                             else
                             {
-                                Dictionary<int, int> dictionary2 = new Dictionary<int, int>();
-                                dictionary2[level] = bonus;
-                                this.SoldiersStrengthen[key] = dictionary2;
+                                Dictionary<int, int> bonusByLevel = new Dictionary<int, int>();
+                                bonusByLevel[level] = bonus;
+                                this.SoldiersStrengthen[key] = bonusByLevel;
                             }
                             break;
 
@@ -69,9 +69,9 @@ namespace InterMsg
                             }
                             else
                             {
-                                Dictionary<int, int> dictionary3 = new Dictionary<int, int>();
-                                dictionary3[level] = bonus;
-                                this.MasterStrengthen[key] = dictionary3;
+                                Dictionary<int, int> bonusByLevel = new Dictionary<int, int>();
+                                bonusByLevel[level] = bonus;
+                                this.MasterStrengthen[key] = bonusByLevel;
                             }
                             break;
 
@@ -82,9 +82,9 @@ namespace InterMsg
                             }
                             else
                             {
-                                Dictionary<int, int> dictionary = new Dictionary<int, int>();
-                                dictionary[level] = bonus;
-                                this.PriestsStrengthen[key] = dictionary;
+                                Dictionary<int, int> bonusByLevel = new Dictionary<int, int>();
+                                bonusByLevel[level] = bonus;
+                                this.PriestsStrengthen[key] = bonusByLevel;
                             }
                             break;
                     }
