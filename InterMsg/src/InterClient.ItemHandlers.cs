@@ -63,8 +63,7 @@ public partial class InterClient
         // in place, so any holder of that InterItem reference sees the new values.
         if (this.mMainCharacter.mConsignSellItems.ContainsKey(position))
         {
-            Object item = this.mMainCharacter.mConsignSellItems[position];
-            InterItem interItem = item as InterItem;
+            InterItem interItem = this.mMainCharacter.mConsignSellItems[position] as InterItem;
             interItem.mTypeID = type_id;
             interItem.mDuraMax = durationMax;
             interItem.mDuration = duration;
@@ -687,8 +686,8 @@ public partial class InterClient
 
     void netNotifyJoinGroupToLeader(ByteArray mMsg)
     {
-        string mit = readString(mMsg);
-        InterClientEvent.Call_JOIN_GROUP_TO_LEADER(mit);
+        string playerName = readString(mMsg);
+        InterClientEvent.Call_JOIN_GROUP_TO_LEADER(playerName);
     }
 
     /// <summary>
@@ -792,10 +791,9 @@ public partial class InterClient
         iEquipWindow.mAddHp = this.mMsg.readInt();
         iEquipWindow.mAddMp = this.mMsg.readInt();
 
-        Dictionary<object, object> mItems;
         // Replaces any entry at the same position, so the newest message for a slot wins. The map
         // is locked while being written.
-        lock (mItems = this.mEquipWindow)
+        lock (this.mEquipWindow)
         {
             InterClientEvent.debug("add pos:" + iEquipWindow.mPosition);
             this.mEquipWindow[iEquipWindow.mPosition] = iEquipWindow;
@@ -938,10 +936,9 @@ public partial class InterClient
         ii.mQuality = mMsg.readInt();
         ii.mCompositeId = mMsg.readInt();
         ii.mDoActionType = mMsg.readInt();
-        Dictionary<object, InterItemDef> mdesp;
         // Definitions are keyed by type id; a repeated definition replaces the earlier one. The
         // map is locked while written.
-        lock (mdesp = mItemDesp2)
+        lock (mItemDesp2)
         {
             mItemDesp2[ii.mTypeID] = ii;
         }
@@ -960,24 +957,24 @@ public partial class InterClient
         // A zero or negative goods count reads no records and sends an empty dictionary.
         for (int i = 0; i < goodsNum; i++)
         {
-            InterGoods mao = new InterGoods();
-            mao.pos = mMsg.readInt();
-            mao.type_id = mMsg.readInt();
-            mao.price = mMsg.readInt();
-            mao.price_type = mMsg.readInt();
-            mao.limit_type = mMsg.readInt();
-            mao.limit_param = mMsg.readInt();
-            mao.need_param = mMsg.readInt();
+            InterGoods goods = new InterGoods();
+            goods.pos = mMsg.readInt();
+            goods.type_id = mMsg.readInt();
+            goods.price = mMsg.readInt();
+            goods.price_type = mMsg.readInt();
+            goods.limit_type = mMsg.readInt();
+            goods.limit_param = mMsg.readInt();
+            goods.need_param = mMsg.readInt();
             // Add throws if the same position appears twice in one message, which aborts the rest
             // of this handler.
-            mdata.Add(mao.pos, mao);
+            mdata.Add(goods.pos, goods);
 
             // The stored guild goods are updated or inserted per position and never cleared here.
             // Positions missing from this message keep their earlier goods.
-            if (this.mMainCharacter.mGuildGoods.ContainsKey(mao.pos))
-                this.mMainCharacter.mGuildGoods[mao.pos] = mao;
+            if (this.mMainCharacter.mGuildGoods.ContainsKey(goods.pos))
+                this.mMainCharacter.mGuildGoods[goods.pos] = goods;
             else
-                this.mMainCharacter.mGuildGoods.Add(mao.pos, mao);
+                this.mMainCharacter.mGuildGoods.Add(goods.pos, goods);
         }
         InterClientEvent.Call_NOTIFY_GUILD_SHOP(mdata);
     }
