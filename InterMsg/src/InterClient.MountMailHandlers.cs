@@ -786,7 +786,7 @@ namespace InterMsg
 
         private void netNotifyRearmResult(ByteArray mMsg)
         {
-            int num = 0;
+            int goodCount = 0;
             Dictionary<object, object> kvParam = new Dictionary<object, object>();
             List<object> list = new List<object>();
             // The reads sit inside the Add calls, so the order of these statements is the wire
@@ -795,8 +795,8 @@ namespace InterMsg
             kvParam.Add("type", mMsg.readInt());
             kvParam.Add("totalNum", mMsg.readInt());
             kvParam.Add("num", mMsg.readInt());
-            num = mMsg.readInt();
-            for (int i = 0; i < num; i++)
+            goodCount = mMsg.readInt();
+            for (int i = 0; i < goodCount; i++)
             {
                 Dictionary<object, object> dictionary = new Dictionary<object, object>();
                 dictionary.Add("type_id", mMsg.readInt());
