@@ -315,7 +315,7 @@ namespace InterMsg
 				rst = rst + "<br>" + str;
 			}
 			//综合战力 
-			str = tip_make_equip_ComatEffectiveness(item,item_define,item_Icontrast,item_contrast,ChangeColor);
+			str = tip_make_equip_CombatEffectiveness(item,item_define,item_Icontrast,item_contrast,ChangeColor);
 			if(str.Length>0)
 			{
 				rst = rst + "<br>" + str + "<br>";
@@ -368,7 +368,7 @@ namespace InterMsg
 			{
 				rst = rst + "<br>" + altertext;
 			}
-			str = tip_make_gem_star(item);
+			str = tip_make_gem_stones(item);
 			if(str.Length>0)
 			{
 				rst = rst + PromptString.cTipGemInaly + str ;
@@ -608,7 +608,7 @@ namespace InterMsg
 			}
 			//添加装备的每个属性
 			//主动技能
-			str = tip_make_dissipative1(item_define);
+			str = tip_make_dissipative_define(item_define);
 			if(str.Length>0)
 			{
 				rst = rst + "<br><br>" + str;
@@ -824,7 +824,7 @@ namespace InterMsg
 				return ItemTipGem(item_define,sell_price, dura);
 			}
 			else 
-				return ItemTipDissipative1(item,item_define,sell_price,dura,o,dds);
+				return ItemTipDissipativeShop(item,item_define,sell_price,dura,o,dds);
 
 		}		
 		

@@ -197,7 +197,7 @@ namespace InterMsg
 			return str;
 		}
 
-		private string tip_make_equip_ComatEffectiveness(InterItem item,InterItemDef item_define, InterItem item_Icontrast, InterItemDef item_contrast, bool ChangeColor)
+		private string tip_make_equip_CombatEffectiveness(InterItem item,InterItemDef item_define, InterItem item_Icontrast, InterItemDef item_contrast, bool ChangeColor)
 		{
 
 			string str = "";

@@ -134,12 +134,14 @@ namespace InterMsg
 		}
 		
 		/// <summary>
+		/// The shop's buy price of the goods, from goods["price_type"] and goods["price"];
+		/// tip_make_sell_price shows what the shop pays instead.
 		/// Each price_type check sets DDcanbuy for the caller, so it follows the player's balance
 		/// in the matching currency. 0 is game money, 1 is VCoin, 2 is bound VCoin and 3 is bound
 		/// game money. Any other type leaves DDcanbuy unset and returns an empty string. The casts
 		/// throw if "price_type" or "price" is missing or not a boxed int.
 		/// </summary>
-		private string tip_make_sell_price1(InterItem item,InterItemDef item_define,Dictionary<object,object> goods,Dictionary<object,object> dds)
+		private string tip_make_shop_price(InterItem item,InterItemDef item_define,Dictionary<object,object> goods,Dictionary<object,object> dds)
 		{
 			string text="";
 			if((int)goods["price_type"]==3)
@@ -433,7 +435,7 @@ namespace InterMsg
 		/// subtype 9, mItemDesp2 is locked while looking up the packed item's definition, and
 		/// nothing is shown if that definition is absent.
 		/// </summary>
-		private string tip_make_dissipative1(InterItemDef item_define)
+		private string tip_make_dissipative_define(InterItemDef item_define)
 		{
 			string text="";
 			switch(item_define.SubType)
@@ -662,7 +664,7 @@ namespace InterMsg
 		/// requirements, price, description, validity and, for stackable items, the split hint. Its
 		/// price line may set DDcanbuy in dds.
 		/// </summary>
-		private string ItemTipDissipative1(InterItem item,InterItemDef item_define,bool sell_price,bool dura,Dictionary<object,object> o,Dictionary<object,object> dds)
+		private string ItemTipDissipativeShop(InterItem item,InterItemDef item_define,bool sell_price,bool dura,Dictionary<object,object> o,Dictionary<object,object> dds)
 		{
 			string text="";
 			string result="";
@@ -696,7 +698,7 @@ namespace InterMsg
 				}
 			text="";
 			if(sell_price)
-			{	make_str=tip_make_sell_price1(item, item_define,o,dds);
+			{	make_str=tip_make_shop_price(item, item_define,o,dds);
 				if(make_str.Length>0)
 				{
 					text+=make_str+html;
@@ -807,12 +809,13 @@ namespace InterMsg
 		}
 		
 		/// <summary>
+		/// Lists the gem stones inlaid in the item, each with the bonus it activates.
 		/// Four stone slots are sorted by their last digit and minLevel takes the smallest, so the
 		/// bonus rate follows the weakest gem and stays 0 unless all four slots are above zero.
 		/// Example: stones ending 6,4,9,7 give minLevel 4 and bonusRate 0.15, so a max value of 40 shows
 		/// a bonus of 6. Below level 4 only the plain max is shown.
 		/// </summary>
-		private string tip_make_gem_star(InterItem item)
+		private string tip_make_gem_stones(InterItem item)
 		{
 			string text="";
 			if(item.mStone1>=0||item.mStone2>0||item.mStone3>0||item.mStone4>0)
