@@ -14,9 +14,9 @@ namespace InterMsg
 		private string tip_make_upgrade_activate(InterItem item, InterItemDef item_define, InterItemPlusDef ipd)
 		{
 			string rst = "";
-			int mState = 0;
-			string stralb = "";
-			string straifPlus = "";
+			int need_ok = 0;
+			string needLabel = "";
+			string needString = "";
 			bool Actived = false;
 			string str = "";
 			
@@ -25,14 +25,14 @@ namespace InterMsg
 			str = "(暴击+"+ipd.mCriteRate +")";
 
 			//激活信息
-			straifPlus = "强化+"+ipd.mNeedParam1 +":";
+			needString = "强化+"+ipd.mNeedParam1 +":";
 			// Below level 6, any requirement of 6 or more is unmet. A requirement under 6 produces
 			// no lines at all.
 			if(item.mLevel >= 0 && item.mLevel < 6)
 			{
 				if(6 <= ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_fail",straifPlus);
+					needLabel += makespan("i_title_plus_fail",needString);
 					str = makespan("i_title_plus_fail",str);
 					Actived = true;
 				}
@@ -43,14 +43,14 @@ namespace InterMsg
 				// it. For example, level 7 with need 6 is met, and level 7 with need 8 is unmet.
 				if(6 == ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_succ",straifPlus);
+					needLabel += makespan("i_title_plus_succ",needString);
 					str = makespan("i_title_plus_succ",str);
-					mState = 1;
+					need_ok = 1;
 					Actived = true;
 				}
 				if(item.mLevel < ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_fail",straifPlus);
+					needLabel += makespan("i_title_plus_fail",needString);
 					str = makespan("i_title_plus_fail",str);
 					Actived = true;
 				}
@@ -59,23 +59,23 @@ namespace InterMsg
 			{
 				if(6 == ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_succ",straifPlus);
+					needLabel += makespan("i_title_plus_succ",needString);
 					str = makespan("i_title_plus_succ",str);
-					mState = 1;
+					need_ok = 1;
 					Actived = true;
 				}
 				// In this tier a requirement of 9 at level 9 matches none of the checks, so
 				// nothing is shown for it.
 				if(8 == ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_succ",straifPlus);
+					needLabel += makespan("i_title_plus_succ",needString);
 					str = makespan("i_title_plus_succ",str);
-					mState = 1;
+					need_ok = 1;
 					Actived = true;
 				}	
 				if(item.mLevel < ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_fail",straifPlus);
+					needLabel += makespan("i_title_plus_fail",needString);
 					str = makespan("i_title_plus_fail",str);
 					Actived = true;
 				}		
@@ -84,23 +84,23 @@ namespace InterMsg
 			{
 				if(6 == ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_succ",straifPlus);
+					needLabel += makespan("i_title_plus_succ",needString);
 					str = makespan("i_title_plus_succ",str);
-					mState = 1;
+					need_ok = 1;
 					Actived = true;
 				}
 				if(8 == ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_succ",straifPlus);
+					needLabel += makespan("i_title_plus_succ",needString);
 					str = makespan("i_title_plus_succ",str);
-					mState = 1;
+					need_ok = 1;
 					Actived = true;
 				}
 				if(10 == ipd.mNeedParam1)
 				{
-					stralb += makespan("i_title_plus_succ",straifPlus);
+					needLabel += makespan("i_title_plus_succ",needString);
 					str = makespan("i_title_plus_succ",str);
-					mState = 1;
+					need_ok = 1;
 					Actived = true;
 				}
 			}
@@ -109,101 +109,101 @@ namespace InterMsg
 
 			if(Actived)
 			{
-				string stre = "";
-				stre= tip_make_equip_plus_attr2(PromptString.cItemTipActivateAC,ipd.mAC,ipd.mACMax,mState,"");
-				if(stre.Length>0)
+				string attrLine = "";
+				attrLine= tip_make_equip_plus_attr2(PromptString.cItemTipActivateAC,ipd.mAC,ipd.mACMax,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr2(PromptString.cItemTipActivateMAC,ipd.mMAC,ipd.mMACMax,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr2(PromptString.cItemTipActivateMAC,ipd.mMAC,ipd.mMACMax,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr2(PromptString.cItemTipActivateDC,ipd.mDC,ipd.mDCMax,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr2(PromptString.cItemTipActivateDC,ipd.mDC,ipd.mDCMax,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str ;
+					rst = rst + "<br>" + needLabel + attrLine + str ;
 				}
-				stre= tip_make_equip_plus_attr2(PromptString.cItemTipActivateMC,ipd.mMC,ipd.mMCMax,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr2(PromptString.cItemTipActivateMC,ipd.mMC,ipd.mMCMax,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr2(PromptString.cItemTipActivateSC,ipd.mSC,ipd.mSCMax,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr2(PromptString.cItemTipActivateSC,ipd.mSC,ipd.mSCMax,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipLuck,ipd.mLuck,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipLuck,ipd.mLuck,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipUnluck,ipd.mCurse,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipUnluck,ipd.mCurse,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipAcc,ipd.Accuracy,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipAcc,ipd.Accuracy,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipDodge,ipd.Dodge,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipDodge,ipd.Dodge,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
 				// The magic-dodge value is shown as a percentage of mMaxMagicAnti.
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipMDodge,ipd.AntiMagic/mMaxMagicAnti*100,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipMDodge,ipd.AntiMagic/mMaxMagicAnti*100,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
 				// The poison value is multiplied by 10 before the "%" is added, so 3 is shown as
 				// 30%.
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipPosionDodge,ipd.AntiPosion*10,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipPosionDodge,ipd.AntiPosion*10,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipHpRecover,ipd.HpRecover,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipHpRecover,ipd.HpRecover,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipMPRecover,ipd.MpRecover,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipMPRecover,ipd.MpRecover,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipPosionRecover,ipd.PosionRecover,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipPosionRecover,ipd.PosionRecover,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipMaxHp,ipd.MaxHP,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipMaxHp,ipd.MaxHP,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipMaxMp,ipd.MaxMP,mState,"");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipMaxMp,ipd.MaxMP,need_ok,"");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
 				// The percentage HP and MP bonuses reuse the flat HP and MP labels and differ only
 				// in the "%" suffix.
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipMaxHp,ipd.MaxHPPres,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipMaxHp,ipd.MaxHPPres,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
-				stre= tip_make_equip_plus_attr(PromptString.cItemTipMaxMp,ipd.MaxMPPres,mState,"%");
-				if(stre.Length>0)
+				attrLine= tip_make_equip_plus_attr(PromptString.cItemTipMaxMp,ipd.MaxMPPres,need_ok,"%");
+				if(attrLine.Length>0)
 				{
-					rst = rst + "<br>" + stralb + stre + str;
+					rst = rst + "<br>" + needLabel + attrLine + str;
 				}
 
 			}
