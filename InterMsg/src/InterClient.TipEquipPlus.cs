@@ -425,46 +425,46 @@ namespace InterMsg
             }
 
             //通用处理。
-            string T = tip_make_equip_plus_attr2(PromptString.cItemTipAC, ipd.mAC, ipd.mACMax, need_ok);
+            string attrLine = tip_make_equip_plus_attr2(PromptString.cItemTipAC, ipd.mAC, ipd.mACMax, need_ok);
             // Each line starts with <br>, so a non-empty result always begins with a line break.
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr2(PromptString.cItemTipMAC, ipd.mMAC, ipd.mMACMax, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr2(PromptString.cItemTipDC, ipd.mDC, ipd.mDCMax, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr2(PromptString.cItemTipMC, ipd.mMC, ipd.mMCMax, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr2(PromptString.cItemTipSC, ipd.mSC, ipd.mSCMax, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipLuck, ipd.mLuck, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipUnluck, ipd.mCurse, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipAcc, ipd.Accuracy, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipDodge, ipd.Dodge, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr2(PromptString.cItemTipMAC, ipd.mMAC, ipd.mMACMax, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr2(PromptString.cItemTipDC, ipd.mDC, ipd.mDCMax, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr2(PromptString.cItemTipMC, ipd.mMC, ipd.mMCMax, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr2(PromptString.cItemTipSC, ipd.mSC, ipd.mSCMax, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipLuck, ipd.mLuck, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipUnluck, ipd.mCurse, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipAcc, ipd.Accuracy, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipDodge, ipd.Dodge, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
             // Shown as a percentage of mMaxMagicAnti, cut down to a whole number. AntiMagic 3 with
             // a maximum of 10 shows 30%.
-            T = tip_make_equip_plus_attr(PromptString.cItemTipMDodge, (int)((float)ipd.AntiMagic / (float)mMaxMagicAnti * 100), need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipMDodge, (int)((float)ipd.AntiMagic / (float)mMaxMagicAnti * 100), need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
             // Stored in tenths of the displayed percent, so 2 shows 20%.
-            T = tip_make_equip_plus_attr(PromptString.cItemTipPosionDodge, ipd.AntiPosion*10, need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipHpRecover, ipd.HpRecover, need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipMPRecover, ipd.MpRecover, need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipPosionRecover, ipd.PosionRecover, need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipMaxHp, ipd.MaxHP, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipMaxMp, ipd.MaxMP, need_ok);
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipMaxHp, ipd.MaxHPPres, need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
-            T = tip_make_equip_plus_attr(PromptString.cItemTipMaxMp, ipd.MaxMPPres, need_ok, "%");
-            if (T.Length > 0) { ret += "<br>" + addString + T; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipPosionDodge, ipd.AntiPosion*10, need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipHpRecover, ipd.HpRecover, need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipMPRecover, ipd.MpRecover, need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipPosionRecover, ipd.PosionRecover, need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipMaxHp, ipd.MaxHP, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipMaxMp, ipd.MaxMP, need_ok);
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipMaxHp, ipd.MaxHPPres, need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
+            attrLine = tip_make_equip_plus_attr(PromptString.cItemTipMaxMp, ipd.MaxMPPres, need_ok, "%");
+            if (attrLine.Length > 0) { ret += "<br>" + addString + attrLine; }
             return ret;
         }
 
@@ -646,79 +646,79 @@ namespace InterMsg
                         return "";
                 }
 
-                string GetduleTips = "";
+                string levelTip = "";
                 string ret = "";
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipAC, ((InterEquipWindow)Equipment[slotKey]).mAddAC, ((InterEquipWindow)Equipment[slotKey]).mAddACMax, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipAC, ((InterEquipWindow)Equipment[slotKey]).mAddAC, ((InterEquipWindow)Equipment[slotKey]).mAddACMax, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMACMax, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMACMax, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipDC, ((InterEquipWindow)Equipment[slotKey]).mAddDC, ((InterEquipWindow)Equipment[slotKey]).mAddDCMax, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipDC, ((InterEquipWindow)Equipment[slotKey]).mAddDC, ((InterEquipWindow)Equipment[slotKey]).mAddDCMax, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMC, ((InterEquipWindow)Equipment[slotKey]).mAddMC, ((InterEquipWindow)Equipment[slotKey]).mAddMCMax, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMC, ((InterEquipWindow)Equipment[slotKey]).mAddMC, ((InterEquipWindow)Equipment[slotKey]).mAddMCMax, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipSC, ((InterEquipWindow)Equipment[slotKey]).mAddSC, ((InterEquipWindow)Equipment[slotKey]).mAddSCMax, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipSC, ((InterEquipWindow)Equipment[slotKey]).mAddSC, ((InterEquipWindow)Equipment[slotKey]).mAddSCMax, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
 
                 // Passing -1 as max marks a single-value line with no upper bound, used for Hp and
                 // Mp.
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp, ((InterEquipWindow)Equipment[slotKey]).mAddHp, -1, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp, ((InterEquipWindow)Equipment[slotKey]).mAddHp, -1, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
 
-                GetduleTips = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp, ((InterEquipWindow)Equipment[slotKey]).mAddMp, -1, Strengthenlevel, Plan);
-                if (GetduleTips.Length > 0)
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp, ((InterEquipWindow)Equipment[slotKey]).mAddMp, -1, Strengthenlevel, Plan);
+                if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
                     {
                         ret += "<br>";
                     }
-                    ret += GetduleTips;
+                    ret += levelTip;
                 }
                 return ret;
             }
