@@ -604,7 +604,7 @@ namespace InterMsg
                 {
                     slotKey = keyBase + 12;
                 }
-                Dictionary<object, object> Equipment = new Dictionary<object, object>();
+                Dictionary<object, object> equipWindow = new Dictionary<object, object>();
                 Dictionary<int, int> Plan;
 
                 // A missing entry for the slot key means there is nothing to show, so an empty
@@ -617,7 +617,7 @@ namespace InterMsg
                     // check above runs outside it.
                     lock (mEquipWindow)
                     {
-                        Equipment[slotKey] = mEquipWindow[slotKey];
+                        equipWindow[slotKey] = mEquipWindow[slotKey];
                     }
                 }
                 else
@@ -626,7 +626,7 @@ namespace InterMsg
                         return "";
                     else if (!mTargetEquipWindow.ContainsKey(slotKey))
                         return "";
-                    Equipment[slotKey] = mTargetEquipWindow[slotKey];
+                    equipWindow[slotKey] = mTargetEquipWindow[slotKey];
                 }
 
 
@@ -649,7 +649,7 @@ namespace InterMsg
                 string levelTip = "";
                 string ret = "";
 
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipAC, ((InterEquipWindow)Equipment[slotKey]).mAddAC, ((InterEquipWindow)Equipment[slotKey]).mAddACMax, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipAC, ((InterEquipWindow)equipWindow[slotKey]).mAddAC, ((InterEquipWindow)equipWindow[slotKey]).mAddACMax, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -659,7 +659,7 @@ namespace InterMsg
                     ret += levelTip;
                 }
 
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMAC, ((InterEquipWindow)Equipment[slotKey]).mAddMACMax, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC, ((InterEquipWindow)equipWindow[slotKey]).mAddMAC, ((InterEquipWindow)equipWindow[slotKey]).mAddMACMax, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -669,7 +669,7 @@ namespace InterMsg
                     ret += levelTip;
                 }
 
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipDC, ((InterEquipWindow)Equipment[slotKey]).mAddDC, ((InterEquipWindow)Equipment[slotKey]).mAddDCMax, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipDC, ((InterEquipWindow)equipWindow[slotKey]).mAddDC, ((InterEquipWindow)equipWindow[slotKey]).mAddDCMax, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -679,7 +679,7 @@ namespace InterMsg
                     ret += levelTip;
                 }
 
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMC, ((InterEquipWindow)Equipment[slotKey]).mAddMC, ((InterEquipWindow)Equipment[slotKey]).mAddMCMax, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMC, ((InterEquipWindow)equipWindow[slotKey]).mAddMC, ((InterEquipWindow)equipWindow[slotKey]).mAddMCMax, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -689,7 +689,7 @@ namespace InterMsg
                     ret += levelTip;
                 }
 
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipSC, ((InterEquipWindow)Equipment[slotKey]).mAddSC, ((InterEquipWindow)Equipment[slotKey]).mAddSCMax, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipSC, ((InterEquipWindow)equipWindow[slotKey]).mAddSC, ((InterEquipWindow)equipWindow[slotKey]).mAddSCMax, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -701,7 +701,7 @@ namespace InterMsg
 
                 // Passing -1 as max marks a single-value line with no upper bound, used for Hp and
                 // Mp.
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp, ((InterEquipWindow)Equipment[slotKey]).mAddHp, -1, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp, ((InterEquipWindow)equipWindow[slotKey]).mAddHp, -1, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
@@ -711,7 +711,7 @@ namespace InterMsg
                     ret += levelTip;
                 }
 
-                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp, ((InterEquipWindow)Equipment[slotKey]).mAddMp, -1, Strengthenlevel, Plan);
+                levelTip = tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp, ((InterEquipWindow)equipWindow[slotKey]).mAddMp, -1, Strengthenlevel, Plan);
                 if (levelTip.Length > 0)
                 {
                     if (ret.Length > 0)
