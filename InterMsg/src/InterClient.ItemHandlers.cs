@@ -58,7 +58,7 @@ public partial class InterClient
         int talisman_scm = msg.readInt();
         int talisman_mc = msg.readInt();
         int talisman_mcm = msg.readInt();
-        int comat_effectiveness = msg.readInt();
+        int combat_effectiveness = msg.readInt();
         // Update-or-insert by position. An existing entry keeps its own mPosition and is changed
         // in place, so any holder of that InterItem reference sees the new values.
         if (this.mMainCharacter.mConsignSellItems.ContainsKey(position))
@@ -107,7 +107,7 @@ public partial class InterClient
             interItem.mTalisman_scm = talisman_scm;
             interItem.mTalisman_mc = talisman_mc;
             interItem.mTalisman_mcm = talisman_mcm;
-            interItem.mComat_effectiveness = comat_effectiveness;
+            interItem.mComat_effectiveness = combat_effectiveness;
             interItem.show_flags = show_flags;
             // A type id of zero or less marks the slot as emptied. The entry is dropped after its
             // fields were overwritten.
@@ -163,7 +163,7 @@ public partial class InterClient
             item2.mTalisman_scm = talisman_scm;
             item2.mTalisman_mc = talisman_mc;
             item2.mTalisman_mcm = talisman_mcm;
-            item2.mComat_effectiveness = comat_effectiveness;
+            item2.mComat_effectiveness = combat_effectiveness;
             item2.show_flags = show_flags;
 
             // A new slot with a type id of zero or less is never stored. A removal for a slot the
@@ -238,7 +238,7 @@ public partial class InterClient
         int talisman_scm = msg.readInt();
         int talisman_mc = msg.readInt();
         int talisman_mcm = msg.readInt();
-        int comat_effectiveness = msg.readInt();
+        int combat_effectiveness = msg.readInt();
         // Both trade maps are guarded by locking the mDesTradeItems object, whichever map op
         // refers to. Code touching either map elsewhere needs the same lock object to stay
         // consistent with this handler.
@@ -303,7 +303,7 @@ public partial class InterClient
                     interItem.mTalisman_scm = talisman_scm;
                     interItem.mTalisman_mc = talisman_mc;
                     interItem.mTalisman_mcm = talisman_mcm;
-                    interItem.mComat_effectiveness = comat_effectiveness;
+                    interItem.mComat_effectiveness = combat_effectiveness;
                     // A type id of zero or less removes the slot, the same rule used for
                     // consignment items.
                     if (interItem.mTypeID <= 0)
@@ -361,7 +361,7 @@ public partial class InterClient
                 interItem.mTalisman_scm = talisman_scm;
                 interItem.mTalisman_mc = talisman_mc;
                 interItem.mTalisman_mcm = talisman_mcm;
-                interItem.mComat_effectiveness = comat_effectiveness;
+                interItem.mComat_effectiveness = combat_effectiveness;
                 // Only real items (type id above zero) are inserted; an empty-slot message for an
                 // unknown position stores nothing.
                 if (interItem.mTypeID > 0)
@@ -434,7 +434,7 @@ public partial class InterClient
         int talisman_scm = msg.readInt();
         int talisman_mc = msg.readInt();
         int talisman_mcm = msg.readInt();
-        int comat_effectiveness = msg.readInt();
+        int combat_effectiveness = msg.readInt();
         InterGhost iGhost;
         // The lock covers only the lookup or creation of the ghost entry. An item message for an
         // object not yet known creates an empty InterGhost, so item data can arrive before the
@@ -499,7 +499,7 @@ public partial class InterClient
                 interItem.mTalisman_scm = talisman_scm;
                 interItem.mTalisman_mc = talisman_mc;
                 interItem.mTalisman_mcm = talisman_mcm;
-                interItem.mComat_effectiveness = comat_effectiveness;
+                interItem.mComat_effectiveness = combat_effectiveness;
                 // Type id zero or less clears the inspected slot.
                 if (interItem.mTypeID <= 0)
                 {
@@ -552,7 +552,7 @@ public partial class InterClient
                 interItem.mTalisman_scm = talisman_scm;
                 interItem.mTalisman_mc = talisman_mc;
                 interItem.mTalisman_mcm = talisman_mcm;
-                interItem.mComat_effectiveness = comat_effectiveness;
+                interItem.mComat_effectiveness = combat_effectiveness;
                 // Empty-slot messages for unknown positions are not stored. No UI event is raised
                 // by this handler.
                 if (interItem.mTypeID > 0)
