@@ -118,59 +118,59 @@ public partial class InterClient
         }
         else
         {
-            InterItem item2 = new InterItem();
-            item2.mPosition = position;
-            item2.mTypeID = type_id;
-            item2.mDuraMax = durationMax;
-            item2.mDuration = duration;
-            item2.mItemFlags = itemFlags;
-            item2.mLevel = level;
-            item2.mUpgradeCount = upgradeCount;
-            item2.mAddAC = addAC;
-            item2.mAddMAC = addMAC;
-            item2.mAddDC = addDC;
-            item2.mAddMC = addMC;
-            item2.mAddSC = addSC;
-            item2.mAddHp = addHp;
-            item2.mAddMp = addMp;
-            item2.mUpdAC = updAC;
-            item2.mUpdMAC = updMAC;
-            item2.mUpdDC = updDC;
-            item2.mUpdMC = updMC;
-            item2.mUpdSC = updSC;
-            item2.mLuck = luck;
-            item2.mProtect = protect;
-            item2.mValidation = validation;
-            item2.mRemainTime = remainTime;
-            item2.washprayadd = washprayadd;
-            item2.washprayflags = washprayflags;
-            item2.mCritRate = critRate;
-            item2.mZipNum = zipNum;
-            item2.mStone1 = stone1;
-            item2.mStone2 = stone2;
-            item2.mStone3 = stone3;
-            item2.mStone4 = stone4;
-            item2.mTalisman_level = talisman_level;
-            item2.mTalisman_exp = talisman_exp;
-            item2.mTalisman_hp = talisman_hp;
-            item2.mTalisman_ac = talisman_ac;
-            item2.mTalisman_acm = talisman_acm;
-            item2.mTalisman_mac = talisman_mac;
-            item2.mTalisman_macm = talisman_macm;
-            item2.mTalisman_dc = talisman_dc;
-            item2.mTalisman_dcm = talisman_dcm;
-            item2.mTalisman_sc = talisman_sc;
-            item2.mTalisman_scm = talisman_scm;
-            item2.mTalisman_mc = talisman_mc;
-            item2.mTalisman_mcm = talisman_mcm;
-            item2.mComat_effectiveness = combat_effectiveness;
-            item2.show_flags = show_flags;
+            InterItem newItem = new InterItem();
+            newItem.mPosition = position;
+            newItem.mTypeID = type_id;
+            newItem.mDuraMax = durationMax;
+            newItem.mDuration = duration;
+            newItem.mItemFlags = itemFlags;
+            newItem.mLevel = level;
+            newItem.mUpgradeCount = upgradeCount;
+            newItem.mAddAC = addAC;
+            newItem.mAddMAC = addMAC;
+            newItem.mAddDC = addDC;
+            newItem.mAddMC = addMC;
+            newItem.mAddSC = addSC;
+            newItem.mAddHp = addHp;
+            newItem.mAddMp = addMp;
+            newItem.mUpdAC = updAC;
+            newItem.mUpdMAC = updMAC;
+            newItem.mUpdDC = updDC;
+            newItem.mUpdMC = updMC;
+            newItem.mUpdSC = updSC;
+            newItem.mLuck = luck;
+            newItem.mProtect = protect;
+            newItem.mValidation = validation;
+            newItem.mRemainTime = remainTime;
+            newItem.washprayadd = washprayadd;
+            newItem.washprayflags = washprayflags;
+            newItem.mCritRate = critRate;
+            newItem.mZipNum = zipNum;
+            newItem.mStone1 = stone1;
+            newItem.mStone2 = stone2;
+            newItem.mStone3 = stone3;
+            newItem.mStone4 = stone4;
+            newItem.mTalisman_level = talisman_level;
+            newItem.mTalisman_exp = talisman_exp;
+            newItem.mTalisman_hp = talisman_hp;
+            newItem.mTalisman_ac = talisman_ac;
+            newItem.mTalisman_acm = talisman_acm;
+            newItem.mTalisman_mac = talisman_mac;
+            newItem.mTalisman_macm = talisman_macm;
+            newItem.mTalisman_dc = talisman_dc;
+            newItem.mTalisman_dcm = talisman_dcm;
+            newItem.mTalisman_sc = talisman_sc;
+            newItem.mTalisman_scm = talisman_scm;
+            newItem.mTalisman_mc = talisman_mc;
+            newItem.mTalisman_mcm = talisman_mcm;
+            newItem.mComat_effectiveness = combat_effectiveness;
+            newItem.show_flags = show_flags;
 
             // A new slot with a type id of zero or less is never stored. A removal for a slot the
             // client never had is therefore a no-op apart from the event below.
-            if (item2.mTypeID > 0)
+            if (newItem.mTypeID > 0)
             {
-                this.mMainCharacter.mConsignSellItems[item2.mPosition] = item2;
+                this.mMainCharacter.mConsignSellItems[newItem.mPosition] = newItem;
             }
         }
         // Raised for every message, including removals and ignored empty slots, so listeners must
@@ -885,62 +885,62 @@ public partial class InterClient
     /// </summary>
     void netNotifyItemDesp(ByteArray mMsg)
     {
-        InterItemDef ii = new InterItemDef();
-        ii.mName = readString(mMsg);
-        ii.mDesp = readString(mMsg);
-        ii.mTypeID = mMsg.readInt();
-        ii.mIconID = mMsg.readInt();
-        ii.mPrice = mMsg.readInt();
-        ii.mTeXiao = mMsg.readInt();
-        ii.mWeight = mMsg.readInt();
-        ii.mDurationMax = mMsg.readInt();
-        ii.mNeedType = mMsg.readInt();
-        ii.mNeedParam = mMsg.readInt();
-        ii.mNeedParam2 = mMsg.readInt();
-        ii.mColor = mMsg.readInt();
-        ii.mResourceID = mMsg.readInt();
-        ii.mAC = mMsg.readInt();
-        ii.mACMax = mMsg.readInt();
-        ii.mMAC = mMsg.readInt();
-        ii.mMACMax = mMsg.readInt();
-        ii.mDC = mMsg.readInt();
-        ii.mDCMax = mMsg.readInt();
-        ii.mMC = mMsg.readInt();
-        ii.mMCMax = mMsg.readInt();
-        ii.mSC = mMsg.readInt();
-        ii.mSCMax = mMsg.readInt();
-        ii.mLuck = mMsg.readInt();
-        ii.mCurse = mMsg.readInt();
-        ii.mAccuracy = mMsg.readInt();
-        ii.mDodge = mMsg.readInt();
-        ii.mAntiMagic = mMsg.readInt();
-        ii.mAntiPoison = mMsg.readInt();
-        ii.mHpRecover = mMsg.readInt();
-        ii.mMpRecover = mMsg.readInt();
-        ii.mPoisonRecover = mMsg.readInt();
-        ii.SubType = mMsg.readInt();
-        ii.HPChange = mMsg.readInt();
-        ii.MPChange = mMsg.readInt();
-        ii.ZipType = mMsg.readInt();
-        ii.ZipNumber = mMsg.readInt();
-        ii.mXixueProb = mMsg.readInt();
-        ii.mXixuePres = mMsg.readInt();
-        ii.mFantanProb = mMsg.readInt();
-        ii.mFantanPres = mMsg.readInt();
-        ii.mMaxHp = mMsg.readInt();
-        ii.mMaxMp = mMsg.readInt();
-        ii.mMaxHpPres = mMsg.readInt();
-        ii.mMaxMpPres = mMsg.readInt();
-        ii.mOverLay = mMsg.readInt();
-        ii.mComatEffectiveness = mMsg.readInt();
-        ii.mQuality = mMsg.readInt();
-        ii.mCompositeId = mMsg.readInt();
-        ii.mDoActionType = mMsg.readInt();
+        InterItemDef itemDef = new InterItemDef();
+        itemDef.mName = readString(mMsg);
+        itemDef.mDesp = readString(mMsg);
+        itemDef.mTypeID = mMsg.readInt();
+        itemDef.mIconID = mMsg.readInt();
+        itemDef.mPrice = mMsg.readInt();
+        itemDef.mTeXiao = mMsg.readInt();
+        itemDef.mWeight = mMsg.readInt();
+        itemDef.mDurationMax = mMsg.readInt();
+        itemDef.mNeedType = mMsg.readInt();
+        itemDef.mNeedParam = mMsg.readInt();
+        itemDef.mNeedParam2 = mMsg.readInt();
+        itemDef.mColor = mMsg.readInt();
+        itemDef.mResourceID = mMsg.readInt();
+        itemDef.mAC = mMsg.readInt();
+        itemDef.mACMax = mMsg.readInt();
+        itemDef.mMAC = mMsg.readInt();
+        itemDef.mMACMax = mMsg.readInt();
+        itemDef.mDC = mMsg.readInt();
+        itemDef.mDCMax = mMsg.readInt();
+        itemDef.mMC = mMsg.readInt();
+        itemDef.mMCMax = mMsg.readInt();
+        itemDef.mSC = mMsg.readInt();
+        itemDef.mSCMax = mMsg.readInt();
+        itemDef.mLuck = mMsg.readInt();
+        itemDef.mCurse = mMsg.readInt();
+        itemDef.mAccuracy = mMsg.readInt();
+        itemDef.mDodge = mMsg.readInt();
+        itemDef.mAntiMagic = mMsg.readInt();
+        itemDef.mAntiPoison = mMsg.readInt();
+        itemDef.mHpRecover = mMsg.readInt();
+        itemDef.mMpRecover = mMsg.readInt();
+        itemDef.mPoisonRecover = mMsg.readInt();
+        itemDef.SubType = mMsg.readInt();
+        itemDef.HPChange = mMsg.readInt();
+        itemDef.MPChange = mMsg.readInt();
+        itemDef.ZipType = mMsg.readInt();
+        itemDef.ZipNumber = mMsg.readInt();
+        itemDef.mXixueProb = mMsg.readInt();
+        itemDef.mXixuePres = mMsg.readInt();
+        itemDef.mFantanProb = mMsg.readInt();
+        itemDef.mFantanPres = mMsg.readInt();
+        itemDef.mMaxHp = mMsg.readInt();
+        itemDef.mMaxMp = mMsg.readInt();
+        itemDef.mMaxHpPres = mMsg.readInt();
+        itemDef.mMaxMpPres = mMsg.readInt();
+        itemDef.mOverLay = mMsg.readInt();
+        itemDef.mComatEffectiveness = mMsg.readInt();
+        itemDef.mQuality = mMsg.readInt();
+        itemDef.mCompositeId = mMsg.readInt();
+        itemDef.mDoActionType = mMsg.readInt();
         // Definitions are keyed by type id; a repeated definition replaces the earlier one. The
         // map is locked while written.
         lock (mItemDesp2)
         {
-            mItemDesp2[ii.mTypeID] = ii;
+            mItemDesp2[itemDef.mTypeID] = itemDef;
         }
         InterClientEvent.Call_NOTIFY_ITEM_DESP(null);
     }
